@@ -1,0 +1,153 @@
+using System.Drawing;
+
+namespace ImageProcessing
+{
+    /// <summary>
+    /// Static helpers that work on locked bitmap memory through FastBitmap; every routine locks its
+    /// inputs for ReadWrite and unlocks them before returning.
+    /// </summary>
+    public class Draw
+    {
+        public static unsafe Bitmap DrawImage(Bitmap b1, Bitmap b2, Color c)
+        {
+            return DrawImage(b1, b2, c, new Point(0, 0));
+        }
+        public static unsafe Bitmap DrawImage(Bitmap b1, Bitmap b2, Color c, PointF pt)
+        {
+            return DrawImage(b1, b2, c, new Point((int)pt.X, (int)pt.Y));
+        }
+        // background 에 foreground를 그리기
+        // foreground 에서 color c의 색상은 제외하고 그리기
+        public static unsafe Bitmap DrawImage(Bitmap background, Bitmap foreground, Color c, Point pt)
+        {
+            // Work on a clone so the background keeps its pixels; the clone is locked separately
+            // from the background.
+            Bitmap resultImage = (Bitmap)background.Clone();
+            FastBitmap innerResultImage = new FastBitmap(resultImage);
+            FastBitmap fastbackground = new FastBitmap(background);
+            FastBitmap fastforeground = new FastBitmap(foreground);
+
+            // init pixelsize
+            int pixelsize = 4;
+            // Pixel size comes from the result's format only, so the foreground is read with the
+            // same stride per pixel; formats other than these two keep the default of 4.
+            switch (innerResultImage.PixelFormat)
+            {
+                case System.Drawing.Imaging.PixelFormat.Format32bppArgb:
+                    pixelsize = 4;
+                    break;
+                case System.Drawing.Imaging.PixelFormat.Format24bppRgb:
+                    pixelsize = 3;
+                    break;
+            }
+            byte r = c.R;
+            byte g = c.G;
+            byte b = c.B;
+            // Loops stop at whichever edge comes first, the result's or the foreground's, so a
+            // foreground larger than the remaining area is clipped.
+            for (int y = pt.Y; y < resultImage.Height && (y - pt.Y) < foreground.Height; y++)
+            {
+                for (int x = pt.X; x < resultImage.Width && (x - pt.X) < foreground.Width; x++)
+                {
+                    byte* fPixel = fastforeground.Pixel(x - pt.X, y - pt.Y, pixelsize);
+                    // Bytes are stored B, G, R in memory, so index 0 is compared with blue and
+                    // index 2 with red; a match with the key colour leaves the background pixel as
+                    // it is.
+                    if (!(fPixel[0] == b && fPixel[1] == g && fPixel[2]==r))
+                        innerResultImage.Pixel(x, y, pixelsize, fPixel);
+                }
+            }
+            // finish memcopy
+            innerResultImage.Dispose();
+            fastbackground.Dispose();
+            fastforeground.Dispose();
+
+            return resultImage;
+        }
+        /// <summary>
+        /// Inverts the result's RGB wherever the foreground pixel differs from tc; the foreground
+        /// only acts as a mask.
+        /// </summary>
+        public static unsafe Bitmap InvColor(Bitmap background, Bitmap foreground, Color tc, Point pt)
+        {
+            Bitmap resultImage = (Bitmap)background.Clone();
+            FastBitmap innerResultImage = new FastBitmap(resultImage);
+            FastBitmap fastbackground = new FastBitmap(background);
+            FastBitmap fastforeground = new FastBitmap(foreground);
+
+            byte r = tc.R;
+            byte g = tc.G;
+            byte b = tc.B;
+            for (int y = pt.Y; y < resultImage.Height && (y - pt.Y) < foreground.Height; y++)
+            {
+                for (int x = pt.X; x < resultImage.Width && (x - pt.X) < foreground.Width; x++)
+                {
+                    Color fClr = fastforeground.Get(x - pt.X, y - pt.Y);
+                    if (!(fClr.R == tc.R && fClr.G == tc.G && fClr.B == tc.B))
+                    {
+                        // do in inv
+                        Color c = innerResultImage.Get(x, y);
+                        // Alpha is set to 255 here, so in 32bpp images inverted pixels become
+                        // fully opaque; for example (10, 200, 0) becomes (245, 55, 255).
+                        c = Color.FromArgb(255 - c.R, 255 - c.G, 255 - c.B);
+                        innerResultImage.Set(x, y, c);
+                    }
+                }
+            }
+            // finish memcopy
+            innerResultImage.Dispose();
+            fastbackground.Dispose();
+            fastforeground.Dispose();
+
+            return resultImage;
+        }
+
+        /// <summary>
+        /// Blends along a horizontal gradient: the left edge of the overlay keeps the background
+        /// and the right edge moves toward the overlay.
+        /// </summary>
+        public static unsafe void WeightOpacity(Bitmap background, Bitmap opacObj, Point location, bool isDrawOnBackGround)
+        {
+            FastBitmap fastbackground = new FastBitmap(background);
+            FastBitmap fastOpaco = new FastBitmap(opacObj);
+            int pixelsize = FastBitmap.getPixelSize(fastbackground.PixelFormat);
+            if (pixelsize == 0)
+                return;
+
+            // Width is measured from location to the background's right edge, not the overlay's
+            // width; when location.X is at or past that edge, width is zero or negative and the
+            // division below has no meaningful result.
+            int width = background.Width - location.X;
+            int height = background.Height - location.Y;
+
+            for (int y = location.Y; y < background.Height && (y - location.Y) < opacObj.Height; y++)
+            {
+                for (int x = location.X; x < background.Width && (x - location.X) < opacObj.Width; x++)
+                {
+                    int xx = x - location.X;
+                    int yy = y - location.Y;
+                    // Negative offsets are skipped pixel by pixel rather than clipped up front.
+                    if (x >= 0 && y >= 0 && xx >= 0 && yy >= 0)
+                    {
+                        byte* backData = fastbackground.Pixel(x, y, pixelsize);
+                        byte* opacData = fastOpaco.Pixel(xx, yy, pixelsize);
+
+                        byte[] value = new byte[pixelsize];
+                        for (int i = 0; i < pixelsize; i++)
+                        {
+                            // The overlay weight is xx/width; with width 100 and xx 25, the values
+                            // 200 and 0 give 150. Alpha is blended too when pixelsize is 4.
+                            value[i] = (byte)((double)(backData[i] * (width - xx) + opacData[i] * xx) / (double)width);
+                        }
+                        if (isDrawOnBackGround)
+                            fastbackground.Pixel(x, y, pixelsize, value);
+                        else
+                            fastOpaco.Pixel(x-location.X, y-location.Y, pixelsize, value);
+                    }
+                }
+            }
+            fastbackground.Dispose();
+            fastOpaco.Dispose();
+        }
+    }
+}

@@ -1,0 +1,191 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+
+namespace ImageProcessing
+{
+    /// <summary>
+    /// Locks the whole bitmap in its own format on construction and unlocks it on Dispose; pixel
+    /// access is valid only between those two points.
+    /// </summary>
+    public class FastBitmap : IDisposable
+    {
+        private Bitmap bitmap;
+        private BitmapData bitmapData;
+
+        public int Row { get { return bitmapData.Height; } }
+        public int ScanWidth { get { return bitmapData.Stride; } }
+        public int PixelSize { get { return getPixelSize(bitmapData.PixelFormat); } }
+        public PixelFormat PixelFormat { get { return bitmapData.PixelFormat; } }
+
+        public FastBitmap(Bitmap bitmap)
+        {
+            this.bitmap = bitmap;
+            bitmapData = this.bitmap.LockBits(new Rectangle(new Point(0, 0), this.bitmap.Size),
+                ImageLockMode.ReadWrite, this.bitmap.PixelFormat);
+        }
+
+        public unsafe byte* Pixel(int x, int y, int pixelSize, byte[] value)
+        {
+            byte* Pixel = this.Pixel(x, y, pixelSize);
+            for (int i = 0; i < pixelSize; i++)
+                Pixel[i] = value[i];
+            return Pixel;
+        }
+
+        public unsafe byte* Pixel(int x, int y, int pixelSize, byte* value)
+        {
+            byte* Pixel = this.Pixel(x, y, pixelSize);
+            for (int i = 0; i < pixelSize; i++)
+                Pixel[i] = value[i];
+            return Pixel;
+        }
+
+        /// <summary>
+        /// No bounds or format check; the caller must pass in-range coordinates and the pixel size
+        /// that matches the locked format.
+        /// </summary>
+        public unsafe byte* Pixel(int x, int y, int pixelSize)
+        {
+            byte* Pixel = ((byte*)bitmapData.Scan0)
+                + (y * bitmapData.Stride) + (x * pixelSize);
+            return Pixel;
+        }
+
+        public unsafe Color Get(int x, int y)
+        {
+            Color c = Color.Black;
+            byte* Pixel = default(byte*);
+            // Indexed formats fall through and return black; Set leaves such pixels untouched.
+            switch (PixelFormat)
+            {
+                case PixelFormat.Format24bppRgb:
+                    Pixel = ((byte*)bitmapData.Scan0) + (y * bitmapData.Stride) + (x * 3);
+                    c = Color.FromArgb(Pixel[2], Pixel[1], Pixel[0]);
+                    break;
+                case PixelFormat.Format32bppArgb:
+                    Pixel = ((byte*)bitmapData.Scan0) + (y * bitmapData.Stride) + (x * 4);
+                    // Memory order is B, G, R, A, so the bytes are read in reverse to build ARGB.
+                    c = Color.FromArgb(Pixel[3], Pixel[2], Pixel[1], Pixel[0]);
+                    break;
+                case PixelFormat.Format8bppIndexed:
+                    break;
+                case PixelFormat.Format1bppIndexed:
+                    break;
+            }
+
+            return c;
+        }
+
+        public unsafe void Set(int x, int y, Color c)
+        {
+            byte* Pixel = default(byte*);
+            // Switches on the bitmap's own format, while Get uses the locked data's format; the
+            // two are the same because the constructor locks with bitmap.PixelFormat.
+            switch (bitmap.PixelFormat)
+            {
+                case PixelFormat.Format24bppRgb:
+                    Pixel = ((byte*)bitmapData.Scan0)
+                        + (y * bitmapData.Stride) + (x * 3);
+                    Pixel[2] = c.R;
+                    Pixel[1] = c.G;
+                    Pixel[0] = c.B;
+                    break;
+                case PixelFormat.Format32bppArgb:
+                    Pixel = ((byte*)bitmapData.Scan0)
+                        + (y * bitmapData.Stride) + (x * 4);
+                    Pixel[3] = c.A;
+                    Pixel[2] = c.R;
+                    Pixel[1] = c.G;
+                    Pixel[0] = c.B;
+                    break;
+                case PixelFormat.Format8bppIndexed:
+                    break;
+                case PixelFormat.Format1bppIndexed:
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// The finalizer unlocks as well, so an instance that is not disposed still releases its
+        /// lock.
+        /// </summary>
+        ~FastBitmap()
+        {
+            Dispose();
+        }
+
+        /// <summary>
+        /// UnlockBits runs on every call, so a second Dispose unlocks again; GC.Collect forces a
+        /// full collection every time.
+        /// </summary>
+        public void Dispose()
+        {
+            bitmap.UnlockBits(bitmapData);
+            GC.Collect();
+            GC.SuppressFinalize(this);
+        }
+        /// <summary>
+        /// Returns 0 for every unsupported format, and callers treat 0 as "do nothing".
+        /// </summary>
+        public static int getPixelSize(PixelFormat format)
+        {
+            switch (format)
+            {
+                case System.Drawing.Imaging.PixelFormat.Format32bppArgb:
+                    return 4;
+                case System.Drawing.Imaging.PixelFormat.Format24bppRgb:
+                    return 3;
+
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// By default the averaged result is written into the overlay, not the background.
+        /// </summary>
+        public static void DrawOpacity(Bitmap background, Bitmap opacObj, Point location)
+        {
+            DrawOpacity(background, opacObj, location, false);
+        }
+        
+        public static unsafe void DrawOpacity(Bitmap background, Bitmap opacObj, Point location, bool isDrawOnBackGround)
+        {
+            FastBitmap fastbackground = new FastBitmap(background);
+            FastBitmap fastOpaco = new FastBitmap(opacObj);
+            int pixelsize = getPixelSize(fastbackground.PixelFormat);
+            // This early return skips Dispose, so both bitmaps stay locked until finalization.
+            if (pixelsize == 0)
+                return;
+            
+            int width = background.Width - location.X;
+            int height = background.Height - location.Y;
+
+            for (int y=location.Y; y<background.Height && (y-location.Y) < opacObj.Height; y++)
+            {
+                for (int x = location.X; x < background.Width && (x - location.X) < opacObj.Width; x ++)
+                {
+                    if (x >= 0 && y >= 0 && (x-location.X) >= 0 && (y-location.Y) >= 0)
+                    {
+                        byte* backData = fastbackground.Pixel(x, y, pixelsize);
+                        byte* opacData = fastOpaco.Pixel(x-location.X ,y-location.Y, pixelsize);
+
+                        byte[] value = new byte[pixelsize];
+                        for (int i = 0; i < pixelsize; i++)
+                        {
+                            // An even average per channel, rounded down, for example (255 + 0) / 2
+                            // = 127.
+                            value[i] = (byte)((backData[i] + opacData[i])/2);
+                        }
+                        if (isDrawOnBackGround)
+                            fastbackground.Pixel(x, y, pixelsize, value);
+                        else
+                            fastOpaco.Pixel(x-location.X, y-location.Y, pixelsize, value);
+                    }
+                }
+            }
+            fastbackground.Dispose();
+            fastOpaco.Dispose();
+        }
+    }
+}

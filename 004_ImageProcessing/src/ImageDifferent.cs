@@ -1,0 +1,84 @@
+using System;
+using System.Drawing;
+using System.ComponentModel;
+
+namespace ImageProcessing
+{
+    public class ImageDifferent
+    {
+        /// <summary>
+        /// Searches every offset within the full background; the overlay is clipped at the edges.
+        /// </summary>
+        public static Point LessDifferent(Bitmap background, Bitmap opacObj, BackgroundWorker bw)
+        {
+            return LessDifferent(background, opacObj, new Point(0, 0), new Point(background.Width, background.Height), bw);
+        }
+        public static Point LessDifferent(Bitmap background , Bitmap opacObj, Point location, Point endlocation, BackgroundWorker bw)
+        {
+            // Start at 1000, above the largest possible mean difference of 255, so the first
+            // scored position always replaces it; an error result of -1 would win.
+            double less = 1000;
+            Point lessDiff = location;
+            for (int y = location.Y; y < endlocation.Y; y++)
+            {
+                for (int x = location.X; x < endlocation.X; x++)
+                {
+                    // On cancel, returns the best position found so far.
+                    if (bw != null && bw.CancellationPending) return lessDiff;
+                    double diff = Different(background, opacObj, new Point(x, y));
+
+                    if (bw != null)
+                        bw.ReportProgress((int)((double)((x-location.X) + (y-location.Y) * (endlocation.X-location.X)) / (double)((endlocation.X-location.X) * (endlocation.Y-location.Y)) * 100),
+                            new object[] { diff, new Point(x, y) });
+
+                    if (diff < less)
+                    {
+                        less = diff;
+                        lessDiff = new Point(x, y);
+                    }
+                }
+             }
+            return lessDiff;
+        }
+        /// <summary>
+        /// Mean absolute byte difference over the overlapping area, alpha included; 0 means
+        /// identical. Both bitmaps are locked and unlocked on every call.
+        /// </summary>
+        public static unsafe double Different(Bitmap background, Bitmap opacObj, Point location)
+        {
+            FastBitmap fastbackground = new FastBitmap(background);
+            FastBitmap fastOpaco = new FastBitmap(opacObj);
+            int pixelsize = fastbackground.PixelSize;
+            // This early return leaves both bitmaps locked.
+            if (pixelsize == 0)
+                return -1;
+
+            int width = background.Width - location.X;
+            int height = background.Height - location.Y;
+            int ret = 0;
+            int retCount = 0;
+
+            for (int y = location.Y; y < background.Height && (y - location.Y) < opacObj.Height; y++)
+            {
+                for (int x = location.X; x < background.Width && (x - location.X) < opacObj.Width; x++)
+                {
+                    if (x >= 0 && y >= 0 && (x - location.X) >= 0 && (y - location.Y) >= 0)
+                    {
+                        byte* backData = fastbackground.Pixel(x, y, pixelsize);
+                        byte* opacData = fastOpaco.Pixel(x - location.X, y - location.Y, pixelsize);
+
+                        for (int i = 0; i < pixelsize; i++)
+                        {
+                            ret += Math.Abs(backData[i] - opacData[i]);
+                            retCount ++;
+                        }
+                    }
+                }
+            }
+            fastbackground.Dispose();
+            fastOpaco.Dispose();
+            // With no overlap, ret is 0, so the result is 0, a perfect score.
+            return retCount == 0 ? ret : (double)ret/retCount;
+        }
+    }
+}

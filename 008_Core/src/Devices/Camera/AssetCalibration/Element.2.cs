@@ -1,0 +1,35 @@
+using System;
+
+namespace Core.Devices.Camera.AssetCalibration {
+    public class Element {
+        private int type = -1;
+        private Object obj = null;
+
+        public Element(String text) {
+            String[] s = text.Split(new LineElement().Separater);
+            if (s.Length == 6) {
+                type = 0;
+                obj = new LineElement(text);
+            }
+            else {
+                s = text.Split(new DepthElement().Separater);
+                if (s.Length == 3) {
+                    type = 1;
+                    obj = new DepthElement(text);
+                }
+            }
+        }
+
+        public Type Type {
+            get { return obj.GetType(); }
+        }
+
+        public override String ToString() {
+            switch (type) {
+                case 0: return ((LineElement)obj).ToString();
+                case 1: return ((DepthElement)obj).ToString();
+                default: return "";
+            }
+        }
+    }
+}

@@ -1,0 +1,5 @@
+namespace Core.Enum {
+    public enum DataType {
+        ROSY, ARRB, IMAGES, CSV, NULL
+    }
+}

@@ -1,0 +1,5 @@
+namespace Core.Enum {
+    public enum Error {
+        OpenCorruptedFile, OpenOldVersion, FileNotFound, OpenHeader, DataTypeNotFound, NULL
+    }
+}
