@@ -52,8 +52,8 @@ namespace Drawing
         }
 
         /// <summary>
-        /// Shift adds p2 to p1. ShiftLeft subtracts it, and its SizeF overloads negate the size
-        /// first, so they end up adding the size.
+        /// Shift adds p2 to p1. ShiftLeft subtracts it, and its SizeF overloads subtract the size,
+        /// moving the point left and up.
         /// </summary>
         public static Point Shift(Point p1, Point p2) { return Point(ShiftRight(PointF(p1), PointF(p2))); }
 
@@ -65,7 +65,7 @@ namespace Drawing
 
         public static Point ShiftLeft(Point p1, SizeF s) { return Point(ShiftLeft(PointF(p1), s)); }
 
-        public static PointF ShiftLeft(PointF p1, SizeF s) { return ShiftLeft(p1, new PointF(-s.Width, -s.Height)); }
+        public static PointF ShiftLeft(PointF p1, SizeF s) { return ShiftLeft(p1, new PointF(s.Width, s.Height)); }
 
         public static PointF ShiftLeft(PointF p1, PointF p2) { return new PointF(p1.X - p2.X, p1.Y - p2.Y); }
 

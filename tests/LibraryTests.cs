@@ -1,0 +1,96 @@
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tests
+{
+    public class LibraryTests
+    {
+        static string TempFile(string name)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "poptests-" + Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            return Path.Combine(folder, name);
+        }
+
+        [Fact]
+        public void SettingsFileKeepsEntriesAcrossReopen()
+        {
+            string file = TempFile("a.config");
+            FENNEVAN.Configurations config = new FENNEVAN.Configurations(file);
+            config.Set("Name", "x=y");
+            config.Set("Other", "1");
+            config.Set("Name", "z=w");
+            FENNEVAN.Configurations reopened = new FENNEVAN.Configurations(file);
+            Assert.Equal("z=w", reopened.Get("Name"));
+            Assert.Equal(new[] { "Name", "Other" }, reopened.KeysList);
+            Assert.Equal("", reopened.Get("Missing"));
+            reopened.Delete("Name");
+            Assert.False(new FENNEVAN.Configurations(file).ContainKey("Name"));
+            Assert.Equal(new[] { "Other=1" }, File.ReadAllLines(file));
+        }
+
+        [Fact]
+        public void SettingsFileWithOwnSeparatorIsCreated()
+        {
+            string file = TempFile("CORE.config");
+            FENNEVAN.Configurations config = new FENNEVAN.Configurations(file, "", '$', true);
+            Assert.True(File.Exists(file));
+            config.Set("Keys", "a=b$c");
+            Assert.Equal("Keys$a=b$c", File.ReadAllText(file).Trim());
+            Assert.Equal("a=b$c", new FENNEVAN.Configurations(file, "", '$', true).Get("Keys"));
+        }
+
+        [Fact]
+        public void StraightLineSlopeCrossingAndSide()
+        {
+            FENNEVAN.LinearEquation a = new FENNEVAN.LinearEquation(new PointF(0, 1), new PointF(2, 5));
+            Assert.Equal(2f, a.M);
+            Assert.Equal(1f, a.C);
+            Assert.Equal(7f, a.GetY(3));
+            Assert.Equal(1.5f, a.GetX(4));
+            Assert.True(a.IsPointInALine(new PointF(1, 3)));
+            Assert.False(a.IsPointInALine(new PointF(1, 4)));
+            Assert.True(a.IsPointOnTheLeft(new PointF(0, 4)));
+            Assert.False(a.IsPointOnTheLeft(new PointF(3, 4)));
+            FENNEVAN.LinearEquation vertical = new FENNEVAN.LinearEquation(new PointF(4, 0), new PointF(4, 9));
+            Assert.Equal(new PointF(4, 9), a.CrossingPoint(vertical));
+            FENNEVAN.LinearEquation flat = new FENNEVAN.LinearEquation(new PointF(0, 3), new PointF(5, 3));
+            Assert.Equal(new PointF(1, 3), flat.CrossingPoint(a));
+            Assert.True(float.IsNaN(a.CrossingPoint(new FENNEVAN.LinearEquation(new PointF(0, 0), new PointF(1, 2))).X));
+        }
+
+        [Fact]
+        public void ColumnChooserHidesAColumn()
+        {
+            using (DataGridView view = new DataGridView())
+            {
+                view.Columns.Add("a", "A");
+                view.Columns.Add("b", "B");
+                using (NORRETO.DatagridColumns chooser = new NORRETO.DatagridColumns(view))
+                {
+                    CheckedListBox list = (CheckedListBox)chooser.Controls[0];
+                    Assert.Equal(2, list.Items.Count);
+                    Assert.True(list.GetItemChecked(1));
+                    list.SetItemChecked(1, false);
+                    Assert.False(view.Columns[1].Visible);
+                    Assert.True(view.Columns[0].Visible);
+                }
+            }
+        }
+
+        [Fact]
+        public void GraphDrawsItsMinimumLabelInsideTheBitmap()
+        {
+            using (Bitmap bar = Drawing.Graph.YBar(60, 100, 10, 0, new Font(FontFamily.GenericSansSerif, 10), Color.Black))
+            {
+                bool drawn = false;
+                for (int x = 0; x < bar.Width - 1; x++)
+                    for (int y = bar.Height - 20; y < bar.Height; y++)
+                        if (bar.GetPixel(x, y).A != 0) drawn = true;
+                Assert.True(drawn);
+            }
+        }
+    }
+}
