@@ -10,15 +10,10 @@ using System.Windows.Forms;
 using Core.Devices;
 using Core.Devices.Camera;
 using Core.Devices.GPS;
-using Core.Devices.Laser;
 using Core.Devices.Odometer;
 using Core.Event;
 using Core.Security;
-using Core.Module.Survey;
 using Core.Enum;
-using Core.Module.Calibration;
-using Core.Module.Playback;
-using Core.Module.Export;
 using Core.Data;
 using Core.Project;
 
@@ -31,8 +26,6 @@ using Plugins;
 using Forms;
 
 using POP.Synchronize;
-using POP.Check;
-using POP.Python;
 using POP.RemoveTools;
 
 namespace POP

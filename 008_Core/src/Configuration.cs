@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using RW.IO;
 using FENNEVAN;
 using System.Windows.Forms;
 using Core.Event;

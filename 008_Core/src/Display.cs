@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 
-using Drawing = Core.Drawing;
 using System.Collections;
 
 namespace Core
@@ -149,12 +148,12 @@ namespace Core
                 for (int i = 1; i < list.Count; i++)
                 {
                     int current = Convert.ToInt32(list[i]);
-                    forms[current].Location = Core.RW.Location.Nextto(forms[Convert.ToInt32(list[i - 1])]);
+                    forms[current].Location = NORRETO.Location.Nextto(forms[Convert.ToInt32(list[i - 1])]);
                     // When a form would run past the right edge it wraps below the first form of
                     // the current row, which then starts a new row.
                     if (forms[current].Right > space.Width + location.X)
                     {
-                        forms[current].Location = Core.RW.Location.Below(forms[currentrow]);
+                        forms[current].Location = NORRETO.Location.Below(forms[currentrow]);
                         currentrow = current;
                     }
                     if (forms[current].Bottom > maxh)
@@ -168,12 +167,12 @@ namespace Core
                 for (int i = 1; i < list.Count; i++)
                 {
                     int current = Convert.ToInt32(list[i]);
-                    forms[current].Location = Core.RW.Location.Below(forms[Convert.ToInt32(list[i - 1])]);
+                    forms[current].Location = NORRETO.Location.Below(forms[Convert.ToInt32(list[i - 1])]);
                     // In the column layout a form past the bottom edge moves beside the first form
                     // of the current column instead.
                     if (forms[current].Bottom > space.Height + location.Y)
                     {
-                        forms[current].Location = Core.RW.Location.Nextto(forms[currentrow]);
+                        forms[current].Location = NORRETO.Location.Nextto(forms[currentrow]);
                         currentrow = current;
                     }
                     if (forms[current].Bottom > maxh)

@@ -1,5 +1,4 @@
 using Core.Devices.Camera;
-using Rewrite.Devices.Camera.AssetCalibration;
 using Core.Devices.GPS;
 using Core.Devices.Gyroscope;
 using Core.Devices.IRI;

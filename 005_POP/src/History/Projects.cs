@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Core.Settings;
 using FENNEVAN;
 using POP.Project;
 

@@ -8,6 +8,7 @@ using Core.Data;
 using Core.Devices;
 using Core.Project;
 using Core.Enum;
+using Convert = System.Convert;
 
 using FENNEVAN;
 

@@ -2,12 +2,9 @@ using System;using System.Drawing;
 using System.Collections;
 
 using Core.Project;
-using Core.Render;
-using Core.Setting;
 using Core.Enum;
-using Core.Info;
+using Convert = System.Convert;
 using Core.Data;
-using Core.Setting.File;
 using NORRETO;
 using Core.Devices.GPS;
 

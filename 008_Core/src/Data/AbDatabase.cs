@@ -1,10 +1,8 @@
 using System;
-using RW = Saccharine.Framework;
-using Drawing = Saccharine.Drawing;
+using RW = NORRETO;
 using FIO = System.IO;
 using Generic = System.Collections.Generic;
-using Callback = Saccharine.Callback;
-using Configuration = Core.Setting.Configuration;
+using Configuration = Core.Configuration;
 
 namespace Core.Data
 {
@@ -60,7 +58,7 @@ namespace Core.Data
 
 		//ABSTRACT
 		public abstract void ClearExtraSetting();
-		protected abstract bool SetElement(int index);
+		protected virtual bool SetElement(int index) { return false; }
 		protected abstract bool SetElement(string[] substring);
 		protected abstract bool SetElement2(string filenameAndLine);
 		protected abstract void SetInitValue(string[] substring);

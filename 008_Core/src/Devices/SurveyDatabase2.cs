@@ -207,8 +207,32 @@ namespace Core.Devices {
             Devices.Camera.Database.ClearDatabasesList();
 
             // Other project types, and IMAGES projects that are not .avi, open nothing.
-            if (project.DataType == Core.Enum.DataType.ELMETIA || project.DataType == Core.Enum.DataType.ROSY) OpenFullProject(project, bw);
+            if (project.DataType == Core.Enum.DataType.ARRB || project.DataType == Core.Enum.DataType.ROSY) OpenFullProject(project, bw);
             else if (project.DataType == Core.Enum.DataType.IMAGES && project.FileInfo.Extension.ToLower() == ".avi") OpenVideo(project, bw);
+        }
+
+        /// <summary>
+        /// One camera database over the video, one element per frame. A video has no time stamps,
+        /// so a frame's key is the file's write time plus the frame's time in the video.
+        /// </summary>
+        private void OpenVideo(Project.Info project, System.ComponentModel.BackgroundWorker bw) {
+            this.openworker = bw;
+            this.projectInfo = project;
+            this.Clear();
+            string video = project.FileInfo.FullName;
+            int count = Video.FrameGrabber.FrameCount(video);
+            DexterLib.MediaDetClass media = new DexterLib.MediaDetClass();
+            media.Filename = video;
+            long begin = project.FileInfo.LastWriteTime.Ticks;
+            Devices.Camera.Database db = new Devices.Camera.Database();
+            db.New(video);
+            for (int i = 0; i < count; i++) {
+                if (bw != null) bw.ReportProgress((int)((double)i / count * 100.0), "Opening " + project.FileInfo.Name);
+                db.Add(new Devices.Camera.Element(video, begin + (long)(i / media.FrameRate * System.TimeSpan.TicksPerSecond), i));
+            }
+            db.IsReadOnly = true;
+            if (openlog != null) openlog.AddText("Opening " + db.UniqueName + ". (" + project.FileInfo.Name + ", " + count + " frames)");
+            this.Adddatabase(db);
         }
 
         private void OpenFullProject(Project.Info project, System.ComponentModel.BackgroundWorker background) {

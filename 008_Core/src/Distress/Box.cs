@@ -87,7 +87,7 @@ namespace Core.Distress {
 
             //Add to Configuration
             if (!Configuration.Contain(distressType.Name))
-                Configuration.Add(new Type(distressType.Name, distressType.Unit, distressType.ExportUnit, Drawing.Colors.NewColor(), true));
+                Configuration.Add(new Type(distressType.Name, distressType.Unit, distressType.ExportUnit, Drawing.Colors.NewColor((object)null), true));
 
             this.date = str[count++];
             this.rater = str[count++];

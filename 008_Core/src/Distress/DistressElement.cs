@@ -7,7 +7,7 @@ using System.Drawing;
 using Callback;
 using Core.Data;
 using Core.Enum;
-using Coordinate;
+using Convert = System.Convert;
 using Core.Devices;
 
 namespace Core.Distress

@@ -7,13 +7,12 @@ using System.Windows.Forms;
 using System.Linq;
 using Core;
 using Core.Data;
-using Core.Man;
 using Core.Devices.GPS;
 using Core.Devices.Odometer;
 using Core.Route;
-using Core.Track2;
 using Core.Project;
 using Core.Enum;
+using Convert = System.Convert;
 
 namespace Core.Event
 {
@@ -130,7 +129,7 @@ namespace Core.Event
         protected override bool DatabaseExtraSetting()
         {
             eventDistressList = null;
-            MatchEventDistressList(Man.Configuration.DistressEvent);
+            MatchEventDistressList(Core.Configuration.DistressEvent);
 
             return true;
         }
@@ -138,7 +137,7 @@ namespace Core.Event
         protected override void DatabaseExtraSetting2()
         {
             eventDistressList = null;
-            MatchEventDistressList(Man.Configuration.DistressEvent);
+            MatchEventDistressList(Core.Configuration.DistressEvent);
         }
 
         protected override bool FileNotExisted()
@@ -157,7 +156,7 @@ namespace Core.Event
         /// by more than one unit between two milestones. Returns an empty list when the odometer
         /// database has no records.
         /// </summary>
-        public ArrayList ExportMilestone(Core.Route.Database routedb, Odometer.Database ododb, ArrayList MilestoneKeywords)
+        public ArrayList ExportMilestone(Core.Route.Database routedb, Core.Devices.Odometer.Database ododb, ArrayList MilestoneKeywords)
         {
             ArrayList al = new ArrayList();
 
@@ -399,13 +398,13 @@ namespace Core.Event
         /// </summary>
         protected override void NewPlaybackView(AbTrack2 track, System.ComponentModel.BackgroundWorker background)
         {
-            this.playbackView = new Playback.Event();
+            this.playbackView = new Core.Event.Event();
 
             Core.Route.Database routedb = (Core.Route.Database)track.SurveyDatabase.Get(Enum.DatabaseType.Reference);
             Core.Devices.Odometer.Database ododb = (Core.Devices.Odometer.Database)track.SurveyDatabase.Get(Enum.DatabaseType.Odometer);
 
             if (routedb != null && ododb != null)
-                ((Playback.Event)this.playbackView).ShowData(this, ododb, routedb);
+                ((Core.Event.Event)this.playbackView).ShowData(this, ododb, routedb);
         }
         #endregion
 

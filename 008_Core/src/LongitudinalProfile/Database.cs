@@ -4,7 +4,7 @@ using System.Drawing;
 using System.IO;
 using Core.Data;
 using Core.Enum;
-using Core.Devices.Laser;
+using Convert = System.Convert;
 using Drawing;
 using Core.Project;
 
@@ -280,7 +280,7 @@ namespace Core.LongitudinalProfile
 
         public override object[] ExportParameter(out string text)
         {
-            Setting dlg = new Setting(this, null);
+            ExportFaultingParameter dlg = new ExportFaultingParameter(this, null);
             dlg.ShowDialog();
 
             object[] result = dlg.Parameter;

@@ -3,14 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Core.Devices;
-using RW.Data;
-using RW.Devices.GPS.NMEA;
 using Core.Event;
-using RW.IO;
-using RW.String;
 using System.ComponentModel;
 using System.Windows.Forms;
-using RW.Interface.Devices.GPS.POP;
 using Core.Devices.GPS.POP;
 using Core.Data;
 
@@ -91,6 +86,7 @@ namespace Core.Project
             bw.ReportProgress(0, "Finish Opening " + projectInfo.ShortName);
 
             if (openLog != null) openLog.AddText("Finish Opening " + projectInfo.ShortName); 
+            OpenExtra(bw);
         }
         protected abstract void OpenExtra(BackgroundWorker bw);
 

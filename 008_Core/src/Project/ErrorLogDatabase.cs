@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Core.Data;
-using Core.Utility;
-using RW.Data;
 
 namespace Core.Project
 {

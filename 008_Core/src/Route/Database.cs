@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using Core.Data;
 using Core.Enum;
+using Convert = System.Convert;
 using Core.Devices.Camera;
 
 namespace Core.Route
@@ -573,8 +574,7 @@ namespace Core.Route
 
         protected override void NewPlaybackView(Project.AbTrack2 track, System.ComponentModel.BackgroundWorker background)
         {
-            playbackView = new POP.ManagementForm(this, track.SurveyDatabase.OdoDB);
-            ((POP.ManagementForm)playbackView).ShowData();
+            playbackView = new ManagementForm(true, this);
         }
     }
 }

@@ -12,6 +12,11 @@ namespace Core.Route
     /// </summary>
     public class Element : Data.AbElement
     {
+        /// <summary>
+        /// Grid column indexes of ManagementForm, in the designer's order.
+        /// </summary>
+        public enum Column { ID, NAME, LANE, BEGIN, END, STATUS, REMARKS }
+
         #region Required static variable
         /// <summary>
         /// Odometer 資料, 用來換算里程數

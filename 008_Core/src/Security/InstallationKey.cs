@@ -160,6 +160,57 @@ namespace Core.Security
             return 0;
         }
 
+        /// <summary>
+        /// A key of IsValidActivateKey's 24 bytes followed by the licensed plugins as UTF-8 text,
+        /// "name,yyyyMMdd" entries separated by ';'. The same codes as IsValidActivateKey; a key
+        /// that can't be read gives 1 before anything else is checked.
+        /// </summary>
+        public static int IsValidActivateKey2(string key, ref string[] pluginNames, ref DateTime[] dates)
+        {
+            byte[] DecodeHex = Cryptography.DecryptString(key == null ? "" : key);
+            if (DecodeHex.Length < 24)
+                return 1;
+
+            byte[] hardwareKey = new byte[20];
+            int[] dateIndexes = new int[] { 2, 6, 10, 13 };
+            for (int i = 0, j = 0; i < 24; i++)
+                if (System.Array.IndexOf(dateIndexes, i) < 0)
+                    hardwareKey[j++] = DecodeHex[i];
+
+            DateTime date;
+            List<string> names = new List<string>();
+            List<DateTime> nameDates = new List<DateTime>();
+            try
+            {
+                date = new DateTime(DecodeHex[2] * 100 + DecodeHex[6], DecodeHex[10], DecodeHex[13]);
+                string plugins = new System.Text.UTF8Encoding(false, true).GetString(DecodeHex, 24, DecodeHex.Length - 24);
+                foreach (string entry in plugins.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string[] parts = entry.Split(',');
+                    if (parts.Length != 2)
+                        return 1;
+                    names.Add(parts[0]);
+                    nameDates.Add(DateTime.ParseExact(parts[1], "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture));
+                }
+            }
+            catch (Exception)
+            {
+                return 1;
+            }
+
+            if (date.CompareTo(DateTime.Now) < 0)
+                return 2;
+
+            System.Array.Reverse(hardwareKey);
+
+            if (!IsHardwareInfo(hardwareKey))
+                return 3;
+
+            pluginNames = names.ToArray();
+            dates = nameDates.ToArray();
+            return 0;
+        }
+
         // 0: Valid; 1: Error 1: Invalid Key; 2: Error 2: Key Expired; 3: Invalid Hardware Information
         public static int IsValidActivateKey2(string key)
         {

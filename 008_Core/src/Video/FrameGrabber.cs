@@ -37,5 +37,23 @@ namespace Video
             }
             catch { return new Size(-1, -1); }
         }
+
+        /// <summary>
+        /// The frame at that index, at the video's own size.
+        /// </summary>
+        public static Bitmap GrabFrame(string file, int frame)
+        {
+            MediaDetClass media = new MediaDetClass();
+            media.Filename = file;
+            Size size = Size(file);
+            string temp = System.IO.Path.GetTempFileName();
+            try
+            {
+                media.WriteBitmapBits(frame / media.FrameRate, size.Width, size.Height, temp);
+                using (Bitmap bitmap = new Bitmap(temp))
+                    return new Bitmap(bitmap);
+            }
+            finally { System.IO.File.Delete(temp); }
+        }
     }
 }

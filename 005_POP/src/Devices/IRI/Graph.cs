@@ -7,7 +7,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 
-using Core.Info;
 
 namespace POP.Devices.IRI
 {

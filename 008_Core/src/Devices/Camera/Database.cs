@@ -11,13 +11,13 @@ using Drawing;
 using Core.Data;
 using Core.Project;
 using Core.Enum;
+using Convert = System.Convert;
 using Core.Devices.Camera.PavementCalibration;
-using Core.Devices.Camera.ExifTool;
 using Core.Devices.GPS;
 using Core.Devices.Odometer;
 using Core.Route;
 
-using SN = Saccharine;
+using SN = FENNEVAN;
 
 namespace Core.Devices.Camera
 {

@@ -76,7 +76,7 @@ namespace Core.Devices.Camera
                         imageSize = new System.Drawing.Bitmap(f.FullName).Size;
                     }
                 }
-                else imageSize = Core.Drawing.Images.DrawNull("File not found.").Size;
+                else imageSize = Drawing.Images.DrawNull("File not found.").Size;
             }
             return imageSize;
         }

@@ -397,9 +397,9 @@ namespace Core.Devices.Camera
                     // overlap, limited vertically to the overlap. For example, with the box
                     // spanning 0..300 and the overlap starting at 260, the crop ends at
                     // (260+300)/2 = 280.
-                    crop = Forms.PictureBoxes.RectangleFromScreen(pictureBox[i],
+                    crop = Drawing.Rectangles.ToClient(
                         Drawing.Rectangles.New(new Point(self.Left, Math.Max(self.Top, overlap.Top)),
-                                               new Point((overlap.Left + self.Right) / 2, Math.Min(self.Bottom, overlap.Bottom))));
+                                               new Point((overlap.Left + self.Right) / 2, Math.Min(self.Bottom, overlap.Bottom))), pictureBox[i]);
                 }
                 else if (i == pictureBox.Length - 1)
                 {
@@ -409,9 +409,9 @@ namespace Core.Devices.Camera
                     // The last image starts at the middle of the overlap. For example, with the
                     // overlap ending at 300 and the box starting at 260, the crop starts at 280,
                     // so the two crops meet without a gap or a double.
-                    crop = Forms.PictureBoxes.RectangleFromScreen(pictureBox[i],
+                    crop = Drawing.Rectangles.ToClient(
                         Drawing.Rectangles.New(new Point((overlap.Right + self.Left) / 2, Math.Max(self.Top, overlap.Top)),
-                                               new Point(self.Right, Math.Min(self.Bottom, overlap.Bottom))));
+                                               new Point(self.Right, Math.Min(self.Bottom, overlap.Bottom))), pictureBox[i]);
                 }
                 else
                     continue;

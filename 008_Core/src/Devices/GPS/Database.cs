@@ -319,7 +319,7 @@ namespace Core.Devices.GPS {
         }
 
         protected override void NewPlaybackView(Core.Project.AbTrack2 track, System.ComponentModel.BackgroundWorker background) {
-            playbackView = new View(this, track, background);
+            playbackView = new POP.View(track);
         }
 
         protected override void ShowPlaybackData(Core.Project.AbTrack2 track, int index, long key) {

@@ -1,6 +1,5 @@
 using System;
 using Core.Data;
-using Core.Forms;
 using System.Drawing;
 
 namespace Core.Devices.GPS
@@ -144,8 +143,8 @@ namespace Core.Devices.GPS
 		/// </summary>
 		public override void DecomposeMessage()
 		{
-			if(message.Contains(NMEA.GPGGA.SentenceID))nmea = new NMEA.GPGGA(message);
-			else if(message.Contains(NMEA.GPRMC.SentenceID))nmea = new NMEA.GPRMC(message);
+			if(message.Contains(GPS.NMEA.GPGGA.SentenceID))nmea = new GPS.NMEA.GPGGA(message);
+			else if(message.Contains(GPS.NMEA.GPRMC.SentenceID))nmea = new GPS.NMEA.GPRMC(message);
 			Filter();
 		}
 		

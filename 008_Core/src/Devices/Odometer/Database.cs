@@ -9,7 +9,6 @@ using Core.Project;
 using Core.Route;
 using System.ComponentModel;
 using Core.Distress;
-using Core.IRI;
 
 namespace Core.Devices.Odometer
 {

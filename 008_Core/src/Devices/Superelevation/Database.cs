@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using Core.Data;
 using Core.Enum;
+using Convert = System.Convert;
 using System.Windows.Forms;
 using System.Drawing;
-using Core.Info;
 
 namespace Core.Devices.Superelevation
 {

@@ -1,4 +1,3 @@
-using RW.IO;
 using FENNEVAN;
 
 namespace Core.Devices.Camera.PavementCalibration
