@@ -27,6 +27,27 @@ namespace POP.Project
             return true;
         }
 
+        protected override void NewExtra()
+        {
+        }
+
+        protected override void SaveAsExtra()
+        {
+        }
+
+        protected override void CloseSaveExtra()
+        {
+        }
+
+        protected override void CloseWtSaveExtra()
+        {
+        }
+
+        protected override bool IsEditedExtra()
+        {
+            return false;
+        }
+
         public void OpenDistress(FileInfo[] files, BackgroundWorker worker)
         {
             foreach (FileInfo file in files)
@@ -44,7 +65,7 @@ namespace POP.Project
                         // Only a corrupted file is repaired. Any other open failure leaves the
                         // entry registered but not opened. The repair uses the camera database
                         // with the most records, or null when there is none.
-                        if (extraDatabase[name].Error == Core.Enum.Error.Corrupted)
+                        if (extraDatabase[name].Error == Core.Enum.Error.OpenCorruptedFile)
                             ((Core.Distress.Database)extraDatabase[name]).FixCorruptedFile(
                                 Core.Devices.Camera.Database.MaxCountPavementDatabases() != null
                                     ? Core.Devices.Camera.Database.MaxCountPavementDatabases().Datalist
@@ -54,8 +75,15 @@ namespace POP.Project
             }
         }
 
+        /// <summary>
+        /// Opens the project's sync file, when there is one, into the Synchronize database that
+        /// OpenExtra registers.
+        /// </summary>
         public void OpenSync(FileInfo[] files, BackgroundWorker worker)
         {
+            string filename = projectInfo.ProjectIndexSyncInfoFilename;
+            if (files.Any(file => file.FullName == new FileInfo(filename).FullName))
+                extraDatabase[new POP.Synchronize.Database2().ToString()].Open(filename, worker, openLog);
         }
 
         protected override void OpenExtra(BackgroundWorker bw)

@@ -21,13 +21,13 @@ namespace POP.Synchronize
         {
             get { throw new NotSupportedException(); }
         }
-        public override AbElement ElementExample
+        public override Core.Data.AbElement ElementExample
         {
             get { return new Element2(0); }
         }
         public override DatabaseType DatabaseType
         {
-            get { return DatabaseType.IndexSyncData; }
+            get { return DatabaseType.Synchronize; }
         }
         public override string Extension
         {
@@ -158,7 +158,7 @@ namespace POP.Synchronize
             int z = 0;
             Core.Devices.Odometer.Database Odometerdb = surveyDB.Get(DatabaseType.Odometer) as Core.Devices.Odometer.Database;
             Core.Devices.GPS.Database GPSdb = surveyDB.Get( DatabaseType.GPS) as Core.Devices.GPS.Database;
-            Core.Route.Database Routedb = surveyDB.Get(DatabaseType.Route) as Core.Route.Database;
+            Core.Route.Database Routedb = surveyDB.Get(DatabaseType.Reference) as Core.Route.Database;
             
             for (int i = 0; i < Count; i++)
             {
@@ -192,7 +192,7 @@ namespace POP.Synchronize
         }
         private void ExtraSyncronizeData(SurveyDatabase2 surveyDB)
         {
-            SyncBumpIntegrator(surveyDB.GetFilename(DatabaseType.BumpIntegrator.ToString()));
+            SyncBumpIntegrator(surveyDB.GetFilename(Core.Configuration.UniqueName(DatabaseType.IRI, null)));
         }
 
         private void SyncBumpIntegrator(string filename)
@@ -201,7 +201,7 @@ namespace POP.Synchronize
 
             // The column name is added to the header only when the file exists, so the header
             // saved afterwards lists it only in that case.
-            Element2.Header.Add(DatabaseType.BumpIntegrator.ToString());
+            Element2.Header.Add(Core.Configuration.UniqueName(DatabaseType.IRI, null));
 
             Core.Devices.IRI.Database bumpIntegrator = new Core.Devices.IRI.Database();
             ((AbDatabase)bumpIntegrator).Open(filename, null, openlog);
@@ -215,7 +215,7 @@ namespace POP.Synchronize
                 
                 double iri = bumpIntegrator.GetIRIAbsoluteValue(element_i.Key, element_i1.Key, element_i1.Distance - element_i.Distance,(element_i.Speed+element_i1.Speed)/2);
 
-                element_i.SetValue(DatabaseType.BumpIntegrator.ToString(),iri);
+                element_i.SetValue(Core.Configuration.UniqueName(DatabaseType.IRI, null),iri);
 
                 Set(i, element_i);
                 

@@ -1,0 +1,74 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+
+namespace POP.Devices.IRI
+{
+    /// <summary>
+    /// Writes the IRI calibration file (Info.ExportIRICalibrationCSV): for each route section its
+    /// distances, average speed and raw bump rate, the figures a lookup table is fitted to.
+    /// </summary>
+    public class ExportCalibration : Form
+    {
+        private Core.Devices.Odometer.Database odoDB;
+        private Core.Devices.IRI.Database iriDB;
+        private Core.Project.Info projectInfo;
+        private Core.Route.Database routeDB;
+        private Label label1;
+        private Button exportButton;
+
+        public ExportCalibration(Core.Devices.Odometer.Database odoDB, Core.Devices.IRI.Database iriDB, Core.Project.Info projectInfo, Core.Route.Database routeDB)
+        {
+            InitializeComponent();
+            this.odoDB = odoDB;
+            this.iriDB = iriDB;
+            this.projectInfo = projectInfo;
+            this.routeDB = routeDB;
+            label1.Text = projectInfo.ExportIRICalibrationCSV;
+        }
+
+        public void Export()
+        {
+            using (StreamWriter writer = new StreamWriter(projectInfo.ExportIRICalibrationCSV))
+            {
+                writer.WriteLine("Link_ID,Name,Begin (km),End (km),Length (km),Speed (km/h),Bump Rate (m/km)");
+                Core.Devices.IRI.LookupTable table = iriDB.LookupTable;
+                iriDB.LookupTable = new Core.Devices.IRI.LookupTable("");
+                for (int i = 0; i < routeDB.Count; i++)
+                {
+                    Core.Route.Element section = (Core.Route.Element)routeDB.Get(i);
+                    long end = i + 1 < routeDB.Count ? routeDB.Get(i + 1).Key : odoDB.GetLastElement().Key;
+                    double begin = odoDB.GetDistance(section.Key);
+                    double length = odoDB.GetDistance(end) - begin;
+                    double speed = odoDB.GetSpeedAvg(section.Key, end);
+                    writer.WriteLine(section.ID + "," + section.Name + "," + begin.ToString("0.000") + "," + (begin + length).ToString("0.000") + "," +
+                        length.ToString("0.000") + "," + speed.ToString("0.00") + "," + iriDB.GetIRIAbsoluteValue(section.Key, end, length, speed).ToString("0.000"));
+                }
+                iriDB.LookupTable = table;
+            }
+        }
+
+        private void exportButton_Click(object sender, EventArgs e)
+        {
+            Export();
+            label1.Text = "Saved to " + projectInfo.ExportIRICalibrationCSV;
+        }
+
+        private void InitializeComponent()
+        {
+            this.label1 = new System.Windows.Forms.Label();
+            this.exportButton = new System.Windows.Forms.Button();
+            this.SuspendLayout();
+            this.label1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.exportButton.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.exportButton.Text = "Export";
+            this.exportButton.Click += new System.EventHandler(this.exportButton_Click);
+            this.ClientSize = new System.Drawing.Size(400, 90);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.exportButton);
+            this.Name = "ExportCalibration";
+            this.Text = "IRI Calibration";
+            this.ResumeLayout(false);
+        }
+    }
+}
