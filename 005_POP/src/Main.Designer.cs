@@ -264,6 +264,7 @@ namespace POP
             this.tiledView.Name = "tiledView";
             this.tiledView.Size = new System.Drawing.Size(73, 20);
             this.tiledView.Text = "Tiled";
+            this.tiledView.Click += new System.EventHandler(this.tiledView_Click);
             // 
             // horizontalView
             // 
@@ -273,6 +274,7 @@ namespace POP
             this.horizontalView.Name = "horizontalView";
             this.horizontalView.Size = new System.Drawing.Size(73, 20);
             this.horizontalView.Text = "Horizontal";
+            this.horizontalView.Click += new System.EventHandler(this.horizontalView_Click);
             // 
             // verticalView
             // 
@@ -282,6 +284,7 @@ namespace POP
             this.verticalView.Name = "verticalView";
             this.verticalView.Size = new System.Drawing.Size(73, 20);
             this.verticalView.Text = "Vertical";
+            this.verticalView.Click += new System.EventHandler(this.verticalView_Click);
             // 
             // cascadeView
             // 
@@ -291,6 +294,7 @@ namespace POP
             this.cascadeView.Name = "cascadeView";
             this.cascadeView.Size = new System.Drawing.Size(73, 20);
             this.cascadeView.Text = "Cascade";
+            this.cascadeView.Click += new System.EventHandler(this.cascadeView_Click);
             // 
             // calibrationTab
             // 
@@ -490,6 +494,7 @@ namespace POP
             this.inforToolStripButton3.Name = "inforToolStripButton3";
             this.inforToolStripButton3.Size = new System.Drawing.Size(90, 20);
             this.inforToolStripButton3.Text = "Information";
+            this.inforToolStripButton3.Click += new System.EventHandler(this.inforToolStripButton3_Click);
             // 
             // toolStripSeparator1
             // 

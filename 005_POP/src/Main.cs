@@ -236,7 +236,7 @@ namespace POP
 
         public void EvenClick(Core.Event.Event form , int index)
         {
-            
+            Goto(track.SurveyDatabase.EventDB.Get(index).Key);
         }
 
         public void SynchronizeFinish()
@@ -407,6 +407,26 @@ namespace POP
                 if (key == -1) key = dbList[i].Value.Get().Key;
                 ShowData(i, key);
             }
+            ShowCurrent(key);
+        }
+
+        CurrentForm currentForm = null;
+
+        /// <summary>
+        /// Fills the Current window from the route, odometer and GPS databases at that key.
+        /// </summary>
+        private void ShowCurrent(long key)
+        {
+            Core.Route.Database routeDB = track.SurveyDatabase.RouteDB;
+            Core.Devices.Odometer.Database odoDB = track.SurveyDatabase.OdoDB;
+            if (currentForm == null || currentForm.IsDisposed || routeDB == null || odoDB == null) return;
+            int section = routeDB.FindLowerIndex(key);
+            Core.Route.Element route = routeDB.Get(section) as Core.Route.Element;
+            double distance = odoDB.GetDistance(key);
+            double lat = 0, lon = 0, altitude;
+            if (track.SurveyDatabase.GPSDB != null) track.SurveyDatabase.GPSDB.GetGPSPositiion(key, out lat, out lon, out altitude);
+            currentForm.ShowData(section, route == null ? "" : route.Name, route == null ? 0 : route.Begin,
+                route == null ? 0 : distance - odoDB.GetDistance(route.Key), routeDB.GetSTAString(odoDB, key), lat, lon, distance);
         }
 
         private void ShowData(int dbIndex)
@@ -433,6 +453,39 @@ namespace POP
         {
             closeAllToolStripButton1_Click(sender, e);
             for (int i = 0; i < deviceToolStrip.Items.Count;i++ ) deviceToolStripButton_Click2(deviceToolStrip.Items[i], e);
+            currentForm = new CurrentForm("current");
+            currentForm.MdiParent = this;
+            currentForm.Show();
+            ShowCurrent(currentKey);
+        }
+
+        private void tiledView_Click(object sender, EventArgs e)
+        {
+            Core.Devices.Camera.Database asset = Core.Devices.Camera.Database.GetMiddleAsset();
+            Size assetSize = asset != null && asset.Count > 0 ? ((Core.Devices.Camera.Element)asset.Get(0)).GetImageSize() : new Size(0, 0);
+            Core.Display.SetFormLocation(MdiChildren, workingSpace, new Point(0, 0), assetSize, Core.Devices.Camera.Database.ConcatnatedPavementSize(), new ArrayList(), new ArrayList());
+        }
+
+        private void horizontalView_Click(object sender, EventArgs e)
+        {
+            LayoutMdi(MdiLayout.TileHorizontal);
+        }
+
+        private void verticalView_Click(object sender, EventArgs e)
+        {
+            LayoutMdi(MdiLayout.TileVertical);
+        }
+
+        private void cascadeView_Click(object sender, EventArgs e)
+        {
+            LayoutMdi(MdiLayout.Cascade);
+        }
+
+        private void inforToolStripButton3_Click(object sender, EventArgs e)
+        {
+            Project.ProjectInfoForm info = new Project.ProjectInfoForm(track);
+            info.MdiParent = this;
+            info.Show();
         }
 
         private void closeAllToolStripButton1_Click(object sender, EventArgs e)
@@ -511,6 +564,8 @@ namespace POP
   
 		private void paveCalibrateToolstrip_Click(object sender, EventArgs e)
 		{
+			if (Core.Devices.Camera.Database.PavementDatabases.Length > 0)
+				Core.Devices.Camera.Database.PavementDatabases[0].NewCalibrateView(this, track, NewBackgroundWorker());
 		}
 
 		private void ShowDataPavementCalibration(long key)

@@ -225,11 +225,11 @@ namespace Core
                         rest.Add(i);
                 }
 
-            // Reserved room is capped at half the space width; the height cap also uses width.
+            // Reserved room is capped at half the space width and half its height.
             if (maxwidth > space.Width * 0.5)
                 maxwidth = (int)(space.Width * 0.5);
-            if (maxheight > space.Width * 0.5)
-                maxheight = (int)(space.Width * 0.5);
+            if (maxheight > space.Height * 0.5)
+                maxheight = (int)(space.Height * 0.5);
 
 
             if (maxwidth > space.Width)

@@ -260,8 +260,8 @@ namespace Core.Project
                     exist = false;
                     return;
             }
-            // openlog is used without a null check, so callers must pass one.
-            openlog.AddText(" " + dataType.ToString() + " Datatype");
+            // The history list's quick open passes no log.
+            if (openlog != null) openlog.AddText(" " + dataType.ToString() + " Datatype");
         }
 
         /// <summary>
