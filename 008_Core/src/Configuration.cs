@@ -63,8 +63,7 @@ namespace Core
         }
  
         /// <summary>
-        /// An empty setting splits into one empty string, so the list then holds a single "" entry.
-        /// Unlike DistressEvent, blank entries are not skipped.
+        /// Blank entries, e.g. of an empty setting, are skipped.
         /// </summary>
         private static void UnrouteKeyWords1()
         {
@@ -73,7 +72,7 @@ namespace Core
             string a = config.Get("UnrouteKeywords");
 
             string[] list =a.Split(',');
-            foreach (string s in list) unrouteKeywords.Add(s);
+            foreach (string s in list) if (s != "") unrouteKeywords.Add(s);
         }
 
         static ArrayList distressEvent;
@@ -124,7 +123,7 @@ namespace Core
             string b = config.Get("MilestoneKeywords");
 
             string[] list = b.Split(',');
-            foreach (string s in list) milestoneKeywords.Add(s);
+            foreach (string s in list) if (s != "") milestoneKeywords.Add(s);
         }
         /// <summary>
         /// Empty settings are replaced by the text NULL, which then acts as the file-name marker.
@@ -222,8 +221,8 @@ namespace Core
 
         #region Get Database
         /// <summary>
-        /// Types are tried in enum order, and the first whose extension is contained in the file's
-        /// extension wins. Camera naming is the fallback, and null means nothing matched.
+        /// Types are tried in enum order, and the first that claims the file (IsDatabase) wins.
+        /// Camera naming is the fallback, and null means nothing matched.
         /// </summary>
         public static Core.Data.AbDatabase GetDatabase(System.IO.FileInfo file)
         {
@@ -232,7 +231,7 @@ namespace Core
                 Core.Data.AbDatabase d = Core.Enum.Convert.ToDatabase(t); 
                 if (d != null)
                 {
-                    if (!file.Extension.ToLower().Contains(d.Extension.ToLower())) continue;
+                    if (!d.IsDatabase(file)) continue;
                     d.UniqueName = UniqueName(d.DatabaseType, file);
                     return d;
                 }

@@ -590,7 +590,7 @@ namespace Core.Data
 			{
 				if (this.Get(i) != null && this.Get(i).Key > 0)
 				{
-					long timea = this.Get(i - 1) == null ? this.Get(i).Key : this.Get(i - 1).Key;
+					long timea = i == 0 || this.Get(i - 1) == null ? this.Get(i).Key : this.Get(i - 1).Key;
 					long timeb = this.Get(i + 1) == null ? this.Get(i).Key : this.Get(i + 1).Key;
 					if (timea < 0)
 						timea = this.Get(i).Key;
@@ -608,7 +608,7 @@ namespace Core.Data
 						lowerbound -= this.Get(i + 1) == null ? 0 : upperbound - this.Get(i).Key;
 					// The last element is stretched up the same way by the half gap to its left.
 					if (this.Get(i).Key == upperbound)
-						upperbound += this.Get(i + 1) != null ? 0 : this.Get(i - 1) == null ? 0 : this.Get(i).Key - lowerbound;
+						upperbound += this.Get(i + 1) != null ? 0 : i == 0 || this.Get(i - 1) == null ? 0 : this.Get(i).Key - lowerbound;
 					if (lowerbound <= key && key < upperbound)
 					{
 						begin = i;

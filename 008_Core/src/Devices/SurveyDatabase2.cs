@@ -254,6 +254,7 @@ namespace Core.Devices {
                     if (db.IsDatabase(subFileInfo[j])) {
                         db.IsReadOnly = true;
                         this.Adddatabase(db, subFileInfo[j].FullName);
+                        if (!deviceFilenameList.ContainsKey(db.UniqueName)) deviceFilenameList.Add(db.UniqueName, subFileInfo[j].FullName);
                     }
                 }
             }

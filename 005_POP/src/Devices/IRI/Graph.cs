@@ -11,7 +11,7 @@ using System.Windows.Forms;
 namespace POP.Devices.IRI
 {
     /// <summary>
-    /// Plots each synchronized record's distress value against its distance. A left click moves the
+    /// Plots each synchronized record's IRI value against its distance. A left click moves the
     /// main window to the distance under the cursor.
     /// </summary>
     public class Graph : Form
@@ -56,7 +56,7 @@ namespace POP.Devices.IRI
             {
                 Synchronize.Element2 syncData = (Synchronize.Element2)syncDB.Get(index);
                 distance.Add(syncData.Distance);
-                double distressvalue = syncData.GetValue(Core.Enum.DatabaseType.Distress.ToString());
+                double distressvalue = syncData.GetValue(Core.Configuration.UniqueName(Core.Enum.DatabaseType.IRI, null));
                 Core.Devices.IRI.TableElement table = iriDB.LookupTable.Get(syncData.Speed);
                 if (table != null)
                 {
@@ -98,7 +98,7 @@ namespace POP.Devices.IRI
             Drawing.Lines.DrawVertical(graphArea, (int)((double)index / ((double)this.distance.Count) * ((double)graphArea.Width)),
                 new System.Drawing.Pen(System.Drawing.Color.Purple, 1));
             Drawing.String.DrawRightTop(graphArea, "Distance: " + Convert.ToDouble(this.distance[index]).ToString("0.00") + "km. , IRI: " + Convert.ToDouble(bump[index]).ToString("0.00"));
-            Drawing.Images.Draw(graphBackground, graphArea, new Point(0, graphBackground.Width - graphArea.Width));
+            Drawing.Images.Draw(graphBackground, graphArea, new Point(graphBackground.Width - graphArea.Width, 0));
             Callback.Picturebox.Image(pictureBox1, graphBackground);
         }
 

@@ -149,10 +149,10 @@ namespace Core.Devices.Camera
         {
             set
             {
-                // A calibration is accepted only when its Name appears in this database's file
-                // name; otherwise the assignment is silently ignored. A null value throws once
-                // fileInfo is set.
-                if (fileInfo != null && fileInfo.Name.Contains(value.Name))
+                // A calibration is accepted when its Name appears in this database's file name or
+                // unique name, as the search that loads one accepts it; otherwise the assignment is
+                // silently ignored. A null value throws once fileInfo is set.
+                if (fileInfo != null && (fileInfo.Name.Contains(value.Name) || UniqueName.Contains(value.Name)))
                     calibrate = value;
             }
             get { return calibrate; }

@@ -8,7 +8,6 @@ namespace Core.Devices.GPS {
 
         public Database() {
             description = "This file contains GPS information.";
-            Element.Reset();
         }
 
         public override System.Drawing.Bitmap Icon {
@@ -223,13 +222,13 @@ namespace Core.Devices.GPS {
             int index = GetIndex(lat, lon);
 
             Element e1 = Get(index) as Element;
-            Element e2 = Get(index + 1) as Element;
+            Element e2 = index + 1 < Count ? Get(index + 1) as Element : null;
 
             // Tries the segment to the next record first, then the one to the previous record; if
             // the point is on neither, the nearest record's key is used.
-            if (!FENNEVAN.Algebra.PointInALine(lat, lon, e1.NMEA.Latitude, e1.NMEA.Longitude, e2.NMEA.Latitude, e2.NMEA.Longitude)) {
-                e2 = Get(index - 1) as Element;
-                if (!FENNEVAN.Algebra.PointInALine(lat, lon, e1.NMEA.Latitude, e1.NMEA.Longitude, e2.NMEA.Latitude, e2.NMEA.Longitude)) return Get(index).Key;
+            if (e2 == null || !FENNEVAN.Algebra.PointInALine(lat, lon, e1.NMEA.Latitude, e1.NMEA.Longitude, e2.NMEA.Latitude, e2.NMEA.Longitude)) {
+                e2 = index > 0 ? Get(index - 1) as Element : null;
+                if (e2 == null || !FENNEVAN.Algebra.PointInALine(lat, lon, e1.NMEA.Latitude, e1.NMEA.Longitude, e2.NMEA.Latitude, e2.NMEA.Longitude)) return Get(index).Key;
             }
 
 
@@ -323,7 +322,8 @@ namespace Core.Devices.GPS {
         }
 
         protected override void ShowPlaybackData(Core.Project.AbTrack2 track, int index, long key) {
-
+            if (key == -1 && Get(index) != null) key = Get(index).Key;
+            ((POP.View)playbackView).ShowData(GetPoint(key));
         }
     }
 }

@@ -411,7 +411,9 @@ namespace Core.Devices.Odometer
         {
             int index = FindIndex(key, ref begin, end);
             if (index == -1)
-                return GetDistance(index);
+                return GetSpeed(0);
+            else if (index == -2)
+                return GetSpeed(end);
             else if (index == Count - 1) return GetSpeed(index);
 
             Element element = (Element)Get(index);
