@@ -6,7 +6,7 @@ namespace Tests
 {
     /// <summary>
     /// Writes a small ROSY survey in a new folder: 11 odometer records 10 m apart, one a second,
-    /// GPS points, two events, two route sections and a bump-integrator file.
+    /// GPS points, two events, three route sections and a bump-integrator file.
     /// </summary>
     public static class Survey
     {
@@ -52,7 +52,7 @@ namespace Tests
             Rosy(Path.Combine(folder, "GPSInfo.gps"), "gps", new string[0], gps);
             Rosy(Path.Combine(folder, "EventInfo.evt"), "event", new string[0], new[] { Start + 2 * Second + "|F3: Km 0", Start + 7 * Second + "|F5: PotholeBegin" });
             Rosy(Path.Combine(folder, "RouteInfo.ref"), "route", new string[0],
-                new[] { Start + "|R001$Road 1$1$0$0.05$Done$", Start + 5 * Second + "|R002$Road 2$1$2$2.05$Done$" });
+                new[] { Start + "|R001$Road 1$1$0$0.05$Done$", Start + 5 * Second + "|R002$Road 2$1$2$2.05$Done$", Start + 9 * Second + "|R003$Road 3$1$5$5.01$Done$" });
             Rosy(Path.Combine(folder, "BumpIntegrator.iri"), "iri", new[] { "LookupTable=0,200,2,0" }, iri);
             return Directory.GetFiles(folder, "*.rosy")[0];
         }
