@@ -109,6 +109,8 @@ namespace POP.Devices.IRI
 
         private void Graph_SizeChanged(object sender, EventArgs e)
         {
+            // Mono scales the form to its font inside InitializeComponent, before the data is set.
+            if (syncDB == null) return;
             DrawGraph();
         }
 

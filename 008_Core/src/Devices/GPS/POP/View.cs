@@ -134,6 +134,8 @@ namespace Core.Devices.GPS.POP
         /// </summary>
         private void PlaybackView_SizeChanged(object sender, EventArgs e)
         {
+            // Mono scales the form to its font inside InitializeComponent, before the map exists.
+            if (map == null) return;
             map.DrawAgain(pictureBox1.Width, pictureBox1.Height);
             ShowData(map.GPSCoordinateCenter);
         }
