@@ -120,6 +120,17 @@ namespace Tests
             Assert.Equal(new System.Drawing.Size(4, 3), Video.FrameGrabber.Size(file));
             using (System.Drawing.Bitmap frame = Video.FrameGrabber.GrabFrame(file, 1))
                 Assert.Equal(System.Drawing.Color.Blue.ToArgb(), frame.GetPixel(2, 1).ToArgb());
+
+            // Opened as a project, the video is one camera database with a record per frame.
+            Core.Project.Info info = new Core.Project.Info();
+            info.OpenProject(file, null);
+            Core.Devices.SurveyDatabase2 survey = new Core.Devices.SurveyDatabase2();
+            survey.Open(info, null, null);
+            Core.Devices.Camera.Database camera = (Core.Devices.Camera.Database)survey.Get(Core.Enum.DatabaseType.Camera);
+            Assert.Equal(2, camera.Count);
+            Assert.True(camera.Get(0).Key < camera.Get(1).Key);
+            using (System.Drawing.Bitmap frame = ((Core.Devices.Camera.Element)camera.Get(1)).GetImage())
+                Assert.Equal(System.Drawing.Color.Blue.ToArgb(), frame.GetPixel(2, 1).ToArgb());
         }
 
         [Fact]

@@ -3,6 +3,9 @@ using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
+// GDI+ and fontconfig under Mono are not safe to drive from several test threads at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     public class LibraryTests
