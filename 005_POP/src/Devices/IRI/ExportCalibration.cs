@@ -32,8 +32,6 @@ namespace POP.Devices.IRI
             using (StreamWriter writer = new StreamWriter(projectInfo.ExportIRICalibrationCSV))
             {
                 writer.WriteLine("Link_ID,Name,Begin (km),End (km),Length (km),Speed (km/h),Bump Rate (m/km)");
-                Core.Devices.IRI.LookupTable table = iriDB.LookupTable;
-                iriDB.LookupTable = new Core.Devices.IRI.LookupTable("");
                 for (int i = 0; i < routeDB.Count; i++)
                 {
                     Core.Route.Element section = (Core.Route.Element)routeDB.Get(i);
@@ -42,9 +40,8 @@ namespace POP.Devices.IRI
                     double length = odoDB.GetDistance(end) - begin;
                     double speed = odoDB.GetSpeedAvg(section.Key, end);
                     writer.WriteLine(section.ID + "," + section.Name + "," + begin.ToString("0.000") + "," + (begin + length).ToString("0.000") + "," +
-                        length.ToString("0.000") + "," + speed.ToString("0.00") + "," + iriDB.GetIRIAbsoluteValue(section.Key, end, length, speed).ToString("0.000"));
+                        length.ToString("0.000") + "," + speed.ToString("0.00") + "," + (length > 0 ? iriDB.GetBumpRate(section.Key, end, length) : 0).ToString("0.000"));
                 }
-                iriDB.LookupTable = table;
             }
         }
 

@@ -56,6 +56,16 @@ namespace Core.Devices.IRI
         public double GetIRIAbsoluteValue(long startKey, long endKey, double distance, double speed)
         {
             if (distance <= 0) return 0;
+            double rate = GetBumpRate(startKey, endKey, distance);
+            TableElement row = lookupTable.Get(speed);
+            return row == null ? rate : row.IRI(rate);
+        }
+
+        /// <summary>
+        /// The raw bump rate (m/km) between the two keys over that distance (km).
+        /// </summary>
+        public double GetBumpRate(long startKey, long endKey, double distance)
+        {
             double bump = 0;
             for (int i = 0; i < Count; i++)
             {
@@ -63,9 +73,7 @@ namespace Core.Devices.IRI
                 if (element != null && startKey < element.Key && element.Key <= endKey)
                     bump += ((Element)element).GetDouble();
             }
-            double rate = bump / 1000.0 / distance;
-            TableElement row = lookupTable.Get(speed);
-            return row == null ? rate : row.IRI(rate);
+            return bump / 1000.0 / distance;
         }
 
         public override void ClearExtraSetting()
