@@ -95,8 +95,8 @@ namespace POP
             // re-enables the form that Load2 disabled. If the user cancels the name prompt, the
             // application closes.
             menuTab_SelectedIndexChanged(projectTab, null);
-            welcomeForm.Close();
             Enabled = true;
+            welcomeForm.Close();
             GetUser();
         }
 
@@ -463,6 +463,7 @@ namespace POP
         {
             Core.Devices.Camera.Database asset = Core.Devices.Camera.Database.GetMiddleAsset();
             Size assetSize = asset != null && asset.Count > 0 ? ((Core.Devices.Camera.Element)asset.Get(0)).GetImageSize() : new Size(0, 0);
+            foreach (Control control in Controls) if (control is MdiClient) workingSpace = control.ClientSize;
             Core.Display.SetFormLocation(MdiChildren, workingSpace, new Point(0, 0), assetSize, Core.Devices.Camera.Database.ConcatnatedPavementSize(), new ArrayList(), new ArrayList());
         }
 

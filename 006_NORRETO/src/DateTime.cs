@@ -90,8 +90,9 @@ namespace NORRETO
             return ToDateString(dt) + " " + ToTimeString(dt); ;
         }
         /// <summary>
-        /// Reads space-separated date and time fields. Any parse error or out-of-range part returns
-        /// Default instead of throwing.
+        /// Reads space-separated date and time fields. A field that does not parse is skipped, so
+        /// "2024-03-05 10h30m00s Highway1.rosy" keeps its date and time. An out-of-range part
+        /// returns Default instead of throwing.
         /// </summary>
         public static System.DateTime FromString(string text)
         {
@@ -99,7 +100,7 @@ namespace NORRETO
             {
                 string[] dataset = text.Split(' ');
                 int year = 1, month = 1, day = 1, hour = 0, minute = 0, second = 0;
-                foreach (string field in dataset)
+                foreach (string field in dataset) try
                 {
                     if (String.Contains(field,dateDelimiters))
                     {
@@ -138,12 +139,12 @@ namespace NORRETO
                         // trailing empty part, so it passes.
                         if (time.Length >= 3)
                         {
-                            hour = Convert.ToInt32(time[0]);
-                            minute = Convert.ToInt32(time[1]);
-                            second = Convert.ToInt32(time[2]);
+                            int h = Convert.ToInt32(time[0]), m = Convert.ToInt32(time[1]), sec = Convert.ToInt32(time[2]);
+                            hour = h; minute = m; second = sec;
                         }
                     }
                 }
+                catch { }
                 return new System.DateTime(year, month, day, hour, minute, second);
             }
             catch { }

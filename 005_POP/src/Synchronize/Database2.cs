@@ -168,13 +168,13 @@ namespace POP.Synchronize
                 for (int mj = 0; mj < surveyDB.Count; mj++)
                 {
                     AbDatabase hm = surveyDB.Get(mj);
-                    // The search for each instrument starts from the index found for the previous
-                    // point, so points must be in increasing distance order for the scan to move
-                    // forward.
+                    // The search for each instrument starts one before the index found for the
+                    // previous point, because that record can lie after the next point; points
+                    // must be in increasing distance order for the scan to move forward.
                     int k = hm.FindIndex(element.Key, distanceArrayIndex[mj]);
                     // A negative result (not found) is stored as the element index but resets that
                     // instrument's search start to zero.
-                    distanceArrayIndex[mj] = k < 0 ? 0 : k;
+                    distanceArrayIndex[mj] = k < 1 ? 0 : k - 1;
                     element.SetIndex(surveyDB.GetUniqueName(mj), k);
                 }
                 // The same cursor z is shared by the distance and speed lookups and carries over

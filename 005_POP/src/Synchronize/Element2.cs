@@ -110,7 +110,7 @@ namespace POP.Synchronize
         public override void DecomposeMessage()
         {
             // Fields 0 to 4 are fixed. Because of the trailing comma, the last field is empty and
-            // is passed to RW.String.Numeric like the values.
+            // is not a value.
             string[] values = message.Split(',');
             this.gpsCoordinate = new PointF((float)Convert.ToDouble(values[0]), (float)Convert.ToDouble(values[1]));
             this.distance = Convert.ToDouble(values[2]);
@@ -118,7 +118,7 @@ namespace POP.Synchronize
             sta = values[4];
 
             this.value = new ArrayList();
-            for (int i = 5; i < values.Length; i++)
+            for (int i = 5; i < values.Length - 1; i++)
                 value.Add(NORRETO.String.Numeric(values[i]));
         }
 

@@ -463,8 +463,8 @@ namespace Core.Data
 		{
 			this.isEdited = true;
 			int resultValue = this.FindIndex(o.Key, 0);
-			// FindIndex returns -1 for a key below the first element and -2 for a key at or after
-			// the last. A -1 falls through to the last branch and is inserted at position 0.
+			// FindIndex returns -1 for a key below the first element and -2 for a key after the
+			// last. A -1 falls through to the last branch and is inserted at position 0.
 			if (resultValue == 0 && this.Count > 0 && o.Key < this.Get(resultValue).Key)
 			{
 				datalist.Insert(resultValue, o);
@@ -557,9 +557,9 @@ namespace Core.Data
 		public int FindLowerIndex(long key, int begin, int end)
 		{
 			// A key at or below the first element gives begin. A key at or above the last gives
-			// end, which is one past the range, so Get on it returns null.
+			// the last element, end - 1.
 			if (this.Get(begin) != null && key <= this.Get(begin).Key) return begin;
-			if (this.Get(end - 1) != null && key >= this.Get(end - 1).Key) return end;
+			if (this.Get(end - 1) != null && key >= this.Get(end - 1).Key) return end - 1;
 			for (int i = begin; i < end - 1; i++)
 			{
 				// Slots that are null or have a key of zero or below are skipped as lower bounds.
@@ -582,10 +582,10 @@ namespace Core.Data
 		}
 		protected int FindIndex(long key, ref int begin, int end)
 		{
-			// Here -1 means the key is below the range and -2 means it is at or after the last
+			// Here -1 means the key is below the range and -2 means it is after the last
 			// element. Callers tell these apart from a found index.
 			if (this.Get(begin) != null && key < this.Get(begin).Key) return -1;
-			if (this.Get(end - 1) != null && key >= this.Get(end - 1).Key) return -2;
+			if (this.Get(end - 1) != null && key > this.Get(end - 1).Key) return -2;
 			for (int i = begin; i < end; i++)
 			{
 				if (this.Get(i) != null && this.Get(i).Key > 0)
@@ -829,6 +829,7 @@ namespace Core.Data
 			{
 				if (mdiParent != null)
 					this.playbackView.MdiParent = mdiParent;
+				this.playbackView.Name = this.Name;
 				this.playbackView.Text = RW.String.InsertSpace(this.Name);
 				this.playbackView.FormBorderStyle = System.Windows.Forms.FormBorderStyle.SizableToolWindow;
 				this.playbackView.Show();
@@ -880,6 +881,8 @@ namespace Core.Data
 		private void background_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
 		{
 			object[] a = (object[])e.Result;
+			// The view is built here, on the UI thread, so its menus work.
+			this.NewCalibrateView((Core.Project.AbTrack2)a[0], (System.ComponentModel.BackgroundWorker)sender);
 			this.background_RunWorkerCompleted((System.Windows.Forms.Form)a[1], (Core.Project.AbTrack2)a[0]);
 		}
 		private void background_RunWorkerCompleted(System.Windows.Forms.Form mdiParent, Core.Project.AbTrack2 track)
@@ -895,9 +898,7 @@ namespace Core.Data
 		}
 		private void background_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
 		{
-			object[] a = (object[])e.Argument;
 			e.Result = e.Argument;
-			this.NewCalibrateView((Core.Project.AbTrack2)a[0], (System.ComponentModel.BackgroundWorker)sender);
 		}
 		protected virtual void NewCalibrateView(Core.Project.AbTrack2 track, System.ComponentModel.BackgroundWorker background) { }
 

@@ -39,7 +39,7 @@ namespace Core.Devices.Camera
         /// Prefix used to build pavement unique names and later tested with Contains to tell
         /// pavement databases from asset ones.
         /// </summary>
-        static string PavmentWord { get { return "PavmentCamera"; } }
+        static string PavmentWord { get { return "PavementCamera"; } }
         static string AssetWord { get { return "AssetCamera"; } }
         #endregion
 
@@ -110,7 +110,7 @@ namespace Core.Devices.Camera
                 {
                     pavement = Configuration.PavementList;
                     // No break: if several list entries occur in the name, the last match wins.
-                    // Names are 1-based, e.g. index 0 gives "PavmentCamera1 " followed by the
+                    // Names are 1-based, e.g. index 0 gives "PavementCamera1 " followed by the
                     // entry.
                     for (int n = 0; n < pavement.Length; n++)
                         if (file.Name.Contains(pavement[n]))
@@ -469,10 +469,10 @@ namespace Core.Devices.Camera
         /// <param name="key">time.</param>
         protected override void ShowPlaybackData(AbTrack2 track, int index, long key)
         {
-            // If the caller passes only a key, the index is looked up by key; the bitmap is always
-            // fetched by key.
+            // If the caller passes only a key, the index is looked up by key; the bitmap is
+            // fetched by that index.
             if (index == -1 && key != -1) index = FindIndex(key, 0);
-            ((View)playbackView).ShowData(GetBitmap(key), index);
+            ((View)playbackView).ShowData(GetBitmap(index), index);
         }
         #endregion
         #region Override Method - Calibration

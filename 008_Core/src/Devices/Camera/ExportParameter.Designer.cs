@@ -42,7 +42,7 @@ namespace Core.Devices.Camera
             this.distanceLabel.Location = new System.Drawing.Point(12, 172);
             this.distanceLabel.Name = "distanceLabel";
             this.distanceLabel.Size = new System.Drawing.Size(90, 20);
-            this.distanceLabel.Text = "Distance (m)";
+            this.distanceLabel.Text = "Distance (km)";
             // 
             // distanceNumericUpDown
             // 
