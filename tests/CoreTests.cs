@@ -72,7 +72,7 @@ namespace Tests
         {
             string[] plugins = new string[0];
             DateTime[] dates = new DateTime[0];
-            Assert.Equal(Core.Enum.KeyStatus.InvalidKey, Core.Security.InstallationKey.IsValidActivateKey2("", ref plugins, ref dates));
+            Assert.Equal(1, Core.Security.InstallationKey.IsValidActivateKey2("", ref plugins, ref dates));
             Assert.Equal(1, Core.Security.InstallationKey.IsValidActivateKey2("not a key"));
             Assert.Equal(1, Core.Security.InstallationKey.IsValidActivateKey2(Core.Security.Cryptography.EncryptString("short")));
             Assert.Equal(1, Core.Security.InstallationKey.IsContainPlugin("", "Sample Plugin"));

@@ -30,7 +30,6 @@ namespace DexterLib
 
         public string Filename
         {
-            get { return filename; }
             set { filename = value; Read(File.ReadAllBytes(value)); }
         }
 

@@ -9,14 +9,10 @@ namespace POP.Synchronize
     /// points at the interval the user enters, saves them and opens the IRI graph when the project
     /// has a bump-integrator database. With no project open it disposes itself.
     /// </summary>
-    public class SynchronizeForm : Form
+    public partial class SynchronizeForm : Form
     {
         private Project.Track track;
         private Database2 syncDB;
-        private TextBox textBox1;
-        private Button syncButton;
-        private ProgressBar progressBar1;
-        private BackgroundWorker worker;
 
         public SynchronizeForm(Project.Track track)
         {
@@ -51,7 +47,7 @@ namespace POP.Synchronize
 
         private void worker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            progressBar1.Value = Math.Max(0, Math.Min(100, e.ProgressPercentage));
+            progressBar1.Value = e.ProgressPercentage < progressBar1.Minimum ? progressBar1.Minimum : e.ProgressPercentage > progressBar1.Maximum ? progressBar1.Maximum : e.ProgressPercentage;
         }
 
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -71,34 +67,6 @@ namespace POP.Synchronize
                 graph.MdiParent = MdiParent;
                 graph.Show();
             }
-        }
-
-        private void InitializeComponent()
-        {
-            this.textBox1 = new System.Windows.Forms.TextBox();
-            this.syncButton = new System.Windows.Forms.Button();
-            this.progressBar1 = new System.Windows.Forms.ProgressBar();
-            this.worker = new System.ComponentModel.BackgroundWorker();
-            this.SuspendLayout();
-            this.textBox1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.textBox1.Multiline = true;
-            this.textBox1.ReadOnly = true;
-            this.syncButton.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.syncButton.Text = "Synchronize";
-            this.syncButton.Click += new System.EventHandler(this.syncButton_Click);
-            this.progressBar1.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.progressBar1.Height = 14;
-            this.worker.WorkerReportsProgress = true;
-            this.worker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.worker_DoWork);
-            this.worker.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(this.worker_ProgressChanged);
-            this.worker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.worker_RunWorkerCompleted);
-            this.ClientSize = new System.Drawing.Size(320, 160);
-            this.Controls.Add(this.textBox1);
-            this.Controls.Add(this.progressBar1);
-            this.Controls.Add(this.syncButton);
-            this.Name = "SynchronizeForm";
-            this.Text = "Synchronize";
-            this.ResumeLayout(false);
         }
     }
 }

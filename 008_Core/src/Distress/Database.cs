@@ -36,8 +36,6 @@ namespace Core.Distress
             set { base.UniqueName = value; }
         }
 
-        public override bool CanExport { get { return true; } }
-
         /// <summary>
         /// Rebuilds a file whose records don't match its count: one element per camera frame, the
         /// rated one where a record has that frame's key, else an empty one. Without frames only

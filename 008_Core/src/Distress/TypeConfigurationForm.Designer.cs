@@ -16,6 +16,12 @@ namespace Core.Distress
         private void InitializeComponent()
         {
             this.dataGridView1 = new System.Windows.Forms.DataGridView();
+            this.typeName = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.unit = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.exportUnit = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.typeColor = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.shortKey = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.visible = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.panel1 = new System.Windows.Forms.Panel();
             this.exportButton = new System.Windows.Forms.Button();
             this.importButton = new System.Windows.Forms.Button();
@@ -26,20 +32,53 @@ namespace Core.Distress
             // 
             // dataGridView1
             // 
-            this.dataGridView1.Columns.Add("name", "Name");
-            this.dataGridView1.Columns.Add("unit", "Unit");
-            this.dataGridView1.Columns.Add("exportUnit", "Export Unit");
-            this.dataGridView1.Columns.Add("color", "Color");
-            this.dataGridView1.Columns.Add("shortKey", "Key");
-            this.dataGridView1.Columns.Add(new System.Windows.Forms.DataGridViewCheckBoxColumn());
-            this.dataGridView1.Columns[3].ReadOnly = true;
-            this.dataGridView1.Columns[5].HeaderText = "Visible";
+            this.dataGridView1.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dataGridView1.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.typeName,
+            this.unit,
+            this.exportUnit,
+            this.typeColor,
+            this.shortKey,
+            this.visible});
             this.dataGridView1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.dataGridView1.Location = new System.Drawing.Point(0, 0);
             this.dataGridView1.Name = "dataGridView1";
+            this.dataGridView1.Size = new System.Drawing.Size(560, 266);
             this.dataGridView1.TabIndex = 0;
             this.dataGridView1.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_CellEndEdit);
             this.dataGridView1.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_CellDoubleClick);
             this.dataGridView1.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(this.dataGridView1_UserDeletingRow);
+            // 
+            // typeName
+            // 
+            this.typeName.HeaderText = "Name";
+            this.typeName.Name = "typeName";
+            // 
+            // unit
+            // 
+            this.unit.HeaderText = "Unit";
+            this.unit.Name = "unit";
+            // 
+            // exportUnit
+            // 
+            this.exportUnit.HeaderText = "Export Unit";
+            this.exportUnit.Name = "exportUnit";
+            // 
+            // typeColor
+            // 
+            this.typeColor.HeaderText = "Color";
+            this.typeColor.Name = "typeColor";
+            this.typeColor.ReadOnly = true;
+            // 
+            // shortKey
+            // 
+            this.shortKey.HeaderText = "Key";
+            this.shortKey.Name = "shortKey";
+            // 
+            // visible
+            // 
+            this.visible.HeaderText = "Visible";
+            this.visible.Name = "visible";
             // 
             // panel1
             // 
@@ -84,6 +123,12 @@ namespace Core.Distress
         }
 
         private System.Windows.Forms.DataGridView dataGridView1;
+        private System.Windows.Forms.DataGridViewTextBoxColumn typeName;
+        private System.Windows.Forms.DataGridViewTextBoxColumn unit;
+        private System.Windows.Forms.DataGridViewTextBoxColumn exportUnit;
+        private System.Windows.Forms.DataGridViewTextBoxColumn typeColor;
+        private System.Windows.Forms.DataGridViewTextBoxColumn shortKey;
+        private System.Windows.Forms.DataGridViewCheckBoxColumn visible;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Button exportButton;
         private System.Windows.Forms.Button importButton;

@@ -88,7 +88,7 @@ namespace Core.Export
 
         private void backgroundWorker1_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            this.progressBar1.Value = Math.Max(0, Math.Min(100, e.ProgressPercentage));
+            this.progressBar1.Value = e.ProgressPercentage < this.progressBar1.Minimum ? this.progressBar1.Minimum : e.ProgressPercentage > this.progressBar1.Maximum ? this.progressBar1.Maximum : e.ProgressPercentage;
         }
 
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)

@@ -15,7 +15,6 @@ namespace Core.LongitudinalProfile
         private Database database;
         private Core.Devices.Odometer.Database ododb;
         private float roiHeight;
-        private Core.Distress.Database ratingDB;
         private Bitmap pavement;
         private long frameKey;
 
@@ -25,7 +24,6 @@ namespace Core.LongitudinalProfile
             this.database = database;
             this.ododb = ododb;
             this.roiHeight = roiHeight;
-            this.ratingDB = ratingDB;
             this.offsetNumericUpDown.Value = (decimal)database.JointOffset;
             this.flipCheckBox.Checked = database.IsFlip;
         }
@@ -61,8 +59,7 @@ namespace Core.LongitudinalProfile
             using (Graphics g = Graphics.FromImage(bitmap))
             {
                 if (points.Count > 1) g.DrawLines(new Pen(Color.Red, 2), points.ToArray());
-                string joints = this.ratingDB == null ? "" : ", rated frames: " + this.ratingDB.Count;
-                g.DrawString("Offset " + this.database.JointOffset + " m" + joints, SystemFonts.DefaultFont, Brushes.Yellow, 2, 2);
+                g.DrawString("Offset " + this.database.JointOffset + " m", SystemFonts.DefaultFont, Brushes.Yellow, 2, 2);
             }
             return bitmap;
         }

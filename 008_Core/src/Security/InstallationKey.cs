@@ -167,7 +167,7 @@ namespace Core.Security
         /// </summary>
         public static int IsValidActivateKey2(string key, ref string[] pluginNames, ref DateTime[] dates)
         {
-            byte[] DecodeHex = Cryptography.DecryptString(key == null ? "" : key);
+            byte[] DecodeHex = Cryptography.DecryptString(key);
             if (DecodeHex.Length < 24)
                 return 1;
 

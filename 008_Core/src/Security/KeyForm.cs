@@ -9,16 +9,10 @@ namespace Core.Security
     /// status, a box for the activation key (stored in Core.Configuration.Serial), and whether
     /// that key covers each plugin. Exit sets IsForceExit.
     /// </summary>
-    public class KeyForm : Form
+    public partial class KeyForm : Form
     {
         private ArrayList pluginNames;
         private bool isForceExit = false;
-        private TextBox installationTextBox;
-        private TextBox statusTextBox;
-        private TextBox keyTextBox;
-        private Button registerButton;
-        private Button continueButton;
-        private Button exitButton;
 
         public KeyForm(ArrayList pluginNames)
         {
@@ -55,46 +49,6 @@ namespace Core.Security
         {
             isForceExit = true;
             Close();
-        }
-
-        private void InitializeComponent()
-        {
-            Label installationLabel = new Label();
-            Label keyLabel = new Label();
-            this.installationTextBox = new TextBox();
-            this.statusTextBox = new TextBox();
-            this.keyTextBox = new TextBox();
-            this.registerButton = new Button();
-            this.continueButton = new Button();
-            this.exitButton = new Button();
-            this.SuspendLayout();
-            installationLabel.SetBounds(12, 12, 440, 18);
-            installationLabel.Text = "Installation key (send it to the vendor):";
-            this.installationTextBox.SetBounds(12, 32, 440, 20);
-            this.installationTextBox.ReadOnly = true;
-            this.statusTextBox.SetBounds(12, 60, 440, 110);
-            this.statusTextBox.Multiline = true;
-            this.statusTextBox.ReadOnly = true;
-            this.statusTextBox.ScrollBars = ScrollBars.Vertical;
-            keyLabel.SetBounds(12, 178, 440, 18);
-            keyLabel.Text = "Activation key:";
-            this.keyTextBox.SetBounds(12, 198, 440, 20);
-            this.registerButton.SetBounds(215, 228, 75, 23);
-            this.registerButton.Text = "Register";
-            this.registerButton.Click += new EventHandler(this.registerButton_Click);
-            this.continueButton.SetBounds(296, 228, 75, 23);
-            this.continueButton.Text = "Continue";
-            this.continueButton.Click += new EventHandler(this.continueButton_Click);
-            this.exitButton.SetBounds(377, 228, 75, 23);
-            this.exitButton.Text = "Exit";
-            this.exitButton.Click += new EventHandler(this.exitButton_Click);
-            this.ClientSize = new System.Drawing.Size(464, 262);
-            this.Controls.AddRange(new Control[] { installationLabel, this.installationTextBox, this.statusTextBox, keyLabel,
-                this.keyTextBox, this.registerButton, this.continueButton, this.exitButton });
-            this.Name = "KeyForm";
-            this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = "Registration";
-            this.ResumeLayout(false);
         }
     }
 }

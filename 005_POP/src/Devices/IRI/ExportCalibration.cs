@@ -8,14 +8,12 @@ namespace POP.Devices.IRI
     /// Writes the IRI calibration file (Info.ExportIRICalibrationCSV): for each route section its
     /// distances, average speed and raw bump rate, the figures a lookup table is fitted to.
     /// </summary>
-    public class ExportCalibration : Form
+    public partial class ExportCalibration : Form
     {
         private Core.Devices.Odometer.Database odoDB;
         private Core.Devices.IRI.Database iriDB;
         private Core.Project.Info projectInfo;
         private Core.Route.Database routeDB;
-        private Label label1;
-        private Button exportButton;
 
         public ExportCalibration(Core.Devices.Odometer.Database odoDB, Core.Devices.IRI.Database iriDB, Core.Project.Info projectInfo, Core.Route.Database routeDB)
         {
@@ -49,23 +47,6 @@ namespace POP.Devices.IRI
         {
             Export();
             label1.Text = "Saved to " + projectInfo.ExportIRICalibrationCSV;
-        }
-
-        private void InitializeComponent()
-        {
-            this.label1 = new System.Windows.Forms.Label();
-            this.exportButton = new System.Windows.Forms.Button();
-            this.SuspendLayout();
-            this.label1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.exportButton.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.exportButton.Text = "Export";
-            this.exportButton.Click += new System.EventHandler(this.exportButton_Click);
-            this.ClientSize = new System.Drawing.Size(400, 90);
-            this.Controls.Add(this.label1);
-            this.Controls.Add(this.exportButton);
-            this.Name = "ExportCalibration";
-            this.Text = "IRI Calibration";
-            this.ResumeLayout(false);
         }
     }
 }

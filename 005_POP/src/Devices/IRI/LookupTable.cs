@@ -7,10 +7,9 @@ namespace POP.Devices.IRI
     /// Edits the IRI database's speed table: one row per speed range with the slope and offset
     /// that turn the bump rate into IRI. Each edit is saved to the database's file.
     /// </summary>
-    public class LookupTable : Form
+    public partial class LookupTable : Form
     {
         private Core.Devices.IRI.Database iriDB;
-        private DataGridView dataGridView1;
 
         public LookupTable(Core.Devices.IRI.Database iriDB)
         {
@@ -34,26 +33,6 @@ namespace POP.Devices.IRI
             iriDB.LookupTable = table;
             iriDB.IsReadOnly = false;
             iriDB.Save();
-        }
-
-        private void InitializeComponent()
-        {
-            this.dataGridView1 = new System.Windows.Forms.DataGridView();
-            ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).BeginInit();
-            this.SuspendLayout();
-            this.dataGridView1.Columns.Add("minSpeed", "Min Speed (km/h)");
-            this.dataGridView1.Columns.Add("maxSpeed", "Max Speed (km/h)");
-            this.dataGridView1.Columns.Add("slope", "Slope");
-            this.dataGridView1.Columns.Add("offset", "Offset");
-            this.dataGridView1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.dataGridView1.Name = "dataGridView1";
-            this.dataGridView1.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_CellEndEdit);
-            this.ClientSize = new System.Drawing.Size(460, 220);
-            this.Controls.Add(this.dataGridView1);
-            this.Name = "LookupTable";
-            this.Text = "IRI Lookup Table";
-            ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).EndInit();
-            this.ResumeLayout(false);
         }
     }
 }

@@ -36,7 +36,7 @@ namespace Core.Devices.Camera.PavementCalibration
         public string Name { get { return name; } set { name = value; } }
         public RotateFlipType Rotate { get { return rotate; } set { rotate = value; } }
         public RectangleF Crop { get { return crop; } set { crop = value; } }
-        public SizeF ImageSize { get { return imageSize; } set { imageSize = value; } }
+        public SizeF ImageSize { get { return imageSize; } }
         public float ImageWidth { get { return imageSize.Width; } set { imageSize.Width = value; } }
         public float ImageHeight { get { return imageSize.Height; } set { imageSize.Height = value; } }
 
