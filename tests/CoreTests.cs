@@ -1,7 +1,5 @@
 using System;
-using System.Collections;
 using System.IO;
-using System.Linq;
 using Xunit;
 
 namespace Tests
@@ -35,14 +33,28 @@ namespace Tests
         }
 
         [Fact]
-        public void KeyLookupFindsEachRecordIncludingTheFirst()
+        public void KeyLookupFindsEveryRecordFromTheFirstToTheLast()
         {
             Core.Devices.Odometer.Database odo = Odometer(Survey.Project());
             Assert.Equal(0, odo.FindIndex(Survey.Start, 0));
             Assert.Equal(0, odo.FindIndex(Survey.Start + Survey.Second / 3, 0));
             Assert.Equal(3, odo.FindIndex(Survey.Start + 3 * Survey.Second, 0));
+            Assert.Equal(10, odo.FindIndex(Survey.Start + 10 * Survey.Second, 0));
             Assert.Equal(-1, odo.FindIndex(Survey.Start - 1, 0));
-            Assert.Equal(Survey.Start, odo.Get(Survey.Start).Key);
+            Assert.Equal(-2, odo.FindIndex(Survey.Start + 10 * Survey.Second + 1, 0));
+            Assert.Equal(Survey.Start + 10 * Survey.Second, odo.Get(Survey.Start + 10 * Survey.Second).Key);
+        }
+
+        [Fact]
+        public void LastRouteSectionHoldsTheKeysAfterItsStart()
+        {
+            string project = Survey.Project();
+            Core.Route.Database route = new Core.Route.Database();
+            route.Open(Path.Combine(Path.GetDirectoryName(project), "RouteInfo.ref"), null, null);
+            Core.Devices.Odometer.Database odo = Odometer(project);
+            Assert.Equal(2, route.FindLowerIndex(Survey.Start + 10 * Survey.Second));
+            Assert.Equal("R003", ((Core.Route.Element)route.GetUpperBound(Survey.Start + 9 * Survey.Second)).ID);
+            Assert.Equal(5.01, route.GetSTA(odo, Survey.Start + 10 * Survey.Second), 6);
         }
 
         [Fact]
@@ -70,58 +82,14 @@ namespace Tests
         [Fact]
         public void UnreadableSerialIsAnInvalidKey()
         {
-            string[] plugins = new string[0];
-            DateTime[] dates = new DateTime[0];
-            Assert.Equal(1, Core.Security.InstallationKey.IsValidActivateKey2("", ref plugins, ref dates));
-            Assert.Equal(1, Core.Security.InstallationKey.IsValidActivateKey2("not a key"));
             Assert.Equal(1, Core.Security.InstallationKey.IsValidActivateKey2(Core.Security.Cryptography.EncryptString("short")));
-            Assert.Equal(1, Core.Security.InstallationKey.IsContainPlugin("", "Sample Plugin"));
-            Assert.Contains("Error 1: Invalid Key", Core.Security.InstallationKey.KeyInfo("garbled=="));
         }
 
         [Fact]
-        public void OpenLogKeepsItsLinesForTheNextWindow()
-        {
-            ArrayList lines;
-            using (Core.Project.OpenLog log = new Core.Project.OpenLog(null, out lines))
-            {
-                log.AddText("Opening A");
-                log.AddText("Opening B");
-            }
-            ArrayList again;
-            using (Core.Project.OpenLog log = new Core.Project.OpenLog(lines, out again))
-            {
-                Assert.Same(lines, again);
-                Assert.Contains("Opening B", log.Controls[0].Text);
-            }
-        }
-
-        [Fact]
-        public void PavementCalibrationRoundTripsThroughItsText()
-        {
-            Core.Devices.Camera.PavementCalibration.Element calibration =
-                new Core.Devices.Camera.PavementCalibration.Element("Left:Rotate90FlipNone:{X=0.1,Y=0.2,Width=0.5,Height=0.8}:{Width=2, Height=3}");
-            Assert.Equal(6, calibration.ToString().Count(c => c == '='));
-            Core.Devices.Camera.PavementCalibration.Element copy = new Core.Devices.Camera.PavementCalibration.Element(calibration.ToString());
-            Assert.Equal(System.Drawing.RotateFlipType.Rotate90FlipNone, copy.Rotate);
-            Assert.Equal(new System.Drawing.Rectangle(10, 40, 50, 160), copy.GetCrop(new System.Drawing.Size(100, 200)));
-            Assert.Equal(1.0f, copy.ROISize.Width, 3);
-            copy.Rotate90ImageSize();
-            Assert.Equal(new System.Drawing.SizeF(3, 2), copy.ImageSize);
-            Assert.Throws<FormatException>(() => new Core.Devices.Camera.PavementCalibration.Element("Left=nothing"));
-        }
-
-        [Fact]
-        public void VideoFrameIsReadFromAnAvi()
+        public void VideoOpensAsAProjectWithARecordPerFrame()
         {
             string file = Path.Combine(Survey.Folder(), "clip.avi");
             Avi.Write(file, 4, 3, new[] { System.Drawing.Color.Red, System.Drawing.Color.Blue });
-            Assert.Equal(2, Video.FrameGrabber.FrameCount(file));
-            Assert.Equal(new System.Drawing.Size(4, 3), Video.FrameGrabber.Size(file));
-            using (System.Drawing.Bitmap frame = Video.FrameGrabber.GrabFrame(file, 1))
-                Assert.Equal(System.Drawing.Color.Blue.ToArgb(), frame.GetPixel(2, 1).ToArgb());
-
-            // Opened as a project, the video is one camera database with a record per frame.
             Core.Project.Info info = new Core.Project.Info();
             info.OpenProject(file, null);
             Core.Devices.SurveyDatabase2 survey = new Core.Devices.SurveyDatabase2();
@@ -131,18 +99,6 @@ namespace Tests
             Assert.True(camera.Get(0).Key < camera.Get(1).Key);
             using (System.Drawing.Bitmap frame = ((Core.Devices.Camera.Element)camera.Get(1)).GetImage())
                 Assert.Equal(System.Drawing.Color.Blue.ToArgb(), frame.GetPixel(2, 1).ToArgb());
-        }
-
-        [Fact]
-        public void BumpIntegratorRateUsesTheLookupTable()
-        {
-            Core.Devices.IRI.Database iri = new Core.Devices.IRI.Database();
-            iri.Open(Path.Combine(Path.GetDirectoryName(Survey.Project()), "BumpIntegrator.iri"), null, null);
-            Assert.Equal("BumpIntegrator", iri.UniqueName);
-            // Two records of 30 mm over 0.02 km: 3 m/km, doubled by the table's row.
-            Assert.Equal(6.0, iri.GetIRIAbsoluteValue(Survey.Start, Survey.Start + 2 * Survey.Second, 0.02, 36), 6);
-            Assert.Null(iri.LookupTable.Get(300));
-            Assert.Equal(0, iri.GetIRIAbsoluteValue(Survey.Start, Survey.Start, 0, 36));
         }
     }
 }

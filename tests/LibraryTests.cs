@@ -95,5 +95,35 @@ namespace Tests
                 Assert.True(drawn);
             }
         }
+
+        [Fact]
+        public void SurveyDateIsReadFromAProjectName()
+        {
+            Assert.Equal(new System.DateTime(2024, 3, 5, 10, 30, 0), NORRETO.DateTime.FromString("2024-03-05 10h30m00s Highway1.rosy"));
+        }
+
+        [Fact]
+        public void SettersFromAWorkerReachTheControl()
+        {
+            using (Form form = new Form())
+            {
+                TextBox log = new TextBox();
+                log.MaxLength = 10;
+                ProgressBar bar = new ProgressBar();
+                form.Controls.AddRange(new Control[] { log, bar });
+                form.Show();
+                System.Threading.Thread worker = new System.Threading.Thread(() =>
+                {
+                    Callback.Textbox.AppendText(log, "12345");
+                    // A line that would pass MaxLength clears the log first.
+                    Callback.Textbox.AppendText(log, "67890");
+                    Callback.Progressbar.Value(bar, 150);
+                });
+                worker.Start();
+                Ui.Until(() => !worker.IsAlive);
+                Assert.Equal("67890\r\n", log.Text);
+                Assert.Equal(100, bar.Value);
+            }
+        }
     }
 }

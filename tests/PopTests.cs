@@ -1,79 +1,151 @@
-using System.ComponentModel;
+using System;
+using System.Collections;
+using System.Diagnostics;
+using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
 namespace Tests
 {
+    /// <summary>
+    /// POP's jobs (../shared/JOBS.md), each from where it starts in Main.
+    /// </summary>
     public class PopTests
     {
-        static POP.Project.Track Open(string project)
+        /// <summary>
+        /// Project → Open with the project chosen in its file dialog.
+        /// </summary>
+        static POP.Main Open(string project)
         {
-            POP.Project.Track track = new POP.Project.Track();
-            BackgroundWorker worker = new BackgroundWorker();
-            worker.WorkerReportsProgress = true;
-            track.Open(project, worker);
-            return track;
+            POP.Main main = new POP.Main();
+            main.Open(project);
+            Ui.Until(() => main.Enabled);
+            return main;
+        }
+
+        static POP.Project.Track Track(POP.Main main)
+        {
+            return Ui.Get<POP.Project.Track>(main, "track");
+        }
+
+        static T Child<T>(POP.Main main) where T : Form
+        {
+            return main.MdiChildren.OfType<T>().Last();
+        }
+
+        static ToolStripItem Button(POP.Main main, string toolStrip, string text)
+        {
+            return Ui.Get<ToolStrip>(main, toolStrip).Items.Cast<ToolStripItem>().First(item => item.Text.Contains(text));
+        }
+
+        /// <summary>
+        /// Tools → Syncronize, then its Synchronize button at the interval given.
+        /// </summary>
+        static POP.Synchronize.SynchronizeForm Synchronize(POP.Main main, string interval)
+        {
+            Ui.Click(main, "syncronizeToolstrip_Click");
+            POP.Synchronize.SynchronizeForm form = Child<POP.Synchronize.SynchronizeForm>(main);
+            Ui.Answering(() =>
+            {
+                Ui.Click(form, "syncButton_Click");
+                Ui.Until(() => Ui.Get<Button>(form, "syncButton").Enabled);
+            }, "OK:" + interval, "OK");
+            return form;
+        }
+
+        static string Cell(DataGridView grid, string name)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().First(row => Equals(row.Cells[0].Value, name)).Cells[1].Value.ToString();
         }
 
         [Fact]
-        public void TrackOpensAProjectFolderWithItsDevicesAndExtraDatabases()
+        public void KeyFormStoresTheKeyThatStaysInvalidAndExitQuits()
         {
-            POP.Project.Track track = Open(Survey.Project());
-            Assert.Equal(11, track.SurveyDatabase.OdoDB.Count);
-            Assert.Equal(2, track.SurveyDatabase.EventDB.Count);
-            Assert.Equal(3, track.SurveyDatabase.RouteDB.Count);
-            Assert.NotNull(track.SurveyDatabase.Get("BumpIntegrator"));
-            Assert.True(track.SurveyDatabase.Contains("BumpIntegrator"));
-            Assert.IsType<POP.Synchronize.Database2>(track.ExtraDatabase("Synchronize"));
-            // GPS bounds span the survey's points once every GPS database has been made.
-            Assert.True(Core.Devices.GPS.Element.Max.X > Core.Devices.GPS.Element.Min.X);
+            using (Core.Security.KeyForm form = new Core.Security.KeyForm(new ArrayList { "Sample Plugin" }))
+            {
+                Assert.NotEqual("", Ui.Get<TextBox>(form, "installationTextBox").Text);
+                Ui.Get<TextBox>(form, "keyTextBox").Text = "QUJDREVGR0g=";
+                Ui.Click(form, "registerButton_Click");
+                Assert.Equal("QUJDREVGR0g=", Core.Configuration.Serial);
+                string status = Ui.Get<TextBox>(form, "statusTextBox").Text;
+                Assert.Contains("Error 1: Invalid Key", status);
+                Assert.Contains("Sample Plugin: Not registered", status);
+                Assert.False(form.IsForceExit);
+                Ui.Click(form, "exitButton_Click");
+                Assert.True(form.IsForceExit);
+            }
         }
 
         [Fact]
-        public void SynchronizeLaysPointsAtTheIntervalWithDistanceStaAndIri()
+        public void WelcomeAsksTheNameChangeUserReplacesItAndCancelQuits()
+        {
+            POP.Main main = new POP.Main();
+            Ui.Answering(() =>
+            {
+                main.Show();
+                Ui.Until(() => main.Enabled && POP.Configuration.User == "Tester");
+            }, "OK:Tester");
+            Assert.True(Ui.Get<Form>(main, "welcomeForm").IsDisposed);
+            Ui.Answering(() => Ui.Click(main, "GetUserToolStripButton1_Click"), "OK:Other");
+            Assert.Equal("Other", POP.Configuration.User);
+            Assert.Equal("Welcome\r\nOther", Ui.Get<ToolStripLabel>(main, "userToolStripLabel").Text);
+            Ui.Answering(() => Ui.Click(main, "GetUserToolStripButton1_Click"), "Cancel");
+            Assert.True(main.IsDisposed);
+        }
+
+        [Fact]
+        public void OpenShowsTheLogTitlesMainAndRecordsTheProject()
         {
             string project = Survey.Project();
-            POP.Project.Track track = Open(project);
-            POP.Synchronize.Database2 sync = (POP.Synchronize.Database2)track.ExtraDatabase("Synchronize");
-            // SyncIndex ends with a message box, closed here as a user would.
-            using (Timer closer = new Timer())
+            using (POP.Main main = Open(project))
             {
-                closer.Interval = 300;
-                closer.Tick += delegate
-                {
-                    foreach (Form form in Application.OpenForms)
-                        if (form.GetType().Name.Contains("MessageBox")) { form.Close(); break; }
-                };
-                closer.Start();
-                sync.SyncIndex(track.SurveyDatabase, track.ProjectInfo, 20, null);
+                Assert.Equal("Test", main.Text.Trim());
+                Assert.Contains("Opening Odometer. (OdometerInfo.odo)", Child<Core.Project.OpenLog>(main).Controls[0].Text);
+                Assert.Contains(project, POP.History.Projects.List);
+                Assert.Equal(11, Track(main).SurveyDatabase.OdoDB.Count);
             }
-            Assert.True(sync.IsSync);
-            Assert.Equal(5, sync.Count);
-            POP.Synchronize.Element2 second = (POP.Synchronize.Element2)sync.Get(1);
-            Assert.Equal(0.02, second.Distance, 6);
-            Assert.Equal(36.0, second.Speed, 3);
-            Assert.Equal("0+020", second.STA);
-            // 60 mm over 20 m is 3 m/km, doubled by the lookup table.
-            Assert.Equal(6.0, ((POP.Synchronize.Element2)sync.Get(0)).GetValue("BumpIntegrator"), 6);
-
-            sync.Save();
-            POP.Project.Track reopened = Open(project);
-            Assert.Equal(5, reopened.ExtraDatabase("Synchronize").Count);
         }
 
         [Fact]
-        public void PluginsAreFoundOnlyInAFolderWithAPluginDll()
+        public void OpenLogShowsTheOpeningAgain()
         {
-            string folder = Survey.Folder();
-            Plugins.Plugin.FindPlugins(folder);
-            Assert.Empty(Plugins.Plugin.AvailablePlugins);
-            File.Copy(typeof(SamplePlugin.SamplePlugin).Assembly.Location, Path.Combine(folder, "SamplePlugin.dll"));
-            File.WriteAllText(Path.Combine(folder, "broken.dll"), "not an assembly");
-            Plugins.Plugin.FindPlugins(folder);
-            Assert.Single(Plugins.Plugin.AvailablePlugins);
-            Assert.NotNull(Plugins.Plugin.AvailablePlugins.Find("Sample Plugin"));
-            Assert.Null(Plugins.Plugin.AvailablePlugins.Find("Other"));
+            using (POP.Main main = Open(Survey.Project()))
+            {
+                Child<Core.Project.OpenLog>(main).Close();
+                Ui.Click(main, "openLogToolStripButton4_Click");
+                Assert.Contains("Finish Opening Test", Child<Core.Project.OpenLog>(main).Controls[0].Text);
+            }
+        }
+
+        [Fact]
+        public void SaveWritesTheSynchronizeFileAsItWasSynchronized()
+        {
+            string project = Survey.Project();
+            string index = Path.Combine(Path.GetDirectoryName(project), "2024-03-05 10h30m00s Test ProjectIndexSyncInfo.index");
+            using (POP.Main main = Open(project))
+                Synchronize(main, "20");
+            string[] synchronized = File.ReadAllLines(index);
+            using (POP.Main main = Open(project))
+            {
+                File.Delete(index);
+                Ui.Click(main, "saveStripButton1_Click");
+                Assert.Equal(synchronized, File.ReadAllLines(index));
+            }
+        }
+
+        [Fact]
+        public void InformationShowsTheProject()
+        {
+            using (POP.Main main = Open(Survey.Project()))
+            {
+                Ui.Click(main, "inforToolStripButton3_Click");
+                // The window fills itself when it loads, which Main being on screen would start.
+                POP.Project.ProjectInfoForm info = Child<POP.Project.ProjectInfoForm>(main);
+                Ui.Click(info, "ProjectInfoForm_Load");
+                Assert.StartsWith("Project Name:\tTest", Ui.Get<TextBox>(info, "textBox1").Text);
+            }
         }
 
         [Fact]
@@ -90,55 +162,219 @@ namespace Tests
             Assert.Null(POP.History.Projects.Track(project, null));
         }
 
-        class Parent : Form, Core.InterfacePopMain
+        [Fact]
+        public void ConfigurationEditorWritesCoreConfig()
         {
-            public int Clicked = -1;
-            public Parent() { IsMdiContainer = true; }
-            public void EvenClick(Core.Event.Event form, int index) { Clicked = index; }
-            public void SetOdoSelectedDistance(double distance) { }
-            public void Goto(double distance) { }
-            public void Goto(System.Drawing.PointF gpsCoordinate) { }
-            public void Goto(long key) { }
+            using (POP.Main main = new POP.Main())
+            {
+                Ui.Answering(() => Ui.Click(main, "ShowConflguration_Click"), (Action<Form>)(form =>
+                {
+                    DataGridView grid = (DataGridView)form.Controls[0];
+                    grid.CurrentCell = grid[1, grid.Rows.Cast<DataGridViewRow>().First(row => Equals(row.Cells[0].Value, "MajorDrive")).Index];
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = "D";
+                    grid.EndEdit();
+                    form.Close();
+                }));
+            }
+            Assert.Contains("MajorDrive$D", File.ReadAllLines(Path.Combine(Settings.Folder, "CORE.config")));
         }
 
         [Fact]
-        public void EventListClickReachesTheEventsKey()
+        public void RegisterShowsTheKeyStatusAndAboutTheVersions()
         {
-            POP.Project.Track track = Open(Survey.Project());
-            using (Parent parent = new Parent())
-            using (Core.Event.Event list = new Core.Event.Event())
+            using (POP.Main main = new POP.Main())
             {
-                list.MdiParent = parent;
-                list.ShowData(track.SurveyDatabase.EventDB, track.SurveyDatabase.OdoDB, track.SurveyDatabase.RouteDB);
-                DataGridView grid = (DataGridView)list.Controls[0];
-                Assert.Equal("F5: PotholeBegin", grid[1, 1].Value);
-                Assert.Equal("0.070", grid[2, 1].Value);
-                typeof(Core.Event.Event).GetMethod("dataGridView1_CellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(list, new object[] { grid, new DataGridViewCellEventArgs(0, 1) });
-                Assert.Equal(1, parent.Clicked);
-                Assert.Equal(Survey.Start + 7 * Survey.Second, track.SurveyDatabase.EventDB.Get(parent.Clicked).Key);
+                Ui.Click(main, "registerToolStripButton2_Click");
+                Assert.Contains("Invalid Key", Ui.Get<TextBox>(Child<Core.Security.KeyForm>(main), "statusTextBox").Text);
+                Ui.Click(main, "aboutToolStripButton2_Click");
+                string about = Ui.Get<TextBox>(Child<POP.WelcomeForm>(main), "textBox1").Text;
+                Assert.Contains(" POP 1.0\r\n Core 1.0\r\n", about);
             }
         }
 
         [Fact]
-        public void ExportWritesTheRowsOfRouteSections()
+        public void EveryPlaybackWindowFollowsThePosition()
         {
-            POP.Project.Track track = Open(Survey.Project());
-            string file = Path.Combine(Survey.Folder(), "events.csv");
-            BackgroundWorker worker = new BackgroundWorker();
-            worker.WorkerReportsProgress = true;
-            Core.Event.Database events = track.SurveyDatabase.EventDB;
+            using (POP.Main main = Open(Survey.Project(true)))
+            {
+                Ui.Click(main, "allFormsToolStripButton1_Click");
+                int devices = Ui.Get<ToolStrip>(main, "deviceToolStrip").Items.Count;
+                Ui.Until(() => main.MdiChildren.Length == devices + 1);
+                Core.Devices.Camera.View camera = Child<Core.Devices.Camera.View>(main);
+                DataGridView current = (DataGridView)Child<POP.CurrentForm>(main).Controls[0];
+                // A new camera window shows its current frame, the first.
+                Assert.Equal(0, Ui.Get<HScrollBar>(camera, "hScrollBar1").Value);
+                Assert.Equal(Color.Red.ToArgb(), ((Bitmap)Ui.Get<PictureBox>(camera, "pictureBox1").Image).GetPixel(4, 3).ToArgb());
+
+                // Clicking the event at 2 s, the last frame's key, moves every window there.
+                Core.Event.Event events = Child<Core.Event.Event>(main);
+                events.GetType().GetMethod("dataGridView1_CellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(events, new object[] { null, new DataGridViewCellEventArgs(0, 0) });
+                Assert.Equal(2, Ui.Get<HScrollBar>(camera, "hScrollBar1").Value);
+                Assert.Equal(Color.Blue.ToArgb(), ((Bitmap)Ui.Get<PictureBox>(camera, "pictureBox1").Image).GetPixel(4, 3).ToArgb());
+                Assert.Equal("0.020", Cell(current, "Distance"));
+                Assert.Equal("0+020", Cell(current, "STA"));
+
+                // At the end of the survey the last route section holds the position.
+                main.Goto(Survey.Start + 10 * Survey.Second);
+                Assert.Equal("Road 3", Cell(current, "RouteID"));
+                Assert.Equal("5+010", Cell(current, "STA"));
+            }
+        }
+
+        [Fact]
+        public void PavementAndProfileCalibrationAreSet()
+        {
+            string project = Survey.Project(true);
+            using (POP.Main main = Open(project))
+            {
+                Ui.Click(main, "calibrate_Click", Button(main, "calibrateToolStrip", "Pavement"));
+                Ui.Until(() => main.MdiChildren.OfType<Core.Devices.Camera.PavementCalibrateForm>().Any());
+                Core.Devices.Camera.PavementCalibrateForm pavement = Child<Core.Devices.Camera.PavementCalibrateForm>(main);
+                pavement.GetType().GetField("pictureBoxSender", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(pavement, Ui.Get<PictureBox[]>(pavement, "pictureBox")[0]);
+                Ui.Click(pavement, "rotateRightToolStripMenuItem_Click");
+                Ui.Click(pavement, "set_Click", Ui.Get<Button>(pavement, "button1"));
+                string saved = File.ReadAllText(Path.Combine(Path.GetDirectoryName(project), "2024-03-05 10h30m00s Test PavementCalibration.txt")).Trim();
+                Assert.Equal(RotateFlipType.Rotate90FlipNone, new Core.Devices.Camera.PavementCalibration.Element(saved.Substring(5)).Rotate);
+                Assert.EndsWith(":{Width=3, Height=2}", saved);
+                Assert.Equal(RotateFlipType.Rotate90FlipNone, Core.Devices.Camera.Database.PavementDatabases[0].Calibration.Rotate);
+
+                Ui.Click(main, "calibrate_Click", Button(main, "calibrateToolStrip", "Longitudinal"));
+                Ui.Until(() => main.MdiChildren.OfType<Core.LongitudinalProfile.Calibration>().Any());
+                Ui.Get<NumericUpDown>(Child<Core.LongitudinalProfile.Calibration>(main), "offsetNumericUpDown").Value = 1.5m;
+                Assert.Equal(1.5, Core.LongitudinalProfile.Configuration.JointOffset);
+                Assert.Equal(1.5, ((Core.LongitudinalProfile.Database)Track(main).SurveyDatabase.Get("LongitudinalProfile")).JointOffset);
+                Ui.Get<NumericUpDown>(Child<Core.LongitudinalProfile.Calibration>(main), "offsetNumericUpDown").Value = 0;
+            }
+        }
+
+        static string[] Export(POP.Main main, string device, bool allSections, params object[] answers)
+        {
+            string file = Path.Combine(Survey.Folder(), device + ".csv");
+            Ui.Answering(() => Ui.Click(main, "exportToolStripButton_Click", Button(main, "exportToolStrip", device)), answers);
+            Core.Export.View view = Child<Core.Export.View>(main);
+            Ui.Get<TextBox>(view, "filenameTextBox").Text = file;
+            Ui.Get<CheckBox>(view, "allSectionsCheckBox").Checked = allSections;
+            Ui.Click(view, "exportButton_Click");
+            Ui.Until(() => Ui.Get<Button>(view, "exportButton").Enabled);
+            return File.ReadAllLines(file);
+        }
+
+        [Fact]
+        public void GpsAndFaultingExportsWriteTheirRows()
+        {
+            using (POP.Main main = Open(Survey.Project(true)))
+            {
+                string[] gps = Export(main, "GPS", true);
+                int header = Array.FindIndex(gps, line => line.StartsWith("No,"));
+                Assert.StartsWith("No,FrameKey,Link_ID,Distance,STA,Lane,SurveyDate,Latitude,Longitude,", gps[header]);
+                Assert.Equal(11, gps.Length - header - 1);
+                // The last record has its own position and belongs to the last route section.
+                Assert.StartsWith("11," + (Survey.Start + 10 * Survey.Second) + ",R003,0.100,5.010,1,2024-03-05 10h30m00s,13.735167,100.509463,", gps.Last());
+
+                // The joint rated on the last pavement frame, halfway down its 3 m, lies at 21.5 m:
+                // the profile averages 1.4 mm over the 0.45 m before it and 3 mm after.
+                string[] faulting = Export(main, "Faulting", true, (Action<Form>)(form =>
+                {
+                    Ui.Get<NumericUpDown>(form, "distanceNumericUpDown").Value = 0;
+                    Ui.Get<Button>(form, "okButton").PerformClick();
+                }));
+                Assert.EndsWith("1.4,3,1.6", faulting.Last());
+                Assert.Single(faulting, line => line.StartsWith("1,"));
+            }
+        }
+
+        [Fact]
+        public void TiledFitsTheCameraWindowsInsideAtTheirAspect()
+        {
+            using (POP.Main main = Open(Survey.Project(true)))
+            {
+                Ui.Click(main, "videoFormToolStripButton_Click");
+                Ui.Until(() => main.MdiChildren.OfType<Core.Devices.Camera.View>().Any());
+                Ui.Click(main, "tiledView_Click");
+                Rectangle area = main.Controls.OfType<MdiClient>().Single().ClientRectangle;
+                foreach (Form form in main.MdiChildren)
+                    Assert.True(area.Contains(form.Bounds), form.Text + " " + form.Bounds + " outside " + area);
+                Form camera = Child<Core.Devices.Camera.View>(main);
+                Assert.Equal(8.0 / 6.0, (double)camera.ClientSize.Width / camera.ClientSize.Height, 1);
+            }
+        }
+
+        [Fact]
+        public void SynchronizeLaysPointsWithIriAndExportsTheCalibration()
+        {
+            using (POP.Main main = Open(Survey.Project()))
+            {
+                Synchronize(main, "10");
+                POP.Synchronize.Database2 sync = (POP.Synchronize.Database2)Track(main).ExtraDatabase("Synchronize");
+                Assert.Equal(11, sync.Count);
+                POP.Synchronize.Element2 second = (POP.Synchronize.Element2)sync.Get(1);
+                Assert.Equal(0.01, second.Distance, 6);
+                Assert.Equal(36.0, second.Speed, 3);
+                Assert.Equal("0+010", second.STA);
+                // 30 mm over 10 m is 3 m/km, doubled by the lookup table.
+                Assert.Equal(6.0, ((POP.Synchronize.Element2)sync.Get(0)).GetValue("BumpIntegrator"), 6);
+                // The point at 6 s takes the nearest event, the one at 7 s.
+                Assert.Equal(1, ((POP.Synchronize.Element2)sync.Get(6)).GetIndex("Event"));
+
+                POP.Devices.IRI.Graph graph = Child<POP.Devices.IRI.Graph>(main);
+                Ui.Click(graph, "exportToolStripMenuItem_Click");
+                Ui.Click(Child<POP.Devices.IRI.ExportCalibration>(main), "exportButton_Click");
+                string[] rows = File.ReadAllLines(Track(main).ProjectInfo.ExportIRICalibrationCSV);
+                Assert.Equal(new[] { "Link_ID,Name,Begin (km),End (km),Length (km),Speed (km/h),Bump Rate (m/km)",
+                    "R001,Road 1,0.000,0.050,0.050,36.00,3.000", "R002,Road 2,0.050,0.090,0.040,36.00,3.000",
+                    "R003,Road 3,0.090,0.100,0.010,36.00,3.000" }, rows);
+            }
+        }
+
+        [Fact]
+        public void PluginsAreFoundStartBehindTheKeyAndAreRemoved()
+        {
+            string folder = Survey.Folder();
+            Plugins.Plugin.FindPlugins(folder);
+            Assert.Empty(Plugins.Plugin.AvailablePlugins);
+            string dll = Path.Combine(folder, "SamplePlugin.dll");
+            File.Copy(typeof(SamplePlugin.SamplePlugin).Assembly.Location, dll);
+            File.WriteAllText(Path.Combine(folder, "broken.dll"), "not an assembly");
+            Plugins.Plugin.FindPlugins(folder);
+            Assert.Single(Plugins.Plugin.AvailablePlugins);
+
+            using (POP.Main main = Open(Survey.Project()))
+            {
+                Ui.Answering(() => Ui.Click(main, "pluginnToolsToolStripButton_Click", new ToolStripButton("Sample Plugin")), "OK");
+                Assert.Single(main.MdiChildren.OfType<Core.Security.KeyForm>());
+                Assert.DoesNotContain(main.MdiChildren, form => form.Text == "Sample Plugin");
+
+                Ui.Click(main, "removeToolstoolStripButton4_Click");
+                POP.RemoveTools.RemoveList remove = Child<POP.RemoveTools.RemoveList>(main);
+                Ui.Get<ListBox>(remove, "listBox1").SelectedIndex = 0;
+                Ui.Answering(() => Ui.Click(remove, "removeButton_Click"), "Yes");
+            }
+            Assert.False(File.Exists(dll));
+            Assert.Empty(Plugins.Plugin.AvailablePlugins);
+        }
+
+        [Fact]
+        public void UninstallHelperAsksWindowsInstallerToRemoveTheProduct()
+        {
+            // The helper starts <System folder>/msiexec.exe, which is /msiexec.exe under Mono.
+            string msiexec = Environment.GetFolderPath(Environment.SpecialFolder.System) + "/msiexec.exe";
+            bool placed = !File.Exists(msiexec);
+            if (placed) File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "msiexec.exe"), msiexec);
             try
             {
-                Core.Export.WriteFiles.SaveaFile(file, new Label(), worker, "tester", new[] { "FrameKey", "Distance", "STA" },
-                    events.ElementExample.ExportHeader(), events.ProcessedExportList(worker, events.TrackExportParameter(track, null), null, file, 0),
-                    track.SurveyDatabase.GPSDB, track.SurveyDatabase.OdoDB, track.SurveyDatabase.RouteDB, track.ProjectInfo, false, false);
+                ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConsoleApplication1.exe") + "\" \"/u={1234-ABCD}\"");
+                start.UseShellExecute = false;
+                start.RedirectStandardOutput = true;
+                using (Process helper = Process.Start(start))
+                    Assert.Equal("msiexec: /x {1234-ABCD} - remove product {1234-ABCD}", helper.StandardOutput.ReadToEnd().Trim());
             }
-            catch (System.ComponentModel.Win32Exception) { }
-            string[] lines = File.ReadAllLines(file);
-            Assert.Equal("No,FrameKey,Distance,STA,Message", lines[0]);
-            Assert.Equal(3, lines.Length);
-            Assert.Equal("1," + (Survey.Start + 2 * Survey.Second) + ",0.020,0.020,F3: Km 0", lines[1]);
+            finally
+            {
+                if (placed) File.Delete(msiexec);
+            }
         }
     }
 }

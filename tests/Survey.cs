@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Text;
 
@@ -33,9 +34,12 @@ namespace Tests
         }
 
         /// <summary>
-        /// The project file; the data files sit beside it.
+        /// The project file; the data files sit beside it. With pavement, also a left pavement
+        /// camera (an ARRB index of three AVI frames at 0, 1 and 2 s), its calibration, the
+        /// longitudinal profile from 1.5 to 3 s with a 2 mm step at 2.15 s, and a rating of the
+        /// 2 s frame with a joint across the middle of the image.
         /// </summary>
-        public static string Project()
+        public static string Project(bool pavement = false)
         {
             string folder = Folder();
             Rosy(Path.Combine(folder, "2024-03-05 10h30m00s Test.rosy"), "project", new[] { "projectDirectory=", "surveyStatus=Done" },
@@ -54,6 +58,19 @@ namespace Tests
             Rosy(Path.Combine(folder, "RouteInfo.ref"), "route", new string[0],
                 new[] { Start + "|R001$Road 1$1$0$0.05$Done$", Start + 5 * Second + "|R002$Road 2$1$2$2.05$Done$", Start + 9 * Second + "|R003$Road 3$1$5$5.01$Done$" });
             Rosy(Path.Combine(folder, "BumpIntegrator.iri"), "iri", new[] { "LookupTable=0,200,2,0" }, iri);
+            if (pavement)
+            {
+                Avi.Write(Path.Combine(folder, "Test Pavement Left.avi"), 8, 6, new[] { Color.Red, Color.Green, Color.Blue });
+                File.WriteAllText(Path.Combine(folder, "Test Pavement Left.txt"), "File entry count,Key,Frame\r\n1," + Start + ",0\r\n2," +
+                    (Start + Second) + ",1\r\n3," + (Start + 2 * Second) + ",2\r\n");
+                File.WriteAllText(Path.Combine(folder, "2024-03-05 10h30m00s Test PavementCalibration.txt"),
+                    "Left=Left:RotateNoneFlipNone:{X=0,Y=0,Width=1,Height=1}:{Width=2, Height=3}\r\n");
+                List<string> profile = new List<string>();
+                for (int i = 150; i <= 300; i++) profile.Add(Start + i * Second / 100 + "|" + (i < 215 ? 1 : 3));
+                Rosy(Path.Combine(folder, "Test LongitudinalProfile.txt"), "profile", new string[0], profile);
+                Rosy(Path.Combine(folder, "Test ManualRatingInfo.rate"), "rating", new string[0],
+                    new[] { Start + 2 * Second + "|False$0$Joint,2024-03-05 10h30m00s,tester,0,0.5,1,0.5,1,0.5,0,0.5,$" });
+            }
             return Directory.GetFiles(folder, "*.rosy")[0];
         }
     }

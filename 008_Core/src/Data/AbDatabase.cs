@@ -881,8 +881,9 @@ namespace Core.Data
 		private void background_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
 		{
 			object[] a = (object[])e.Result;
-			// The view is built here, on the UI thread, so its menus work.
-			this.NewCalibrateView((Core.Project.AbTrack2)a[0], (System.ComponentModel.BackgroundWorker)sender);
+			// The view is built here, on the UI thread, so its menus work. The worker has finished,
+			// so none is handed on for progress.
+			this.NewCalibrateView((Core.Project.AbTrack2)a[0], null);
 			this.background_RunWorkerCompleted((System.Windows.Forms.Form)a[1], (Core.Project.AbTrack2)a[0]);
 		}
 		private void background_RunWorkerCompleted(System.Windows.Forms.Form mdiParent, Core.Project.AbTrack2 track)
