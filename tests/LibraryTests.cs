@@ -10,17 +10,10 @@ namespace Tests
 {
     public class LibraryTests
     {
-        static string TempFile(string name)
-        {
-            string folder = Path.Combine(Path.GetTempPath(), "poptests-" + Path.GetRandomFileName());
-            Directory.CreateDirectory(folder);
-            return Path.Combine(folder, name);
-        }
-
         [Fact]
         public void SettingsFileKeepsEntriesAcrossReopen()
         {
-            string file = TempFile("a.config");
+            string file = Path.Combine(Survey.Folder(), "a.config");
             FENNEVAN.Configurations config = new FENNEVAN.Configurations(file);
             config.Set("Name", "x=y");
             config.Set("Other", "1");
@@ -37,7 +30,7 @@ namespace Tests
         [Fact]
         public void SettingsFileWithOwnSeparatorIsCreated()
         {
-            string file = TempFile("CORE.config");
+            string file = Path.Combine(Survey.Folder(), "CORE.config");
             FENNEVAN.Configurations config = new FENNEVAN.Configurations(file, "", '$', true);
             Assert.True(File.Exists(file));
             config.Set("Keys", "a=b$c");
