@@ -135,17 +135,26 @@ namespace Tests
             }
         }
 
-        [Fact]
-        public void InformationShowsTheProject()
+        static string Information(string project)
         {
-            using (POP.Main main = Open(Survey.Project()))
+            using (POP.Main main = Open(project))
             {
                 Ui.Click(main, "inforToolStripButton3_Click");
                 // The window fills itself when it loads, which Main being on screen would start.
                 POP.Project.ProjectInfoForm info = Child<POP.Project.ProjectInfoForm>(main);
                 Ui.Click(info, "ProjectInfoForm_Load");
-                Assert.StartsWith("Project Name:\tTest", Ui.Get<TextBox>(info, "textBox1").Text);
+                return Ui.Get<TextBox>(info, "textBox1").Text;
             }
+        }
+
+        [Fact]
+        public void InformationShowsTheProject()
+        {
+            Assert.StartsWith("Project Name:\tTest", Information(Survey.Project()));
+            // An ARRB project's survey date and time start its file name.
+            string arrb = Path.Combine(Survey.Folder(), "2024-03-05 10h30m00s Test.ref");
+            File.WriteAllText(arrb, "UniqueKey,PrimaryKey,Route\r\n1," + Survey.Start + ",R001*0+000*1+000*Road 1*L1\r\n");
+            Assert.Contains("Survey Date:\t\"" + new DateTime(2024, 3, 5).ToLongDateString() + "\"", Information(arrb));
         }
 
         [Fact]
@@ -201,6 +210,9 @@ namespace Tests
                 Ui.Click(main, "allFormsToolStripButton1_Click");
                 int devices = Ui.Get<ToolStrip>(main, "deviceToolStrip").Items.Count;
                 Ui.Until(() => main.MdiChildren.Length == devices + 1);
+                // The workers that opened them leave the Help tab's heading in place.
+                Ui.Until(() => main.Enabled);
+                Assert.True(Ui.Get<ToolStripLabel>(main, "toolStripLabel1").Available);
                 Core.Devices.Camera.View camera = Child<Core.Devices.Camera.View>(main);
                 DataGridView current = (DataGridView)Child<POP.CurrentForm>(main).Controls[0];
                 // A new camera window shows its current frame, the first.
@@ -235,6 +247,16 @@ namespace Tests
                 pavement.GetType().GetField("pictureBoxSender", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                     .SetValue(pavement, Ui.Get<PictureBox[]>(pavement, "pictureBox")[0]);
                 Ui.Click(pavement, "rotateRightToolStripMenuItem_Click");
+                // Frame after frame shows turned as set, in the box the turn gave.
+                PictureBox box = Ui.Get<PictureBox[]>(pavement, "pictureBox")[0];
+                Size turned = box.Size;
+                Assert.True(turned.Height > turned.Width);
+                for (int frame = 1; frame <= 2; frame++)
+                {
+                    Ui.Get<NumericUpDown>(pavement, "numericUpDown1").Value = frame;
+                    Assert.Equal(turned, box.Size);
+                    Assert.Equal(turned, box.Image.Size);
+                }
                 Ui.Click(pavement, "set_Click", Ui.Get<Button>(pavement, "button1"));
                 string saved = File.ReadAllText(Path.Combine(Path.GetDirectoryName(project), "2024-03-05 10h30m00s Test PavementCalibration.txt")).Trim();
                 Assert.Equal(RotateFlipType.Rotate90FlipNone, new Core.Devices.Camera.PavementCalibration.Element(saved.Substring(5)).Rotate);
@@ -305,7 +327,7 @@ namespace Tests
         [Fact]
         public void SynchronizeLaysPointsWithIriAndExportsTheCalibration()
         {
-            using (POP.Main main = Open(Survey.Project()))
+            using (POP.Main main = Open(Survey.Project(true)))
             {
                 Synchronize(main, "10");
                 POP.Synchronize.Database2 sync = (POP.Synchronize.Database2)Track(main).ExtraDatabase("Synchronize");
@@ -318,6 +340,8 @@ namespace Tests
                 Assert.Equal(6.0, ((POP.Synchronize.Element2)sync.Get(0)).GetValue("BumpIntegrator"), 6);
                 // The point at 6 s takes the nearest event, the one at 7 s.
                 Assert.Equal(1, ((POP.Synchronize.Element2)sync.Get(6)).GetIndex("Event"));
+                // Devices the project opened header-only are searched too.
+                Assert.Equal(50, ((POP.Synchronize.Element2)sync.Get(2)).GetIndex("LongitudinalProfile"));
 
                 POP.Devices.IRI.Graph graph = Child<POP.Devices.IRI.Graph>(main);
                 Ui.Click(graph, "exportToolStripMenuItem_Click");

@@ -652,14 +652,14 @@ namespace POP
         private void StatusStripInvisible(object sender, RunWorkerCompletedEventArgs e)
         {
             toolStripProgressBar1.Visible = false;
-            toolStripLabel1.Visible = false;
+            toolStripStatusLabel1.Visible = false;
             Enabled = true;
         }
 
         private void BackgroundProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             toolStripProgressBar1.Visible = true;
-            toolStripLabel1.Visible = true;
+            toolStripStatusLabel1.Visible = true;
             // The whole form stays disabled while a worker reports progress. StatusStripInvisible
             // re-enables it when the worker completes.
             Enabled = false;

@@ -159,6 +159,8 @@ namespace POP.Synchronize
             Core.Devices.Odometer.Database Odometerdb = surveyDB.Get(DatabaseType.Odometer) as Core.Devices.Odometer.Database;
             Core.Devices.GPS.Database GPSdb = surveyDB.Get( DatabaseType.GPS) as Core.Devices.GPS.Database;
             Core.Route.Database Routedb = surveyDB.Get(DatabaseType.Reference) as Core.Route.Database;
+            // Devices the project opened header-only are loaded before they are searched.
+            for (int mj = 0; mj < surveyDB.Count; mj++) surveyDB.Get(mj).Open(bw);
             
             for (int i = 0; i < Count; i++)
             {

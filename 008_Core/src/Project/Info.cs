@@ -689,9 +689,8 @@ namespace Core.Project
                 return FindTime("Start Survey");
             else if (DataType == Core.Enum.DataType.ARRB)
             {
-                // For ARRB files the time is read from fixed positions: characters 11 to 20 of the
-                // file name.
-                return fileInfo.Name.Remove(0, 11).Remove(10);
+                // For ARRB files the date and time are the first 20 characters of the file name.
+                return fileInfo.Name.Remove(20);
             }
             else return NORRETO.DateTime.ToString(new DateTime());
         }

@@ -205,8 +205,9 @@ namespace Core.Devices.Camera
             //update
             for (int i = 0; i < pictureBox.Length; i++)
             {
-                // Each new frame is scaled to the current box size, just as in the constructor.
-                original[i] = new Bitmap(bitmap[i], pictureBox[i].Size);
+                // Each new frame is scaled to the unturned size the constructor gave the originals;
+                // the box itself may already be swapped for a quarter turn.
+                original[i] = new Bitmap(bitmap[i], original[i].Size);
                 UpdateOriginal(i);
             }
         }
