@@ -89,6 +89,80 @@ namespace Tests
             }
         }
 
+        static Bitmap Solid(int width, int height, Color color)
+        {
+            Bitmap bitmap = new Bitmap(width, height);
+            using (Graphics g = Graphics.FromImage(bitmap)) g.Clear(color);
+            return bitmap;
+        }
+
+        [Fact]
+        public void JoinedAndFilledImagesKeepEveryPart()
+        {
+            // A left image pushed down by a negative offset keeps its bottom row.
+            using (Bitmap joined = Drawing.Images.ConcatenateHorizontal(Solid(4, 10, Color.Red), Solid(4, 4, Color.Blue), new Point(0, -3)))
+                Assert.Equal(Color.Red.ToArgb(), joined.GetPixel(1, 12).ToArgb());
+            // Three colours share a 2x2 grid: the first two down the left half, the third on the right.
+            using (Bitmap filled = Drawing.Rectangles.Fill(new Size(20, 20), new[] { Color.Red, Color.Green, Color.Blue }))
+            {
+                Assert.Equal(Color.Green.ToArgb(), filled.GetPixel(2, 15).ToArgb());
+                Assert.Equal(Color.Blue.ToArgb(), filled.GetPixel(15, 2).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void PlotsAndLabelsStayWhereTheyBelong()
+        {
+            // A single point is drawn in the middle of the plot.
+            using (Bitmap plot = Drawing.Graph.ScatterPlot(new System.Collections.ArrayList { 5.0 }, new System.Collections.ArrayList { 2.0 }, 20, 20))
+                Assert.NotEqual(0, plot.GetPixel(10, 10).A);
+            // Text that fits at the size it is drawn in is drawn.
+            using (Bitmap label = new Bitmap(60, 20))
+            {
+                Drawing.String.DrawCenter(label, "Search Area", new Rectangle(0, 0, 60, 20), Color.Blue, 4);
+                bool drawn = false;
+                for (int x = 0; x < 60; x++)
+                    for (int y = 0; y < 20; y++)
+                        if (label.GetPixel(x, y).A != 0) drawn = true;
+                Assert.True(drawn);
+            }
+            // A point on the right edge's line is inside; one far below it is not.
+            Rectangle area = new Rectangle(10, 10, 20, 20);
+            Assert.True(Drawing.Rectangles.IsInside(area, new Point(30, 15)));
+            Assert.False(Drawing.Rectangles.IsInside(area, new Point(30, 200)));
+            Assert.False(Drawing.Rectangles.IsInside(area, new Point(200, 30)));
+        }
+
+        [Fact]
+        public void GraphZoomButtonsToggleOneModeAndFlatDataRedraws()
+        {
+            using (Drawing.GraphView graph = new Drawing.GraphView())
+            {
+                graph.Add(new System.Collections.ArrayList { 2, 2, 2, 2 }, "Flat");
+                graph.ShowData();
+                graph.ShowData();
+                Assert.True(Ui.Get<VScrollBar>(graph, "vScrollBar1").LargeChange > 0);
+
+                Button zoom = Ui.Get<Button>(graph, "zoomIn");
+                Ui.Click(graph, "zoomIn_Click", zoom);
+                Assert.True(Ui.Get<bool>(graph, "isZoom"));
+                Ui.Click(graph, "zoomIn_Click", zoom);
+                Assert.False(Ui.Get<bool>(graph, "isZoom"));
+
+                Ui.Click(graph, "zoomIn_Click", Ui.Get<Button>(graph, "hZoom"));
+                Ui.Click(graph, "zoomIn_Click", Ui.Get<Button>(graph, "vZoom"));
+                Assert.False(Ui.Get<bool>(graph, "isHZoom"));
+                Assert.True(Ui.Get<bool>(graph, "isVZoom"));
+
+                // Each move's preview replaces and releases the one before.
+                System.Reflection.MethodInfo move = graph.GetType().GetMethod("graphArea_MouseMove", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                move.Invoke(graph, new object[] { null, new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0) });
+                Image first = Ui.Get<PictureBox>(graph, "graphArea").Image;
+                move.Invoke(graph, new object[] { null, new MouseEventArgs(MouseButtons.None, 0, 30, 30, 0) });
+                Assert.Throws<System.ArgumentException>(() => first.Width);
+            }
+        }
+
         [Fact]
         public void SurveyDateIsReadFromAProjectName()
         {

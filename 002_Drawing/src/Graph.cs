@@ -144,8 +144,10 @@ namespace Drawing
 		public static void ScatterPlot(Bitmap b, ArrayList xList, ArrayList yList, RectangleF rect, double maxX, double minX, double maxY, double minY, Size size, Color color)
 		{
 			// The data is scaled linearly into rect, with Y flipped so larger values sit higher.
-			// When max equals min, the divisor is zero and the double scale becomes infinite or
-			// NaN.
+			// When max equals min, the range is widened by one each way so the scale stays
+			// finite and the points sit in the middle.
+			if (maxX == minX) { maxX++; minX--; }
+			if (maxY == minY) { maxY++; minY--; }
 			double kx = rect.Width / (maxX - minX);
 			double ky = rect.Height / (maxY - minY);
 

@@ -94,16 +94,16 @@ namespace Drawing {
                     }
                 }
             }
+                // A flat series would make the span zero and h infinite. Widening it keeps the
+                // scale finite; max=min=2 becomes 3..1.
+                if (max == min) { // グラフが一直線になるエラーの回避（max=min=2のとき、max=3,min=1になる）
+                    max++;
+                    min--;
+                }
                 // The visible range is set only on the first call, while it still holds the
                 // sentinel pair. Later calls update only the overall range and keep the user's
                 // current zoom and scroll.
                 if (displayMaxMin.X == -1e+09f && displayMaxMin.Y == 1e+09f) {
-                    // A flat series would make the span zero and h infinite. Widening it keeps the
-                    // scale finite; max=min=2 becomes 3..1.
-                    if (max == min) { // グラフが一直線になるエラーの回避（max=min=2のとき、max=3,min=1になる）
-                        max++;
-                        min--;
-                    }
                     displayMaxMin = new PointF(max,min);
                     startDisplayIndex=0;
                     displayIndexRange = count;
@@ -271,14 +271,12 @@ namespace Drawing {
         }
 
         private void zoomIn_Click(object sender, EventArgs e) {
-            // 色の再設定
-            zoomIn.BackColor = Default.ControlColor;
-            hZoom.BackColor = Default.ControlColor;
-            vZoom.BackColor = Default.ControlColor;
             var button = sender as Button;
-            // The button is a toggle. DarkGray marks the active mode, and every button is reset
-            // first, so only one mode is active at a time.
+            // The button is a toggle. DarkGray marks the active mode, and every button and mode is
+            // reset first, so only one mode is active at a time.
             bool flag = !button.BackColor.Equals(Color.DarkGray);
+            // 色の再設定
+            ResetZoom();
             if (flag)
             {
                 button.BackColor = Color.DarkGray;
@@ -331,7 +329,10 @@ namespace Drawing {
                 else if (isVZoom) rect = new Rectangle(0, e.Y - height / 2, destination.Width - 1, height);
                 else rect = new Rectangle(e.X - width / 2, e.Y - height / 2, width, height);
                 Rectangles.Draw(destination, rect, Color.Red);
+                // The previous preview is released; the stored background stays.
+                System.Drawing.Image previous = graphArea.Image;
                 Image(graphArea, destination);
+                if (previous != background) previous.Dispose();
             }
         }
 

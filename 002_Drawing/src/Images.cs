@@ -65,8 +65,8 @@ namespace Drawing
         public static Bitmap ConcatenateHorizontal(Bitmap left, Bitmap right, Point offset)
         {
             // offset.X widens the canvas and moves right horizontally. The height covers right
-            // shifted by |offset.Y|, but it uses left.Height alone without adding that shift.
-            Bitmap outputImage = new Bitmap(left.Width + right.Width + offset.X, Math.Max(left.Height, right.Height + Math.Abs(offset.Y)));
+            // shifted by |offset.Y| and left shifted down by a negative offset.Y.
+            Bitmap outputImage = new Bitmap(left.Width + right.Width + offset.X, Math.Max(left.Height + Math.Max(0, -offset.Y), right.Height + Math.Abs(offset.Y)));
 
             Graphics g = Graphics.FromImage(outputImage);
 
@@ -93,10 +93,9 @@ namespace Drawing
             Bitmap outputImage = new Bitmap(Math.Max(top.Width, bottom.Width), top.Height + bottom.Height);
 
             Graphics g = Graphics.FromImage(outputImage);
-            // DrawImage with a Point draws at the source's physical size, which depends on its
-            // DPI, not its pixel count.
-            g.DrawImage(top, new Point(0, 0));
-            g.DrawImage(bottom, new Point(0, top.Height));
+            // Each image is drawn at its pixel size, whatever its DPI.
+            g.DrawImage(top, new Rectangle(0, 0, top.Width, top.Height));
+            g.DrawImage(bottom, new Rectangle(0, top.Height, bottom.Width, bottom.Height));
             g.Dispose();
 
             return outputImage;

@@ -15,10 +15,10 @@ namespace Drawing
         public static Bitmap Fill(Size size, Color[] c)
         {
             var result = new Bitmap(size.Width, size.Height);
-            // Colors are laid out on a numSize x numSize grid, where numSize is the rounded square
-            // root, raised by one when that is not exact. For example, 5 colors round to 2, then
-            // 2*2 != 5 gives 3, a 3x3 grid with 4 cells left unfilled.
-            var numSize = (int)Math.Round(Math.Sqrt(c.Length));
+            // Colors are laid out on a numSize x numSize grid, where numSize is the square root
+            // rounded down, raised by one when that is not exact. For example, 3 colors give 1,
+            // then 1*1 != 3 gives 2, a 2x2 grid with 1 cell left unfilled.
+            var numSize = (int)Math.Floor(Math.Sqrt(c.Length));
             if (numSize * numSize != c.Length) numSize++;
             int index = 0;
 
@@ -175,8 +175,8 @@ namespace Drawing
         {
             // A point lying exactly on the right or bottom edge counts as inside, because
             // Rectangle.Right and Bottom are exclusive.
-            if (point.X == rect.Right) return true;
-            if (point.Y == rect.Bottom) return true;
+            if (point.X == rect.Right && rect.Top <= point.Y && point.Y <= rect.Bottom) return true;
+            if (point.Y == rect.Bottom && rect.Left <= point.X && point.X <= rect.Right) return true;
             // A 5x5 box is used instead of a single pixel, so points up to 4 pixels above or left
             // of the rectangle also report true.
             return rect.IntersectsWith(new Rectangle(point, new Size(5, 5)));

@@ -30,7 +30,7 @@ namespace Drawing
 		{
 			// Measures on a fresh 1x1 bitmap, so the result follows that bitmap's resolution and
 			// not the target image's.
-			return MeasureString(text, Default.font, new Bitmap(1, 1));
+			using (Bitmap b = new Bitmap(1, 1)) return MeasureString(text, Default.font, b);
 		}
 
 		/// <summary>
@@ -41,7 +41,7 @@ namespace Drawing
 		/// <returns></returns>
 		public static SizeF MeasureString(string text, Font f)
 		{
-			return MeasureString(text, f, new Bitmap(1, 1));
+			using (Bitmap b = new Bitmap(1, 1)) return MeasureString(text, f, b);
 		}
 
 		/// <summary>
@@ -53,11 +53,7 @@ namespace Drawing
 		/// <returns></returns>
 		public static SizeF MeasureString(string text, Font f, Bitmap b)
 		{
-			// The Graphics is not disposed here, unlike the one in Draw.
-			Graphics g = Graphics.FromImage(b);
-			SizeF size = g.MeasureString(text, f);
-
-			return size;
+			using (Graphics g = Graphics.FromImage(b)) return g.MeasureString(text, f);
 		}
 
 		/// <summary>
@@ -237,11 +233,11 @@ namespace Drawing
 		/// <param name="fontsize"></param>
 		public static void DrawCenter(Bitmap bitmap, string text, Rectangle rect, Color fontColor, float fontsize)
 		{
-			// The width check measures with the default font even though the text is drawn at
-			// fontsize, so a larger fontsize can still overflow the rectangle and a smaller one
-			// can be refused. When the text is too wide, nothing is drawn and no error is raised.
-			if (MeasureString(text).Width <= rect.Width)
-				DrawCenter(bitmap, text, Points.Center(rect.X, rect.Y, rect.Right, rect.Bottom), new Font(Default.font.FontFamily, fontsize), new SolidBrush(fontColor));
+			// The width check measures with the font the text is drawn in. When the text is too
+			// wide, nothing is drawn and no error is raised.
+			Font f = new Font(Default.font.FontFamily, fontsize);
+			if (MeasureString(text, f).Width <= rect.Width)
+				DrawCenter(bitmap, text, Points.Center(rect.X, rect.Y, rect.Right, rect.Bottom), f, new SolidBrush(fontColor));
 		}
 
 		/// <summary>
