@@ -82,17 +82,32 @@ namespace Tests
         public void WelcomeAsksTheNameChangeUserReplacesItAndCancelQuits()
         {
             POP.Main main = new POP.Main();
+            // The once-a-minute save timer is started by the welcome; here it ticks at once.
+            System.Windows.Forms.Timer autosave = Ui.Get<System.Windows.Forms.Timer>(main, "timer1");
+            autosave.Interval = 50;
+            int ticks = 0;
+            autosave.Tick += delegate { ticks++; };
             Ui.Answering(() =>
             {
                 main.Show();
                 Ui.Until(() => main.Enabled && POP.Configuration.User == "Tester");
             }, "OK:Tester");
             Assert.True(Ui.Get<Form>(main, "welcomeForm").IsDisposed);
+            Ui.Until(() => ticks > 0);
             Ui.Answering(() => Ui.Click(main, "GetUserToolStripButton1_Click"), "OK:Other");
             Assert.Equal("Other", POP.Configuration.User);
             Assert.Equal("Welcome\r\nOther", Ui.Get<ToolStripLabel>(main, "userToolStripLabel").Text);
+            // Cancelling Change User keeps the name and POP; cancelling the name at start quits.
             Ui.Answering(() => Ui.Click(main, "GetUserToolStripButton1_Click"), "Cancel");
-            Assert.True(main.IsDisposed);
+            Assert.False(main.IsDisposed);
+            Assert.Equal("Other", POP.Configuration.User);
+            main.Dispose();
+            POP.Main next = new POP.Main();
+            Ui.Answering(() =>
+            {
+                next.Show();
+                Ui.Until(() => next.IsDisposed);
+            }, "Cancel");
         }
 
         [Fact]
@@ -105,6 +120,26 @@ namespace Tests
                 Assert.Contains("Opening Odometer. (OdometerInfo.odo)", Child<Core.Project.OpenLog>(main).Controls[0].Text);
                 Assert.Contains(project, POP.History.Projects.List);
                 Assert.Equal(11, Track(main).SurveyDatabase.OdoDB.Count);
+            }
+
+            // A project that fails to open says so and leaves no project behind.
+            File.WriteAllText(project, File.ReadAllText(project).Replace("#Count=1", "#Count=one"));
+            using (POP.Main main = new POP.Main())
+            {
+                string shown = null;
+                Ui.Answering(() =>
+                {
+                    main.Open(project);
+                    Ui.Until(() => main.Enabled && shown != null);
+                }, (Action<Form>)(form =>
+                {
+                    // Mono's message box keeps its text in a field of its own.
+                    shown = string.Join(" ", form.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Select(field => field.GetValue(form)));
+                    form.Close();
+                }));
+                Assert.Contains("Open failed", shown);
+                Assert.False(Track(main).Exist);
+                Assert.Empty(Ui.Get<ToolStrip>(main, "deviceToolStrip").Items);
             }
         }
 
@@ -329,6 +364,8 @@ namespace Tests
         {
             using (POP.Main main = Open(Survey.Project(true)))
             {
+                // An interval of 0 m lays no points and says so.
+                Assert.StartsWith("Synchronize failed", Ui.Get<TextBox>(Synchronize(main, "0"), "textBox1").Text);
                 Synchronize(main, "10");
                 POP.Synchronize.Database2 sync = (POP.Synchronize.Database2)Track(main).ExtraDatabase("Synchronize");
                 Assert.Equal(11, sync.Count);

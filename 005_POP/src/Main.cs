@@ -63,7 +63,8 @@ namespace POP
 
         /// <summary>
         /// This runs on a worker thread. Status labels are set through the Callback helpers instead
-        /// of directly, and the sleeps only pace the welcome messages so they can be read.
+        /// of directly, tool strips and the timer are handled on the UI thread, and the sleeps only
+        /// pace the welcome messages so they can be read.
         /// </summary>
         private void WelcomeThread_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -75,10 +76,10 @@ namespace POP
 
             welcomeForm.AppendText("Loading Plugins");
             LoadPlugins();
-            SetToolStripButton();
+            Invoke(new MethodInvoker(SetToolStripButton));
 
             welcomeForm.AppendText("Starting Timer");
-            timer1.Start();
+            Invoke(new MethodInvoker(timer1.Start));
             Thread.Sleep(1000);
 
             welcomeForm.AppendText("Completed Loading. Welcome to POP.");
@@ -97,7 +98,7 @@ namespace POP
             menuTab_SelectedIndexChanged(projectTab, null);
             Enabled = true;
             welcomeForm.Close();
-            GetUser();
+            GetUser(true);
         }
 
         WelcomeForm w = null;
@@ -279,10 +280,14 @@ namespace POP
 
         private void GetUserToolStripButton1_Click(object sender, EventArgs e)
         {
-            GetUser();
+            GetUser(false);
         }
 
-        private void GetUser()
+        /// <summary>
+        /// Asks for the user's name. Cancel closes the application only when closeOnCancel is set,
+        /// as at start; Change User keeps the current name.
+        /// </summary>
+        private void GetUser(bool closeOnCancel)
         {
             Forms.InputBoxResult result = Forms.InputBox.Show("Enter your name:", "Welcome", Configuration.User, -2, -2);
             if (result.OK)
@@ -290,7 +295,7 @@ namespace POP
                 Configuration.User = result.Text;
                 Callback.Toolstrip.Label.Text(toolStrip5, userToolStripLabel, "Welcome\r\n" + Configuration.User);
             }
-            else Close();
+            else if (closeOnCancel) Close();
         }
 
         private void LoadPlugins()
@@ -312,7 +317,7 @@ namespace POP
                 newButton.Visible = true;
                 newButton.Click += new EventHandler(pluginnToolsToolStripButton_Click);
 
-                pluginToolStrip.Items.Add(newButton);
+                Invoke(new MethodInvoker(delegate { pluginToolStrip.Items.Add(newButton); }));
 
                 welcomeForm.AppendText(" Loading " + newButton.Text);
                 // pluginList keeps the plugin names for the registration and About forms.
@@ -683,6 +688,15 @@ namespace POP
 
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // A project that failed to open is dropped, and the failure is shown.
+            if (e.Error != null)
+            {
+                track = new Project.Track();
+                SetToolStripButton();
+                Enabled = true;
+                MessageBox.Show("Open failed: " + e.Error.Message);
+                return;
+            }
             SetToolStripButton();
             // The window title shows the project's short name once it is open.
             Text = track.ProjectInfo.ShortName;

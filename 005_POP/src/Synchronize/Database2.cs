@@ -119,6 +119,8 @@ namespace POP.Synchronize
                 distanceMeter = Convert.ToDouble(ibr.Text);
 
             }
+            // Points are laid one interval apart, so only a positive interval reaches the end.
+            if (distanceMeter <= 0) throw new ArgumentException("The interval must be more than 0 m.");
 
             ClearData();
             ClearExtraSetting();
