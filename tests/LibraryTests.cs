@@ -170,6 +170,17 @@ namespace Tests
         }
 
         [Fact]
+        public void MonthsStepFromTheirDayAndReplacingRepeatsUntilSettled()
+        {
+            // Stepping a 31st month by month lands on each month's last day, not the shortest's.
+            System.DateTime next = NORRETO.DateTime.TodayNextMonth(new System.DateTime(System.DateTime.Today.Year - 1, 1, 31));
+            Assert.True(next > System.DateTime.Today);
+            Assert.Equal(System.DateTime.DaysInMonth(next.Year, next.Month), next.Day);
+            // Replacing repeats until nothing is left to replace.
+            Assert.Equal("a-b", NORRETO.String.Replace("a----b", "--", "-"));
+        }
+
+        [Fact]
         public void SettersFromAWorkerReachTheControl()
         {
             using (Form form = new Form())

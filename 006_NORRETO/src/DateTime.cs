@@ -187,13 +187,15 @@ namespace NORRETO
             return TodayNextMonth(today,1);
         }
         /// <summary>
-        /// Adds the month step until the date is strictly after today. A step of zero or a negative
-        /// step never ends when the date starts on or before today.
+        /// Adds the month step until the date is strictly after today. Each step counts from the
+        /// given date, so its day of month comes back after a shorter month. A step of zero or a
+        /// negative step never ends when the date starts on or before today.
         /// </summary>
         public static System.DateTime TodayNextMonth(System.DateTime today,int month)
         {
             System.DateTime stepper = today.Date;
-            while (!IsDateABeforeB(System.DateTime.Today, stepper)) stepper = stepper.AddMonths(month);
+            int steps = 0;
+            while (!IsDateABeforeB(System.DateTime.Today, stepper)) stepper = today.Date.AddMonths(++steps * month);
             return stepper;
         }
         public static bool IsDateABeforeB(System.DateTime a, System.DateTime b)

@@ -150,9 +150,10 @@ namespace NORRETO
             string old = text;
             do
             {
-                old = text.Replace(oldChar, newChar);
-            } while (old != text.Replace(oldChar, newChar));
-            return old;
+                old = text;
+                text = old.Replace(oldChar, newChar);
+            } while (old != text);
+            return text;
         }
         #region Special NORRETO.String Member forums
 
