@@ -58,6 +58,15 @@ namespace Tests
         }
 
         [Fact]
+        public void GpsExifDegreesOfASouthernAndWesternPositionStayWhole()
+        {
+            // 13° 30' S and 100° 15' W: the hemisphere goes to the reference tags, not the degrees.
+            FENNEVAN.GPSExifInfo exif = new FENNEVAN.GPSExifInfo(-13.5, -100.25, 0);
+            byte[] latitude = Ui.Get<byte[]>(exif, "gradientLatitude"), longitude = Ui.Get<byte[]>(exif, "gradientLongitue");
+            Assert.Equal(new byte[] { 13, 30, 100, 15 }, new[] { latitude[0], latitude[8], longitude[0], longitude[8] });
+        }
+
+        [Fact]
         public void ColumnChooserHidesAColumn()
         {
             using (DataGridView view = new DataGridView())

@@ -20,8 +20,9 @@ namespace FENNEVAN
             decimalLatitude = latitude;
             decimalLongitude = longitude;
             decimalDirection = direction;
-            gradientLatitude = ConvertToGradient(decimalLatitude);
-            gradientLongitue = ConvertToGradient(decimalLongitude);
+            // South and west go into the reference tags; the degrees themselves are unsigned.
+            gradientLatitude = ConvertToGradient(Math.Abs(decimalLatitude));
+            gradientLongitue = ConvertToGradient(Math.Abs(decimalLongitude));
             byteDirection = ConvertToByte(direction);
         }
 
@@ -78,8 +79,8 @@ namespace FENNEVAN
         /// </summary>
         private System.Drawing.Imaging.PropertyItem CreatePropertyItem()
         {
-            System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + "\\exif.jpg");
-            return bitmap.PropertyItems[0];
+            using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + "\\exif.jpg"))
+                return bitmap.PropertyItems[0];
         }
 
         /// <summary>
@@ -107,8 +108,8 @@ namespace FENNEVAN
         private System.Drawing.Imaging.PropertyItem PropertyLatRef()
         {
             // The reference tags are single ASCII letters with a terminating zero, so the length
-            // is 2.
-            byte[] bLat = { 78, 0 };
+            // is 2: N or S here, E or W for the longitude.
+            byte[] bLat = { (byte)(decimalLatitude < 0 ? 'S' : 'N'), 0 };
             return NewPropertyItem(1, 2, 2, bLat);
         }
 
@@ -119,7 +120,7 @@ namespace FENNEVAN
 
         private System.Drawing.Imaging.PropertyItem PropertyLonRef()
         {
-            byte[] bLon = { 69, 0 };
+            byte[] bLon = { (byte)(decimalLongitude < 0 ? 'W' : 'E'), 0 };
             return NewPropertyItem(3, 2, 2, bLon);
         }
 
