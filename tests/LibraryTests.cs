@@ -98,9 +98,9 @@ namespace Tests
             }
         }
 
-        static Bitmap Solid(int width, int height, Color color)
+        static Bitmap Solid(int width, int height, Color color, System.Drawing.Imaging.PixelFormat format = System.Drawing.Imaging.PixelFormat.Format32bppArgb)
         {
-            Bitmap bitmap = new Bitmap(width, height);
+            Bitmap bitmap = new Bitmap(width, height, format);
             using (Graphics g = Graphics.FromImage(bitmap)) g.Clear(color);
             return bitmap;
         }
@@ -170,6 +170,41 @@ namespace Tests
                 move.Invoke(graph, new object[] { null, new MouseEventArgs(MouseButtons.None, 0, 30, 30, 0) });
                 Assert.Throws<System.ArgumentException>(() => first.Width);
             }
+        }
+
+        [Fact]
+        public void PixelRoutinesUnlockWhatTheyCannotProcess()
+        {
+            using (Bitmap indexed = new Bitmap(4, 4, System.Drawing.Imaging.PixelFormat.Format8bppIndexed))
+            using (Bitmap overlay = Solid(4, 4, Color.White))
+            {
+                // Each call locks both bitmaps again, so each finds them unlocked by the one before.
+                ImageProcessing.Draw.WeightOpacity(indexed, overlay, Point.Empty, true);
+                ImageProcessing.FastBitmap.DrawOpacity(indexed, overlay, Point.Empty);
+                Assert.Equal(-1, ImageProcessing.ImageDifferent.Different(indexed, overlay, Point.Empty));
+                ImageProcessing.FastBitmap fast = new ImageProcessing.FastBitmap(indexed);
+                fast.Dispose();
+                fast.Dispose();
+            }
+        }
+
+        [Fact]
+        public void PixelRoutinesReadEachBitmapInItsOwnFormat()
+        {
+            System.Drawing.Imaging.PixelFormat rgb = System.Drawing.Imaging.PixelFormat.Format24bppRgb;
+            using (Bitmap drawn = ImageProcessing.Draw.DrawImage(Solid(4, 4, Color.Red, rgb), Solid(2, 2, Color.Blue), Color.Magenta))
+                Assert.Equal(Color.Blue.ToArgb(), drawn.GetPixel(1, 1).ToArgb());
+            Assert.Equal(0, ImageProcessing.ImageDifferent.Different(Solid(4, 4, Color.Red, rgb), Solid(2, 2, Color.Red), Point.Empty));
+            Bitmap blended = Solid(2, 2, Color.FromArgb(0, 0, 200));
+            ImageProcessing.FastBitmap.DrawOpacity(Solid(4, 4, Color.Black, rgb), blended, Point.Empty);
+            Assert.Equal(Color.FromArgb(255, 0, 0, 100), blended.GetPixel(1, 1));
+
+            // The whole-background search finds the white square at (5, 5) although one of its
+            // pixels differs, not a corner where a single pixel overlaps.
+            Bitmap background = Solid(20, 20, Color.Black, rgb), square = Solid(10, 10, Color.White, rgb);
+            using (Graphics g = Graphics.FromImage(background)) g.FillRectangle(Brushes.White, 5, 5, 10, 10);
+            square.SetPixel(0, 0, Color.Black);
+            Assert.Equal(new Point(5, 5), ImageProcessing.ImageDifferent.LessDifferent(background, square, null));
         }
 
         [Fact]

@@ -29,8 +29,8 @@ namespace ImageProcessing
 
             // init pixelsize
             int pixelsize = 4;
-            // Pixel size comes from the result's format only, so the foreground is read with the
-            // same stride per pixel; formats other than these two keep the default of 4.
+            // Pixel size comes from the result's format, and the foreground's from its own; formats
+            // other than these two keep the default of 4. An alpha the foreground lacks is opaque.
             switch (innerResultImage.PixelFormat)
             {
                 case System.Drawing.Imaging.PixelFormat.Format32bppArgb:
@@ -40,21 +40,26 @@ namespace ImageProcessing
                     pixelsize = 3;
                     break;
             }
+            int foresize = fastforeground.PixelFormat == System.Drawing.Imaging.PixelFormat.Format24bppRgb ? 3 : 4;
             byte r = c.R;
             byte g = c.G;
             byte b = c.B;
             // Loops stop at whichever edge comes first, the result's or the foreground's, so a
-            // foreground larger than the remaining area is clipped.
-            for (int y = pt.Y; y < resultImage.Height && (y - pt.Y) < foreground.Height; y++)
+            // foreground larger than the remaining area is clipped; a part above or left of the
+            // result is clipped too.
+            for (int y = System.Math.Max(pt.Y, 0); y < resultImage.Height && (y - pt.Y) < foreground.Height; y++)
             {
-                for (int x = pt.X; x < resultImage.Width && (x - pt.X) < foreground.Width; x++)
+                for (int x = System.Math.Max(pt.X, 0); x < resultImage.Width && (x - pt.X) < foreground.Width; x++)
                 {
-                    byte* fPixel = fastforeground.Pixel(x - pt.X, y - pt.Y, pixelsize);
+                    byte* fPixel = fastforeground.Pixel(x - pt.X, y - pt.Y, foresize);
                     // Bytes are stored B, G, R in memory, so index 0 is compared with blue and
                     // index 2 with red; a match with the key colour leaves the background pixel as
                     // it is.
                     if (!(fPixel[0] == b && fPixel[1] == g && fPixel[2]==r))
-                        innerResultImage.Pixel(x, y, pixelsize, fPixel);
+                    {
+                        byte* rPixel = innerResultImage.Pixel(x, y, pixelsize);
+                        for (int i = 0; i < pixelsize; i++) rPixel[i] = i < foresize ? fPixel[i] : (byte)255;
+                    }
                 }
             }
             // finish memcopy
@@ -78,9 +83,9 @@ namespace ImageProcessing
             byte r = tc.R;
             byte g = tc.G;
             byte b = tc.B;
-            for (int y = pt.Y; y < resultImage.Height && (y - pt.Y) < foreground.Height; y++)
+            for (int y = System.Math.Max(pt.Y, 0); y < resultImage.Height && (y - pt.Y) < foreground.Height; y++)
             {
-                for (int x = pt.X; x < resultImage.Width && (x - pt.X) < foreground.Width; x++)
+                for (int x = System.Math.Max(pt.X, 0); x < resultImage.Width && (x - pt.X) < foreground.Width; x++)
                 {
                     Color fClr = fastforeground.Get(x - pt.X, y - pt.Y);
                     if (!(fClr.R == tc.R && fClr.G == tc.G && fClr.B == tc.B))
@@ -111,8 +116,14 @@ namespace ImageProcessing
             FastBitmap fastbackground = new FastBitmap(background);
             FastBitmap fastOpaco = new FastBitmap(opacObj);
             int pixelsize = FastBitmap.getPixelSize(fastbackground.PixelFormat);
-            if (pixelsize == 0)
+            // Each bitmap is addressed with its own pixel size.
+            int opacsize = FastBitmap.getPixelSize(fastOpaco.PixelFormat);
+            if (pixelsize == 0 || opacsize == 0)
+            {
+                fastbackground.Dispose();
+                fastOpaco.Dispose();
                 return;
+            }
 
             // Width is measured from location to the background's right edge, not the overlay's
             // width; when location.X is at or past that edge, width is zero or negative and the
@@ -130,19 +141,20 @@ namespace ImageProcessing
                     if (x >= 0 && y >= 0 && xx >= 0 && yy >= 0)
                     {
                         byte* backData = fastbackground.Pixel(x, y, pixelsize);
-                        byte* opacData = fastOpaco.Pixel(xx, yy, pixelsize);
+                        byte* opacData = fastOpaco.Pixel(xx, yy, opacsize);
 
-                        byte[] value = new byte[pixelsize];
-                        for (int i = 0; i < pixelsize; i++)
+                        byte[] value = new byte[isDrawOnBackGround ? pixelsize : opacsize];
+                        for (int i = 0; i < value.Length; i++)
                         {
                             // The overlay weight is xx/width; with width 100 and xx 25, the values
-                            // 200 and 0 give 150. Alpha is blended too when pixelsize is 4.
-                            value[i] = (byte)((double)(backData[i] * (width - xx) + opacData[i] * xx) / (double)width);
+                            // 200 and 0 give 150. Alpha is blended too when both have it, and an
+                            // alpha that only the written bitmap has is kept.
+                            value[i] = i < System.Math.Min(pixelsize, opacsize) ? (byte)((double)(backData[i] * (width - xx) + opacData[i] * xx) / (double)width) : isDrawOnBackGround ? backData[i] : opacData[i];
                         }
                         if (isDrawOnBackGround)
                             fastbackground.Pixel(x, y, pixelsize, value);
                         else
-                            fastOpaco.Pixel(x-location.X, y-location.Y, pixelsize, value);
+                            fastOpaco.Pixel(x-location.X, y-location.Y, opacsize, value);
                     }
                 }
             }

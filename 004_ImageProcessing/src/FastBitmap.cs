@@ -108,20 +108,27 @@ namespace ImageProcessing
 
         /// <summary>
         /// The finalizer unlocks as well, so an instance that is not disposed still releases its
-        /// lock.
+        /// lock. By then the bitmap may be disposed or finalized itself, and has no lock left.
         /// </summary>
         ~FastBitmap()
         {
-            Dispose();
+            try
+            {
+                Dispose();
+            }
+            catch (ArgumentException)
+            {
+            }
         }
 
         /// <summary>
-        /// UnlockBits runs on every call, so a second Dispose unlocks again; GC.Collect forces a
-        /// full collection every time.
+        /// UnlockBits runs on the first call only, so a second Dispose does nothing; GC.Collect
+        /// forces a full collection every time.
         /// </summary>
         public void Dispose()
         {
-            bitmap.UnlockBits(bitmapData);
+            if (bitmapData != null) bitmap.UnlockBits(bitmapData);
+            bitmapData = null;
             GC.Collect();
             GC.SuppressFinalize(this);
         }
@@ -154,9 +161,14 @@ namespace ImageProcessing
             FastBitmap fastbackground = new FastBitmap(background);
             FastBitmap fastOpaco = new FastBitmap(opacObj);
             int pixelsize = getPixelSize(fastbackground.PixelFormat);
-            // This early return skips Dispose, so both bitmaps stay locked until finalization.
-            if (pixelsize == 0)
+            // Each bitmap is addressed with its own pixel size.
+            int opacsize = getPixelSize(fastOpaco.PixelFormat);
+            if (pixelsize == 0 || opacsize == 0)
+            {
+                fastbackground.Dispose();
+                fastOpaco.Dispose();
                 return;
+            }
             
             int width = background.Width - location.X;
             int height = background.Height - location.Y;
@@ -168,19 +180,19 @@ namespace ImageProcessing
                     if (x >= 0 && y >= 0 && (x-location.X) >= 0 && (y-location.Y) >= 0)
                     {
                         byte* backData = fastbackground.Pixel(x, y, pixelsize);
-                        byte* opacData = fastOpaco.Pixel(x-location.X ,y-location.Y, pixelsize);
+                        byte* opacData = fastOpaco.Pixel(x-location.X ,y-location.Y, opacsize);
 
-                        byte[] value = new byte[pixelsize];
-                        for (int i = 0; i < pixelsize; i++)
+                        byte[] value = new byte[isDrawOnBackGround ? pixelsize : opacsize];
+                        for (int i = 0; i < value.Length; i++)
                         {
                             // An even average per channel, rounded down, for example (255 + 0) / 2
-                            // = 127.
-                            value[i] = (byte)((backData[i] + opacData[i])/2);
+                            // = 127. An alpha that only the written bitmap has is kept.
+                            value[i] = i < Math.Min(pixelsize, opacsize) ? (byte)((backData[i] + opacData[i])/2) : isDrawOnBackGround ? backData[i] : opacData[i];
                         }
                         if (isDrawOnBackGround)
                             fastbackground.Pixel(x, y, pixelsize, value);
                         else
-                            fastOpaco.Pixel(x-location.X, y-location.Y, pixelsize, value);
+                            fastOpaco.Pixel(x-location.X, y-location.Y, opacsize, value);
                     }
                 }
             }

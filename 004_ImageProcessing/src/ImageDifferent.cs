@@ -7,11 +7,12 @@ namespace ImageProcessing
     public class ImageDifferent
     {
         /// <summary>
-        /// Searches every offset within the full background; the overlay is clipped at the edges.
+        /// Searches every offset where the whole overlay lies on the background, so a sliver of
+        /// overlap at an edge cannot score as a match.
         /// </summary>
         public static Point LessDifferent(Bitmap background, Bitmap opacObj, BackgroundWorker bw)
         {
-            return LessDifferent(background, opacObj, new Point(0, 0), new Point(background.Width, background.Height), bw);
+            return LessDifferent(background, opacObj, new Point(0, 0), new Point(background.Width - opacObj.Width + 1, background.Height - opacObj.Height + 1), bw);
         }
         public static Point LessDifferent(Bitmap background , Bitmap opacObj, Point location, Point endlocation, BackgroundWorker bw)
         {
@@ -41,17 +42,23 @@ namespace ImageProcessing
             return lessDiff;
         }
         /// <summary>
-        /// Mean absolute byte difference over the overlapping area, alpha included; 0 means
-        /// identical. Both bitmaps are locked and unlocked on every call.
+        /// Mean absolute byte difference over the overlapping area, alpha included when both have
+        /// it; 0 means identical. Both bitmaps are locked and unlocked on every call.
         /// </summary>
         public static unsafe double Different(Bitmap background, Bitmap opacObj, Point location)
         {
             FastBitmap fastbackground = new FastBitmap(background);
             FastBitmap fastOpaco = new FastBitmap(opacObj);
             int pixelsize = fastbackground.PixelSize;
-            // This early return leaves both bitmaps locked.
-            if (pixelsize == 0)
+            // Each bitmap is addressed with its own pixel size, and the channels both have are
+            // compared.
+            int opacsize = fastOpaco.PixelSize;
+            if (pixelsize == 0 || opacsize == 0)
+            {
+                fastbackground.Dispose();
+                fastOpaco.Dispose();
                 return -1;
+            }
 
             int width = background.Width - location.X;
             int height = background.Height - location.Y;
@@ -65,9 +72,9 @@ namespace ImageProcessing
                     if (x >= 0 && y >= 0 && (x - location.X) >= 0 && (y - location.Y) >= 0)
                     {
                         byte* backData = fastbackground.Pixel(x, y, pixelsize);
-                        byte* opacData = fastOpaco.Pixel(x - location.X, y - location.Y, pixelsize);
+                        byte* opacData = fastOpaco.Pixel(x - location.X, y - location.Y, opacsize);
 
-                        for (int i = 0; i < pixelsize; i++)
+                        for (int i = 0; i < Math.Min(pixelsize, opacsize); i++)
                         {
                             ret += Math.Abs(backData[i] - opacData[i]);
                             retCount ++;
