@@ -168,6 +168,10 @@ namespace Tests
                 Ui.Click(main, "saveStripButton1_Click");
                 Assert.Equal(synchronized, File.ReadAllLines(index));
             }
+            // A file of another version opens as not synchronized.
+            File.WriteAllText(index, File.ReadAllText(index).Replace("#FileVersion=2.8", "#FileVersion=2.7"));
+            using (POP.Main main = Open(project))
+                Assert.False(((POP.Synchronize.Database2)Track(main).ExtraDatabase("Synchronize")).IsSync);
         }
 
         static string Information(string project)
@@ -262,11 +266,27 @@ namespace Tests
                 Assert.Equal(Color.Blue.ToArgb(), ((Bitmap)Ui.Get<PictureBox>(camera, "pictureBox1").Image).GetPixel(4, 3).ToArgb());
                 Assert.Equal("0.020", Cell(current, "Distance"));
                 Assert.Equal("0+020", Cell(current, "STA"));
+                // The GPS track, north to south, fits the height of its map.
+                object map = Ui.Get<object>(Child<Core.Devices.GPS.POP.View>(main), "map");
+                System.Reflection.FieldInfo field(string name) => typeof(Core.Devices.GPS.AbMap).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                Bitmap background = (Bitmap)field("background").GetValue(map);
+                PointF[] track = ((ArrayList)field("backgroundPoint").GetValue(map)).Cast<PointF>().ToArray();
+                Assert.True(track.Max(point => point.Y) - track.Min(point => point.Y) <= background.Height, "track higher than " + background.Size);
 
                 // At the end of the survey the last route section holds the position.
                 main.Goto(Survey.Start + 10 * Survey.Second);
                 Assert.Equal("Road 3", Cell(current, "RouteID"));
                 Assert.Equal("5+010", Cell(current, "STA"));
+            }
+
+            // Without odometer data the profile graph follows the position by its key.
+            string project = Survey.Project(true);
+            File.Delete(Path.Combine(Path.GetDirectoryName(project), "OdometerInfo.odo"));
+            using (POP.Main main = Open(project))
+            {
+                Ui.Click(main, "deviceToolStripButton_Click2", Button(main, "deviceToolStrip", "Longitudinal"));
+                Ui.Until(() => main.MdiChildren.OfType<Drawing.GraphView>().Any());
+                main.Goto(Survey.Start + 2 * Survey.Second);
             }
         }
 
@@ -305,6 +325,21 @@ namespace Tests
                 Assert.Equal(1.5, ((Core.LongitudinalProfile.Database)Track(main).SurveyDatabase.Get("LongitudinalProfile")).JointOffset);
                 Ui.Get<NumericUpDown>(Child<Core.LongitudinalProfile.Calibration>(main), "offsetNumericUpDown").Value = 0;
             }
+
+            // With a right camera cropped from its top and a left one cropped from its middle,
+            // the right box stands lower by the left crop's top, so the crops line up.
+            string folder = Path.GetDirectoryName(project);
+            Avi.Write(Path.Combine(folder, "Test Pavement Right.avi"), 8, 6, new[] { Color.Red, Color.Green, Color.Blue });
+            File.Copy(Path.Combine(folder, "Test Pavement Left.txt"), Path.Combine(folder, "Test Pavement Right.txt"));
+            File.WriteAllText(Path.Combine(folder, "2024-03-05 10h30m00s Test PavementCalibration.txt"),
+                "Left=Left:RotateNoneFlipNone:{X=0,Y=0.5,Width=1,Height=0.5}:{Width=2, Height=3}\r\nRight=Right:RotateNoneFlipNone:{X=0,Y=0,Width=1,Height=1}:{Width=2, Height=3}\r\n");
+            using (POP.Main main = Open(project))
+            {
+                Ui.Click(main, "calibrate_Click", Button(main, "calibrateToolStrip", "Pavement"));
+                Ui.Until(() => main.MdiChildren.OfType<Core.Devices.Camera.PavementCalibrateForm>().Any());
+                PictureBox[] boxes = Ui.Get<PictureBox[]>(Child<Core.Devices.Camera.PavementCalibrateForm>(main), "pictureBox");
+                Assert.Equal(boxes[0].Height / 2, boxes[1].Top - boxes[0].Top);
+            }
         }
 
         static string[] Export(POP.Main main, string device, bool allSections, params object[] answers)
@@ -340,6 +375,10 @@ namespace Tests
                 }));
                 Assert.EndsWith("1.4,3,1.6", faulting.Last());
                 Assert.Single(faulting, line => line.StartsWith("1,"));
+
+                // Cancelling the image export's settings leaves it without any.
+                Ui.Answering(() => Ui.Click(main, "exportToolStripButton_Click", Button(main, "exportToolStrip", "Pavement")), "Cancel");
+                Assert.Equal("No Parameter Setting.", Ui.Get<TextBox>(Child<Core.Export.View>(main), "parameterTextBox").Text);
             }
         }
 
@@ -350,12 +389,16 @@ namespace Tests
             {
                 Ui.Click(main, "videoFormToolStripButton_Click");
                 Ui.Until(() => main.MdiChildren.OfType<Core.Devices.Camera.View>().Any());
+                Ui.Click(main, "deviceToolStripButton_Click2", Button(main, "deviceToolStrip", "Event"));
+                Ui.Until(() => main.MdiChildren.OfType<Core.Event.Event>().Any());
                 Ui.Click(main, "tiledView_Click");
                 Rectangle area = main.Controls.OfType<MdiClient>().Single().ClientRectangle;
                 foreach (Form form in main.MdiChildren)
                     Assert.True(area.Contains(form.Bounds), form.Text + " " + form.Bounds + " outside " + area);
                 Form camera = Child<Core.Devices.Camera.View>(main);
                 Assert.Equal(8.0 / 6.0, (double)camera.ClientSize.Width / camera.ClientSize.Height, 1);
+                // The other windows keep clear of the camera.
+                Assert.False(camera.Bounds.IntersectsWith(Child<Core.Event.Event>(main).Bounds), camera.Bounds + " under " + Child<Core.Event.Event>(main).Bounds);
             }
         }
 

@@ -141,8 +141,8 @@ namespace Core
                 forms[currentrow].Location = location;
             }
 
-            int maxw = 0;
-            int maxh = 0;
+            int maxw = currentrow == -1 ? location.X : forms[currentrow].Right;
+            int maxh = currentrow == -1 ? location.Y : forms[currentrow].Bottom;
             if (isHorizontal)
             {
                 for (int i = 1; i < list.Count; i++)
@@ -181,8 +181,8 @@ namespace Core
                         maxw = forms[current].Right;
                 }
             }
-            // Returns the bounding size of placed forms relative to location. The first form is
-            // not measured, so with one form this is the negative of location plus zero.
+            // Returns the bounding size of placed forms relative to location, the first form
+            // included; with no form it is zero.
             return new Size(maxw-location.X, maxh - location.Y);
         }
 
@@ -288,12 +288,12 @@ namespace Core
                 assumedheight = Rest.Height;
                 if (xfill != null && xfill.Count > 0)
                 {
-                    // Width of forms not in xfill is summed, then the leftover width after an
-                    // average share goes to the xfill forms.
+                    // Width of forms not in xfill is summed, then the width left over is shared
+                    // evenly by the xfill forms.
                     for (int i = 0; i < rest.Count; i++)
                         if (!xfill.Contains(forms[Convert.ToInt32(rest[i])].Name))
                             assumedwidth += forms[Convert.ToInt32(rest[i])].Width;
-                    assumedwidth = Rest.Width - (assumedwidth / xfill.Count);
+                    assumedwidth = (Rest.Width - assumedwidth) / xfill.Count;
                 }
             }
             else
@@ -305,9 +305,8 @@ namespace Core
                     for (int i = 0; i < rest.Count; i++)
                         if (!yfill.Contains(forms[Convert.ToInt32(rest[i])].Name))
                             assumedheight += forms[Convert.ToInt32(rest[i])].Height;
-                    // This result is stored in the width, not the height, and only xfill forms are
-                    // resized below.
-                    assumedwidth = Rest.Height - (assumedheight / yfill.Count);
+                    // The height left over is shared evenly by the yfill forms.
+                    assumedheight = (Rest.Height - assumedheight) / yfill.Count;
                 }
             }
 
@@ -321,6 +320,19 @@ namespace Core
                         if (!isverticalleft)
                             forms[index].Height = assumedheight;
                         forms[index].Width = assumedwidth;
+                    }
+                }
+            }
+            if (yfill != null && yfill.Count > 0)
+            {
+                for (int i = 0; i < rest.Count; i++)
+                {
+                    int index=Convert.ToInt32(rest[i]);
+                    if (yfill.Contains(forms[index].Name))
+                    {
+                        if (isverticalleft)
+                            forms[index].Width = assumedwidth;
+                        forms[index].Height = assumedheight;
                     }
                 }
             }

@@ -254,8 +254,8 @@ namespace Core.Data
 					string str = tr.ReadLine();
 					// The format is chosen from the first line alone: a line holding "Count" or
 					// the header marker written by SaveAs means the ROSY text format, and anything
-					// else is read as ARRB.
-					if (str.Contains("Count") || str.Contains("Draletro"))
+					// else, an empty file included, is read as ARRB.
+					if (str != null && (str.Contains("Count") || str.Contains("Draletro")))
 						this.datatype = Core.Enum.DataType.ROSY;
 					else
 						this.datatype = Core.Enum.DataType.ARRB;
@@ -297,11 +297,15 @@ namespace Core.Data
 
 					string[] substring;
 					substring = str.Split('=');
-					// #Count calls New, which runs ClearAll and wipes properties, current,
-					// description state and fileVersion. #Count must therefore come before every
-					// other header, as SaveAs writes it.
+					// #Count calls New, which runs ClearAll and wipes properties, current and
+					// fileVersion. SaveAs writes #FileVersion before #Count, so the version read
+					// is kept across it; the other headers come after #Count.
 					if (substring[0] == "#Count")
+					{
+						double version = this.fileVersion;
 						this.New(fileInfo.FullName, Convert.ToInt32(substring[1]));
+						this.fileVersion = version;
+					}
 
 					// This is a separate if, not an else-if, so the #Count line also runs through
 					// this chain and matches nothing.
@@ -312,7 +316,13 @@ namespace Core.Data
 					else if (substring[0] == "#Description")
 						this.description = substring[1];
 					else if (substring[0] == "#InitValue")
-						continue;
+					{
+						// "null" marks no initial value; otherwise it holds key|message as a data
+						// line does.
+						string init = str.Substring(str.IndexOf('=') + 1);
+						if (init != "null")
+							this.SetInitValue(init.Split('|'));
+					}
 					else if (substring[0] == "#Properties")
 						while ((str = file.ReadLine()) != null)
 						{
@@ -381,7 +391,7 @@ namespace Core.Data
 			
 			exist = true;
 			openError = Core.Enum.Error.NULL;
-			return false;
+			return true;
 		}
 
 		public bool Save()
@@ -425,6 +435,9 @@ namespace Core.Data
 				}
 				catch
 				{
+					// The store stays edited, so the changes are not taken for saved.
+					this.isSaving = false;
+					return false;
 				}
 				this.isSaving = false;
 				this.isEdited = false;
@@ -484,7 +497,8 @@ namespace Core.Data
 		public AbElement Get2(long key)
 		{
 			int index = this.FindIndex2(key);
-			return this.Get(index);
+			// Get reads -1 as the last element, so a key that is not there gives null here.
+			return index == -1 ? null : this.Get(index);
 		}
 		public AbElement Get()
 		{
@@ -534,7 +548,10 @@ namespace Core.Data
 		public void InsertSort(AbElement o)
 		{
 			int index = FindIndex(o.Key, 0);
-			datalist.Insert(index + 1, o);
+			// FindIndex gives the nearest element, so a key below it goes before it, and -2 (after
+			// the last) appends.
+			if (index >= 0 && o.Key < this.Get(index).Key) index--;
+			datalist.Insert(index == -2 ? this.Count : index + 1, o);
 			this.isEdited = true;
 		}
 		public void InsertSortBackward(AbElement o)
@@ -627,7 +644,7 @@ namespace Core.Data
 			if (this.Get(end) == null) return -1;
 			if (key <= this.Get(begin).Key) return begin;
 			if (this.Get(end).Key <= key) return end;
-			for (int i = end; i > begin; i--)
+			for (int i = end; i >= begin; i--)
 			{
 				if (this.Get(i).Key <= key && key < this.Get(i + 1).Key)
 					return i;

@@ -102,8 +102,9 @@ namespace Core.Distress {
         }
 
         private float Convert(string s) {
-            // Uses the current culture, the same culture String() writes numbers in.
-            return (float)System.Convert.ToDouble(s);
+            // Uses the invariant culture, as String() writes numbers, so a decimal comma never
+            // meets the field separator.
+            return (float)System.Convert.ToDouble(s, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -114,8 +115,8 @@ namespace Core.Distress {
             s += date + ",";
             s += rater + ",";
             foreach (System.Drawing.PointF ptf in points) {
-                s += ptf.X; s += ",";
-                s += ptf.Y; s += ",";
+                s += ptf.X.ToString(System.Globalization.CultureInfo.InvariantCulture); s += ",";
+                s += ptf.Y.ToString(System.Globalization.CultureInfo.InvariantCulture); s += ",";
             }
             return s;
         }

@@ -98,9 +98,14 @@ namespace Core.Distress
         public override bool Equals(object obj)
         {
             // Only name and units are compared; colour, key and visibility are ignored. A non-Type
-            // or null argument throws. GetHashCode is not overridden to match.
+            // or null argument is not equal, and GetHashCode uses the same fields.
             Type type = obj as Type;
-            return (type.name == name && type.unit == unit && type.exportUnit == exportUnit);
+            return (type != null && type.name == name && type.unit == unit && type.exportUnit == exportUnit);
+        }
+
+        public override int GetHashCode()
+        {
+            return (name + separator + unit + separator + exportUnit).GetHashCode();
         }
     }
 }

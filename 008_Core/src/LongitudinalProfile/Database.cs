@@ -167,6 +167,11 @@ namespace Core.LongitudinalProfile
             if (index != -1)
             {
             }
+            else if (key != -1 && track.SurveyDatabase.OdoDB == null)
+            {
+                // Without odometer data there is no distance to offset, so the key is shown.
+                index = FindIndex(key, 0);
+            }
             else if (key != -1)
             {
                 long pKey = Devices.Camera.Database.PavementMergeBeginKey(key, 0); //Current pavement key

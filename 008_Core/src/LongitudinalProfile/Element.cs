@@ -125,8 +125,10 @@ namespace Core.LongitudinalProfile
             // The lane value is the starting candidate, so the result is never below Lane, even
             // when every profile value is smaller.
             double a = lane;
-            foreach (double b in profile)
-                if (b > a) a = b;
+            // An element decoded from an empty message has no profile.
+            if (profile != null)
+                foreach (double b in profile)
+                    if (b > a) a = b;
             return a;
         }
 
@@ -155,7 +157,7 @@ namespace Core.LongitudinalProfile
         public override string ComposeMessage()
         {
             message = lane.ToString();
-            for (int i = 0; i < profile.Length; i++)
+            for (int i = 0; profile != null && i < profile.Length; i++)
                 message = message + "," + profile[i];
             return message;
         }

@@ -191,8 +191,8 @@ namespace Core.Project
 
             surveyStatus = Core.Enum.ProjectStatusEnum.Waiting;
             // Any existing minor directory is deleted with all its contents before being created
-            // again.
-            if (minorProjectDirectory.Exists) minorProjectDirectory.Delete(true);
+            // again, unless it is the project's own folder ("ANY").
+            if (minorProjectDirectory.Exists && minorProjectDirectory.FullName != mainProjectDirectory.FullName) minorProjectDirectory.Delete(true);
 
             mainProjectDirectory.Create();
             minorProjectDirectory.Create();

@@ -385,9 +385,10 @@ namespace Core.Route
             {
                 Element e = (Element)Get(i);
 
-                // Returns the first element whose span contains sta; the span is taken as
-                // increasing from Begin, whatever the Heading.
-                if (e.Begin <= sta && sta <= e.Begin + SectionDistance(i, odoDB))
+                // Returns the first element whose span contains sta; the span runs from Begin in
+                // the element's Heading.
+                double end = e.Begin + e.Heading * SectionDistance(i, odoDB);
+                if (Math.Min(e.Begin, end) <= sta && sta <= Math.Max(e.Begin, end))
                 {
                     return i;
                 }

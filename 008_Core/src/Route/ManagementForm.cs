@@ -78,7 +78,7 @@ namespace Core.Route {
                 this.dataGridView1["status", i].Value = x.StatusString;
                 this.dataGridView1["remarks", i].Value = x.Remarks;
             }
-            this.dataGridView1.CurrentCell = this.dataGridView1[0, i];
+            if (this.database.Count > 0) this.dataGridView1.CurrentCell = this.dataGridView1[0, i];
         }
 
         private void ManagementForm_Leave(object sender, EventArgs e) {

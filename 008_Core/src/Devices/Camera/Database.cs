@@ -265,6 +265,7 @@ namespace Core.Devices.Camera
                     newfile = new FileInfo(fileinfo.Directory + addition);
                 }
                 img.Save(newfile.FullName);
+                img.Dispose();
 
                 // save log file
                 sw.Write((startindex + 1) + ",");
@@ -283,8 +284,9 @@ namespace Core.Devices.Camera
         }
 
         /// <summary>
-        /// Returns false only when there are no images; closing the dialog still returns true with
-        /// whatever values the dialog holds. The first image is passed in for preview.
+        /// Returns false when there are no images, when the dialog is closed without OK, or when
+        /// the distance is not positive, since frames are taken one distance apart. The first
+        /// image is passed in for preview.
         /// </summary>
         public bool GetExportImagesParameter(ref double distance, ref bool  flipVertical, ref bool flipHorizontal,
                                              ref int width, ref int height)
@@ -299,7 +301,7 @@ namespace Core.Devices.Camera
             {
                 try
                 {
-                    ep.ShowDialog();
+                    if (ep.ShowDialog() != DialogResult.OK || ep.Distance <= 0) return false;
                     distance = ep.Distance;
                     flipVertical = ep.FlipVertical;
                     flipHorizontal = ep.FlipHorizontal;
@@ -374,6 +376,7 @@ namespace Core.Devices.Camera
                     newfile = new FileInfo(directory + addition);
                 }
                 img.Save(newfile.FullName);
+                img.Dispose();
                 list.Add(new Core.Data.Element(key,addition));
 
                 startindex++;

@@ -73,7 +73,7 @@ namespace Core.Devices.Camera
                     }
                     else
                     {
-                        imageSize = new System.Drawing.Bitmap(f.FullName).Size;
+                        using (System.Drawing.Bitmap image = new System.Drawing.Bitmap(f.FullName)) imageSize = image.Size;
                     }
                 }
                 else imageSize = Drawing.Images.DrawNull("File not found.").Size;
@@ -94,11 +94,11 @@ namespace Core.Devices.Camera
                 if (this.Filename.ToLower().Contains(".avi"))
                 {
                     // The frame is scaled to the requested size, not cropped.
-                    return new System.Drawing.Bitmap(Video.FrameGrabber.GrabFrame(f.FullName, this.frame), size);
+                    using (System.Drawing.Bitmap image = Video.FrameGrabber.GrabFrame(f.FullName, this.frame)) return new System.Drawing.Bitmap(image, size);
                 }
                 else
                 {
-                    return new System.Drawing.Bitmap(new System.Drawing.Bitmap(f.FullName), size);
+                    using (System.Drawing.Bitmap image = new System.Drawing.Bitmap(f.FullName)) return new System.Drawing.Bitmap(image, size);
                 }
             }
             else return new System.Drawing.Bitmap(Drawing.Images.DrawNull("File not found."), size);

@@ -252,7 +252,7 @@ namespace Core.Devices.Camera
             // box's width and height are swapped.
             if (b.Width != pictureBox[index].Width)
                 Callback.Picturebox.Size(pictureBox[index], new Size(pictureBox[index].Height, pictureBox[index].Width));
-            pictureBox[index].Image = (Bitmap)b;
+            Callback.Picturebox.Image(pictureBox[index], b);
 
             p_LocationChanged(null, null);
         }
@@ -493,10 +493,9 @@ namespace Core.Devices.Camera
                     // of this crop. For example, a previous box at X 0 with crop right 300 and a
                     // crop left of 40 gives X = 260.
                     par.X = pictureBox[i - 1].Left + crop1.Right - crop2.Left;
-                    // When this crop starts lower than 0, the box is raised so the crop tops line
-                    // up. For example, a previous box at Y 0 with crop top 20 and this crop Y 30
-                    // gives Y = -10.
-                    par.Y = pictureBox[i - 1].Top + crop1.Top - (crop2.Y > 0 ? crop2.Y : -crop1.Y);
+                    // The box is placed so the crop tops line up. For example, a previous box at Y 0
+                    // with crop top 20 and this crop Y 30 gives Y = -10.
+                    par.Y = pictureBox[i - 1].Top + crop1.Top - crop2.Top;
 
                     pictureBox[i].Location = par;
                 }
@@ -750,7 +749,9 @@ namespace Core.Devices.Camera
             for (int i = 0; i < pictureBox.Length; i++)
             {
                 // Locations are applied at the end, so every pair was searched against the
-                // positions from before the search.
+                // positions from before the search. Each offset is from the box before, so they
+                // add up from the first box.
+                if (i > 0) offset[i] = Drawing.Points.Shift(offset[i], offset[i - 1]);
                 Callback.Picturebox.Location(pictureBox[i], offset[i]);
             }
 

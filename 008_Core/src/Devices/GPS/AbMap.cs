@@ -157,8 +157,9 @@ namespace Core.Devices.GPS
             float y = (float)(percentPoint.Y * background.Height);
 
             // 20000 is the largest distance accepted; a point farther from every track point falls
-            // back to the middle of the track below. An empty track leaves index at 0 and the
-            // lookup throws.
+            // back to the middle of the track below. An empty track has no point to give, so the
+            // current center is returned.
+            if (backgroundPoint.Count == 0) return gpsCoordinateCenter;
             double distance=20000;
             // This writes the shared index field, which DrawLayer and DrawCurrentPointLayer read
             // after calling FindPoint.
@@ -267,15 +268,18 @@ namespace Core.Devices.GPS
             double deltaxgps = (max.X - min.X);
             double deltaygps = (max.Y - min.Y);
 
-            // Dividing by a zero GPS span (a single point or a track along one axis) gives an
-            // infinite or NaN scale; the Math.Min below then keeps the other axis only if that one
-            // is finite.
-            kx = (background.Width - (edgeshipx * 2)) / deltaxgps;
-            ky = (background.Height - (edgeshipy * 2)) / deltaygps;
+            // Latitude (X) is drawn vertically and longitude (Y) horizontally, so each is scaled
+            // from that side. Dividing by a zero GPS span (a track along one axis) gives an
+            // infinite scale; the Math.Min below then keeps the other axis. With both spans zero
+            // (every fix at one place) any scale fits, and 1 places the point in the middle.
+            kx = (background.Height - (edgeshipy * 2)) / deltaxgps;
+            ky = (background.Width - (edgeshipx * 2)) / deltaygps;
 
             // Using one shared factor keeps the aspect ratio: for a 400x200 bitmap with 20x10
-            // margins over a span of 0.01 by 0.02, kx = 36000 and ky = 8000, so both become 8000.
+            // margins over a latitude span of 0.01 and a longitude span of 0.02, kx = 18000 and
+            // ky = 18000, so both stay 18000.
             k = Math.Min(kx, ky);
+            if (double.IsInfinity(k)) k = 1;
 
             kx = k;
             ky = k;
@@ -284,10 +288,11 @@ namespace Core.Devices.GPS
             shiftx = min.X;
             shifty = min.Y;
 
-            // Centers the scaled track: the unused pixels on each axis are split evenly. With
-            // width 400, k = 8000 and span 0.01, (400 - 80) / 2 = 160.
-            pixelxship = (int)(background.Width - k * deltaxgps) / 2;
-            pixelyship = (int)(background.Height - k * deltaygps) / 2;
+            // Centers the scaled track: the unused pixels on each axis are split evenly, latitude
+            // over the height and longitude over the width. With width 400, k = 18000 and a
+            // longitude span of 0.02, (400 - 360) / 2 = 20.
+            pixelxship = (int)(background.Height - k * deltaxgps) / 2;
+            pixelyship = (int)(background.Width - k * deltaygps) / 2;
 
             // The center is converted before any points are stored, so it uses the fresh scale;
             // the shift then moves that position to the bitmap middle.

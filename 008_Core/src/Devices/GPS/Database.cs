@@ -140,7 +140,7 @@ namespace Core.Devices.GPS {
         /// <summary>
         /// Interpolates position linearly between the nearest valid fixes before and after the key.
         /// Latitude -1 marks a record with no fix. If the key is not found all outputs are 0; azi
-        /// is -1 when there is no later fix.
+        /// is -1 when there is no earlier or later fix.
         /// </summary>
         public void GetGPSPositiion(long key, out double lat, out double lon, out double azi) {
             int i = FindIndex(key, 0);
@@ -183,6 +183,14 @@ namespace Core.Devices.GPS {
                 if (pst.Latitude == -1) {
                     lat = pre.Latitude;
                     lon = pre.Longitude;
+                    azi = -1;
+                    return;
+                }
+
+                // No fix before the key, so the later position is returned without a heading.
+                if (pre.Latitude == -1) {
+                    lat = pst.Latitude;
+                    lon = pst.Longitude;
                     azi = -1;
                     return;
                 }
@@ -251,7 +259,7 @@ namespace Core.Devices.GPS {
 
         public double GetAngleRediant(int index) {
             // Clamps the index so both a record before and a record after it can be read.
-            if (Count < 1) index = 1;
+            if (index < 1) index = 1;
             if ((index) > (Count - 2)) index = Count - 2;
 
             //Pre
@@ -276,9 +284,9 @@ namespace Core.Devices.GPS {
 
             //Calculate Angle
             if (post.Longitude == pre.Longitude) return 0;
-            // Tan is applied to the latitude/longitude slope ratio; returns 0 for a vertical step
-            // or when either side has no fix.
-            return System.Math.Tan((post.Latitude - pre.Latitude) / (double)(post.Longitude - pre.Longitude));
+            // The angle of the latitude/longitude slope; returns 0 for a vertical step or when
+            // either side has no fix.
+            return System.Math.Atan((post.Latitude - pre.Latitude) / (double)(post.Longitude - pre.Longitude));
         }
 
         public Map2 Map {

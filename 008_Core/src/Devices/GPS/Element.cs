@@ -145,6 +145,8 @@ namespace Core.Devices.GPS
 		{
 			if(message.Contains(GPS.NMEA.GPGGA.SentenceID))nmea = new GPS.NMEA.GPGGA(message);
 			else if(message.Contains(GPS.NMEA.GPRMC.SentenceID))nmea = new GPS.NMEA.GPRMC(message);
+			// Any other sentence carries no fix.
+			else nmea = new GPS.NMEA.Unknown(-1.0d, -1.0d);
 			Filter();
 		}
 		

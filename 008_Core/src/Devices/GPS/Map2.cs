@@ -36,6 +36,9 @@ namespace Core.Devices.GPS
         private double zoom = 1;
         private Bitmap background = null;
         private int border = 10;
+        // The view the cached background was drawn for.
+        private Point drawnBegin;
+        private double drawnZoom;
 
         public Map2(Database db)
         {
@@ -160,6 +163,8 @@ namespace Core.Devices.GPS
         public void DrawBackground(int width, int height, string[] layers)
         {
             background = Drawing.Rectangles.Fill(new Size(width, height), Color.White);
+            drawnBegin = begin;
+            drawnZoom = zoom;
             Point p;
             foreach (string name in layers)
             {
@@ -194,9 +199,10 @@ namespace Core.Devices.GPS
         {
             if (background == null)
                 DrawBackground(width, heigh, layer);
-            // The background is rebuilt when the size changes. This uses the given layers, and a
-            // later call with different layers and the same size reuses the old image.
-            if (background.Width != width || background.Height != heigh) 
+            // The background is rebuilt when the size or the view (zoom, pan) changes. This uses
+            // the given layers, and a later call with different layers and the same view reuses
+            // the old image.
+            if (background.Width != width || background.Height != heigh || drawnBegin != begin || drawnZoom != zoom)
                 DrawBackground(width, heigh, layer);
             // The cached background is cloned so the black marker never gets baked into it.
             Bitmap i = (Bitmap)background.Clone();
@@ -214,6 +220,9 @@ namespace Core.Devices.GPS
                 Point here = IntGPS(key);
                 begin = new Point((int)(here.X - dx),
                                   (int)(here.Y - dy));
+                DrawBackground(width, heigh, layer);
+                i.Dispose();
+                i = (Bitmap)background.Clone();
                 p = DrawnPoint(key);
             }
 

@@ -319,10 +319,10 @@ namespace Core.Devices.Odometer
         /// <returns></returns>
         public double GetSpeedAvg(Core.Route.Database refDB, int section)
         {
-            // This guard still lets section + 1 reach Count when section is the last index.
+            // The last section runs to the last odometer record.
             if (section > refDB.Count - 1) return 0;
             long key1 = refDB.Get(section).Key;
-            long key2 = refDB.Get(section + 1).Key;
+            long key2 = section + 1 < refDB.Count ? refDB.Get(section + 1).Key : GetStopTimestamp();
             return GetSpeedAvg(key1, key2);
         }
 
@@ -371,8 +371,9 @@ namespace Core.Devices.Odometer
                 long prKey = Get(index).Key;
                 long nrKey = Get(index + 1).Key;
                 // Interpolates the timestamp linearly in distance between the two records
-                // surrounding it; -1 when the distance is outside the recorded range.
-                long deltaKey = (long)((nrKey - prKey) * deltaDistance / range);
+                // surrounding it; -1 when the distance is outside the recorded range. Records at
+                // one distance (standing still) give the first of them.
+                long deltaKey = range == 0 ? 0 : (long)((nrKey - prKey) * deltaDistance / range);
                 return prKey + deltaKey;
             }
             else return -1;

@@ -70,7 +70,7 @@ namespace Core.Devices.GPS.NMEA
                 // Each field is parsed in its own try, so one bad field does not stop the others;
                 // a parse failure also resets the position fields to -1.
                 if (items[1] != "")
-                    utcTime = Double.Parse(items[1]);
+                    utcTime = Double.Parse(items[1], System.Globalization.CultureInfo.InvariantCulture);
                 else
                     utcTime = -1;
             }
@@ -86,7 +86,7 @@ namespace Core.Devices.GPS.NMEA
                 // Latitude and longitude are stored as unsigned magnitudes; the hemisphere is kept
                 // only in the N/S and E/W indicators.
                 if (items[2] != "")
-                    latitude = MinuteToDecimal(Double.Parse(items[2]));
+                    latitude = MinuteToDecimal(Double.Parse(items[2], System.Globalization.CultureInfo.InvariantCulture));
                 else
                     latitude = -1;
             }
@@ -111,7 +111,7 @@ namespace Core.Devices.GPS.NMEA
             try
             {
                 if (items[4] != "")
-                    longitude = MinuteToDecimal(Double.Parse(items[4]));
+                    longitude = MinuteToDecimal(Double.Parse(items[4], System.Globalization.CultureInfo.InvariantCulture));
                 else
                     longitude = -1;
             }
@@ -164,7 +164,7 @@ namespace Core.Devices.GPS.NMEA
             try
             {
                 if (items[8] != "")
-                    hdop = Double.Parse(items[8]);
+                    hdop = Double.Parse(items[8], System.Globalization.CultureInfo.InvariantCulture);
                 else
                     hdop = -1;
             }
@@ -178,7 +178,7 @@ namespace Core.Devices.GPS.NMEA
             try
             {
                 if (items[9] != "")
-                    altitude = Double.Parse(items[9]);
+                    altitude = Double.Parse(items[9], System.Globalization.CultureInfo.InvariantCulture);
                 else
                     altitude = -1;
             }

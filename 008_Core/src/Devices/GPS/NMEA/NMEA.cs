@@ -87,23 +87,23 @@ namespace Core.Devices.GPS.NMEA
         public GPRMC(string sentense)
         {
             string[] fields = sentense.Split(SPLITTER);
-            try { if (fields[1] != "") utcTime = Double.Parse(fields[1]); else utcTime = -1; }  // UTC of position
+            try { if (fields[1] != "") utcTime = Double.Parse(fields[1], System.Globalization.CultureInfo.InvariantCulture); else utcTime = -1; }  // UTC of position
             catch { utcTime = -1; }
             validaty = fields[2];                   // Data status (V=navigation receiver warning)
             // Latitude and longitude keep the sentence's ddmm.mmmm form. No sign from N/S or E/W
             // is applied here.
-            try { if (fields[3] != "") latitude = Double.Parse(fields[3]); else latitude = -1; }     // Latitude of position
+            try { if (fields[3] != "") latitude = Double.Parse(fields[3], System.Globalization.CultureInfo.InvariantCulture); else latitude = -1; }     // Latitude of position
             catch { latitude = -1; }
             nsIndicator = fields[4];                // N or S
-            try { if (fields[5] != "") longitude = Double.Parse(fields[5]); else longitude = -1; }    // Longitude of position
+            try { if (fields[5] != "") longitude = Double.Parse(fields[5], System.Globalization.CultureInfo.InvariantCulture); else longitude = -1; }    // Longitude of position
             catch { longitude = -1; }
             ewIndicator = fields[6];                // E or W
-            try { if (fields[7] != "") speed = Double.Parse(fields[7]); else speed = -1; }         // Speed over ground in knots
+            try { if (fields[7] != "") speed = Double.Parse(fields[7], System.Globalization.CultureInfo.InvariantCulture); else speed = -1; }         // Speed over ground in knots
             catch { speed = -1; }
-            try { if (fields[8] != "") trueCourse = Double.Parse(fields[8]); else trueCourse = -1; }  // Track made good in degrees True
+            try { if (fields[8] != "") trueCourse = Double.Parse(fields[8], System.Globalization.CultureInfo.InvariantCulture); else trueCourse = -1; }  // Track made good in degrees True
             catch { trueCourse = -1; }
             dateStamp = fields[9];                  // UT date
-            try { if (fields[10] != "") variation = Double.Parse(fields[10]); else variation = -1; }   // Magnetic variation degrees (Easterly var. subtracts from true course)
+            try { if (fields[10] != "") variation = Double.Parse(fields[10], System.Globalization.CultureInfo.InvariantCulture); else variation = -1; }   // Magnetic variation degrees (Easterly var. subtracts from true course)
             catch { variation = -1; }
         }
 
