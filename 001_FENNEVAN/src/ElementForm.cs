@@ -73,11 +73,7 @@ namespace FENNEVAN {
 		public static AbElement Show( AbElement e, string title ) {
 			using( ElementForm f = new ElementForm( e ) ) {
 				f.Text = title;
-				DialogResult r = f.ShowDialog();
-				if( r == DialogResult.OK ) {
-
-					return f.Element;
-				}
+				f.ShowDialog();
 				return f.Element;
 			}
 		}
@@ -99,7 +95,7 @@ namespace FENNEVAN {
 			// boxes start empty.
 			tableLayoutPanel1.RowCount = element.Count;
 			label = new Label[tableLayoutPanel1.RowCount];
-			textBox = new TextBox[tableLayoutPanel1.RowCount]; ;
+			textBox = new TextBox[tableLayoutPanel1.RowCount];
 			for( int i = 0; i < tableLayoutPanel1.RowCount; i++ ) {
 				tableLayoutPanel1.RowStyles.Add( new System.Windows.Forms.RowStyle( System.Windows.Forms.SizeType.AutoSize ) );
 				label[i] = new System.Windows.Forms.Label();

@@ -85,7 +85,7 @@ namespace FENNEVAN
                 default: return 0;
             }
         }
-        // take in a string and convert to Frequency
+        // take in a string and convert to its rate per day
         public static double ConvertFrequency(string text)
         {
             Frequency f = ToFrequency(text);

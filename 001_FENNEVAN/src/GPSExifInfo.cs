@@ -45,7 +45,7 @@ namespace FENNEVAN
             byte[] b = new byte[8];
             b[0] = (byte)(val % 256);
             b[1] = (byte)(val / 256);
-            b[4] = (byte)(100);
+            b[4] = 100;
             return b;
         }
 
@@ -58,17 +58,15 @@ namespace FENNEVAN
         {
             byte[] b = new byte[6 * 4];
 
-            double values = value;
+            double minutes = value % 1 * 60;
+            double seconds = minutes % 1 * 60;
 
-            double minutes = (double)(values % 1 * 60);
-            double seconds = (double)(minutes % 1 * 60);
-
-            b[0] = (byte)((int)values);
-            b[4] = (byte)(1);
-            b[8] = (byte)((int)minutes);
-            b[12] = (byte)(1);
-            b[16] = (byte)((int)seconds);
-            b[20] = (byte)(1);
+            b[0] = (byte)(int)value;
+            b[4] = 1;
+            b[8] = (byte)(int)minutes;
+            b[12] = 1;
+            b[16] = (byte)(int)seconds;
+            b[20] = 1;
 
             return b;
         }
