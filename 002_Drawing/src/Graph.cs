@@ -174,8 +174,8 @@ namespace Drawing
 		{
 			// This bitmap is only a ref slot. It is replaced inside the call before it is ever
 			// read.
-			Bitmap test = new Bitmap(10, 10);
-			return ScatterPlotWithBar(ref test, xList, yList, width, height);
+			Bitmap scatter = new Bitmap(10, 10);
+			return ScatterPlotWithBar(ref scatter, xList, yList, width, height);
 		}
 
 		/// <summary>
@@ -198,11 +198,11 @@ namespace Drawing
 			// is replaced at the second pass, because oneTextSize is still 0 here.
 			scatter = ScatterPlot(xList, yList, width - oneTextSize, height - oneTextSize, ref maxX, ref minX, ref maxY, ref minY, new Size(2, 2), Color.Red);
 			Font f = new Font(FontFamily.GenericSansSerif, 10);
-			SizeF maxSi = String.MeasureString(maxY.ToString("0.00"), f);
-			SizeF miSi = String.MeasureString(minY.ToString("0.00"), f);
+			SizeF maxSize = String.MeasureString(maxY.ToString("0.00"), f);
+			SizeF minSize = String.MeasureString(minY.ToString("0.00"), f);
 			// The axis band is the widest of the max and min Y labels plus one text height. Its
 			// width and height are both this value, which also sets how many ticks the scales get.
-			oneTextSize = (int) (Math.Max(maxSi.Width, miSi.Width) + maxSi.Height);
+			oneTextSize = (int) (Math.Max(maxSize.Width, minSize.Width) + maxSize.Height);
 			// Any space left for the plot must be at least 1 px, or null is returned instead of an
 			// image.
 			if (width - oneTextSize < 1) return null;
@@ -215,8 +215,8 @@ namespace Drawing
 			scatter = ScatterPlot(xList, yList, width - yBar.Width, height - xBar.Height, ref maxX, ref minX, ref maxY, ref minY, new Size(2, 2), Color.Red);
 			// A blank corner bitmap fills the bottom-left so the two rows have equal widths: the Y
 			// bar over the blank, and the plot over the X bar.
-			Bitmap bl = new Bitmap(yBar.Width, xBar.Height);
-			Bitmap bitmap = Images.ConcatenateVertical(Images.ConcatenateHorizontal(yBar, scatter), Images.ConcatenateHorizontal(bl, xBar));
+			Bitmap corner = new Bitmap(yBar.Width, xBar.Height);
+			Bitmap bitmap = Images.ConcatenateVertical(Images.ConcatenateHorizontal(yBar, scatter), Images.ConcatenateHorizontal(corner, xBar));
 
 			return bitmap;
 		}
@@ -244,12 +244,12 @@ namespace Drawing
 			int yNum = height / width;
 			if (yNum != 0)
 			{
-				int int_Height = height / yNum;
+				int tickSpacing = height / yNum;
 				for (int i = 1; i < yNum; i++)
 				{
 					// Labels come down from max in equal steps of (max-min)/yNum. Integer spacing
 					// means a remainder of the height stays below the last tick.
-					String.DrawRightCenter(b, (maxY - ((maxY - minY) * i / yNum)).ToString("0.00"), new SolidBrush(color), font, new Point(width, int_Height * i));
+					String.DrawRightCenter(b, (maxY - ((maxY - minY) * i / yNum)).ToString("0.00"), new SolidBrush(color), font, new Point(width, tickSpacing * i));
 				}
 			}
 			return b;
@@ -283,10 +283,10 @@ namespace Drawing
 			int xNum = width / height;
 			if (xNum != 0)
 			{
-				int int_Width = width / xNum;
+				int tickSpacing = width / xNum;
 				for (int i = 1; i < xNum; i++)
 				{
-					String.DrawCenterTop(b, (minX + ((maxX - minX) * i / xNum)).ToString("0.00"), new SolidBrush(color), font, new Point(int_Width * i, 0));
+					String.DrawCenterTop(b, (minX + ((maxX - minX) * i / xNum)).ToString("0.00"), new SolidBrush(color), font, new Point(tickSpacing * i, 0));
 				}
 			}
 

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using System.ComponentModel;
 using System.Collections;
 
 namespace Drawing {
@@ -120,7 +119,7 @@ namespace Drawing {
             hScrollBar1.Minimum = 0;
             vScrollBar1.Maximum = (int)(max * scrolly + 0.5);
             vScrollBar1.Minimum = (int)(min * scrolly + 0.5);
-            LarghWidth();
+            SetLargeChange();
         }
 
 
@@ -191,14 +190,14 @@ namespace Drawing {
             ScrollBar(hScrollBar1, (int)startDisplayIndex);
         }
 
-        private delegate void Delegate(PictureBox picture,Bitmap bitmap);
+        private delegate void ImageDelegate(PictureBox picture,Bitmap bitmap);
         /// <summary>
         /// The PictureBox is only updated on its own thread. Calls from other threads are
         /// marshalled through Invoke.
         /// </summary>
         private void Image(PictureBox picture,Bitmap bitmap) {
             if (picture.InvokeRequired) {
-                Delegate d = new Delegate(this.Image);
+                ImageDelegate d = new ImageDelegate(this.Image);
                 this.Invoke(d, picture, bitmap);
             } else {
                 picture.Image = bitmap;
@@ -274,10 +273,10 @@ namespace Drawing {
             var button = sender as Button;
             // The button is a toggle. DarkGray marks the active mode, and every button and mode is
             // reset first, so only one mode is active at a time.
-            bool flag = !button.BackColor.Equals(Color.DarkGray);
+            bool turnOn = !button.BackColor.Equals(Color.DarkGray);
             // 色の再設定
             ResetZoom();
-            if (flag)
+            if (turnOn)
             {
                 button.BackColor = Color.DarkGray;
             }
@@ -288,10 +287,10 @@ namespace Drawing {
                 Image(graphArea, background);   // 色を戻して、再取得
             }
             // BackColor色がDarkGrayだったらzoomIn/vZoom/hZoomの処理が走る
-            if (button.GetHashCode() == zoomIn.GetHashCode()) isZoom = flag;
-            else if (button.GetHashCode() == vZoom.GetHashCode()) isVZoom = flag;
-            else if (button.GetHashCode() == hZoom.GetHashCode()) isHZoom = flag;
-            LarghWidth();
+            if (button == zoomIn) isZoom = turnOn;
+            else if (button == vZoom) isVZoom = turnOn;
+            else if (button == hZoom) isHZoom = turnOn;
+            SetLargeChange();
         }
 
         private void ZoomOut_Click(object sender, EventArgs e) {
@@ -303,11 +302,11 @@ namespace Drawing {
             float newRange = (displayMaxMin.X - displayMaxMin.Y) / 2;
             displayMaxMin.X += newRange;
             displayMaxMin.Y -= newRange;
-            LarghWidth();
+            SetLargeChange();
             Draw();
         }
 
-        private void LarghWidth() {
+        private void SetLargeChange() {
             // LargeChange sets the thumb size in proportion to the visible share. Showing 50 of
             // 100 indices on a 0..100 bar gives (int)(50/101*101) = 50.
             hScrollBar1.LargeChange = (int)((double)displayIndexRange / (count + 1) * (double)(hScrollBar1.Maximum - hScrollBar1.Minimum + 1));
@@ -368,21 +367,21 @@ namespace Drawing {
                     displayMaxMin.X = (float)((destination.Height - rect.Top) / h + displayMaxMin.Y);
                     displayMaxMin.Y = (float)((destination.Height - rect.Bottom) / h + displayMaxMin.Y);
                 }
-               LarghWidth();
+               SetLargeChange();
                 ResetZoom();
                 Draw();
             } else {
                 int index = GetIndex(e.Location.X);
                 ShowDataAt(index);
                 if (MdiParent != null) {
-                    string temp = MdiParent.Name;
+                    string parentName = MdiParent.Name;
                     // The parent is signalled by setting its Name to "MdiUpadate <title without
                     // spaces> <index>" and toggling Enabled twice. Enabled ends unchanged, and the
                     // name is restored afterwards.
                     MdiParent.Name = "MdiUpadate " + this.Text.Replace(" ", "") + " " + index;
                     MdiParent.Enabled = !MdiParent.Enabled;
                     MdiParent.Enabled = !MdiParent.Enabled;
-                    MdiParent.Name = temp;
+                    MdiParent.Name = parentName;
                 }
             }
         }

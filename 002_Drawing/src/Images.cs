@@ -123,7 +123,7 @@ namespace Drawing
         {
             // Uses 1% of the shorter side with integer division, so a bitmap smaller than 200
             // pixels gets 1. For 450x300 the result is 3.
-            var result = (int)(Math.Min(b.Width, b.Height) / 100);
+            var result = Math.Min(b.Width, b.Height) / 100;
             return result <= 0 ? 1 : result;
         }
 

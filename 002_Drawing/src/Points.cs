@@ -116,10 +116,10 @@ namespace Drawing
         /// <summary>
         /// 좌표들의 평균값 얻기
         /// </summary>
-        public static PointF Center(PointF[] p1x)
+        public static PointF Center(PointF[] points)
         {
-            double[] px = new double[p1x.Length], py = new double[p1x.Length];
-            for (int i = 0; i < p1x.Length; i++) { px[i] = p1x[i].X; py[i] = p1x[i].Y; }
+            double[] px = new double[points.Length], py = new double[points.Length];
+            for (int i = 0; i < points.Length; i++) { px[i] = points[i].X; py[i] = points[i].Y; }
 
             return Center(px, py);
         }
@@ -158,7 +158,7 @@ namespace Drawing
 
         public static Point Flip(RotateFlipType type, Point p, int width, int height)
         {
-            return Point(Flip(type, PointF(p), (float)width, (float)height));
+            return Point(Flip(type, PointF(p), width, height));
         }
 
         public static PointF Ratio(Point p, int width, int height)

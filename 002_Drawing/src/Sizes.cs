@@ -134,14 +134,14 @@ namespace Drawing
 			SizeF size = new SizeF();
 			message = message.Remove(0, 1);
 			message = message.Remove(message.Length - 1, 1);
-			string[] sss =		message.Split(',');
-			foreach (string s in sss)
+			string[] pairs = message.Split(',');
+			foreach (string s in pairs)
 			{
-				string[] sss2 = s.Split('=');
-				if (sss2[0].Contains("Width"))
-					size.Width = (float) Convert.ToDouble(sss2[1]);
-				else if (sss2[0].Contains("Height"))
-					size.Height = (float) Convert.ToDouble(sss2[1]);
+				string[] pair = s.Split('=');
+				if (pair[0].Contains("Width"))
+					size.Width = (float) Convert.ToDouble(pair[1]);
+				else if (pair[0].Contains("Height"))
+					size.Height = (float) Convert.ToDouble(pair[1]);
 			}
 			return size;
 		}

@@ -13,13 +13,13 @@ namespace Drawing
 		/// Lock object that serialises the DrawString calls in Draw. It is a plain object, never an
 		/// image, so it only guards the drawing step, not the Graphics creation or disposal.
 		/// </summary>
-		static object DummyImage = new object();
+		static object drawLock = new object();
 		/// <summary>
 		/// Rectangles of every label drawn so far with the overlap check on. It spans all bitmaps
 		/// and all calls until ClearArray empties it, so a new image that reuses positions must
 		/// clear it first or its labels are skipped.
 		/// </summary>
-		static ArrayList array = new ArrayList();
+		static ArrayList drawnLabels = new ArrayList();
 
 		/// <summary>
 		/// 文字列の幅を求めます
@@ -117,7 +117,7 @@ namespace Drawing
 
 			// Only DrawString runs under the shared lock, so concurrent callers draw one at a time
 			// even on different bitmaps.
-			lock (DummyImage)
+			lock (drawLock)
 			{
 				g.DrawString(text, f, b, p);
 			}
@@ -307,9 +307,6 @@ namespace Drawing
 			// puts the lines' tops at 77, 92 and 107.
 			SizeF allSize = MeasureString(text, f, bitmap);
 			SizeF oneLineSize = MeasureString(txtList[0], f, bitmap);
-			// Only the Height of oneLineSize is read below, so this change of Width has no effect
-			// on placement.
-			oneLineSize.Width = bitmap.Width / 2;
 
 			for (int i = 0; i < txtList.Length; i++)
 				DrawCenterTop(bitmap, txtList[i], b, f, new Point((int)pt.X, (int)(pt.Y - allSize.Height / 2 + (i * oneLineSize.Height))));
@@ -805,7 +802,7 @@ namespace Drawing
 
 		public static void ClearArray()
 		{
-			array.Clear();
+			drawnLabels.Clear();
 		}
 
 		/// <summary>
@@ -817,13 +814,13 @@ namespace Drawing
 		{
 			RectangleF r = new RectangleF(pt, size);
 
-			foreach (RectangleF rect in array)
+			foreach (RectangleF rect in drawnLabels)
 			{
 				if (rect.IntersectsWith(r))
 					return true;
 			}
 
-			array.Add(r);
+			drawnLabels.Add(r);
 
 			return false;
 		}
