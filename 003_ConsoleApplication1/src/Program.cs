@@ -13,13 +13,13 @@ namespace ConsoleApplication1
                 // no '=' that equals "/u" would fail when the value is read.
                 if (argument.Split('=')[0].ToLower() == "/u")
                 {
-                    string pk = argument.Split('=')[1];
+                    string productCode = argument.Split('=')[1];
 
-                    String executablePath = Environment.GetFolderPath(Environment.SpecialFolder.System);
+                    String systemFolder = Environment.GetFolderPath(Environment.SpecialFolder.System);
                     // Quotes in the code are stripped so it is passed to msiexec as one quoted /x
                     // argument.
-                    ProcessStartInfo psi = new ProcessStartInfo(executablePath+"/msiexec.exe", "/x \"" + pk.Replace("\"", string.Empty) + "\"");
-                    Process.Start(psi);
+                    ProcessStartInfo startInfo = new ProcessStartInfo(systemFolder+"/msiexec.exe", "/x \"" + productCode.Replace("\"", string.Empty) + "\"");
+                    Process.Start(startInfo);
                     // Only the first /u argument is acted on, and msiexec is not waited for.
                     return;
                 }
