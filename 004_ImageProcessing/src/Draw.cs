@@ -8,13 +8,13 @@ namespace ImageProcessing
     /// </summary>
     public class Draw
     {
-        public static unsafe Bitmap DrawImage(Bitmap b1, Bitmap b2, Color c)
+        public static unsafe Bitmap DrawImage(Bitmap background, Bitmap foreground, Color c)
         {
-            return DrawImage(b1, b2, c, new Point(0, 0));
+            return DrawImage(background, foreground, c, new Point(0, 0));
         }
-        public static unsafe Bitmap DrawImage(Bitmap b1, Bitmap b2, Color c, PointF pt)
+        public static unsafe Bitmap DrawImage(Bitmap background, Bitmap foreground, Color c, PointF pt)
         {
-            return DrawImage(b1, b2, c, new Point((int)pt.X, (int)pt.Y));
+            return DrawImage(background, foreground, c, new Point((int)pt.X, (int)pt.Y));
         }
         // background 에 foreground를 그리기
         // foreground 에서 color c의 색상은 제외하고 그리기
@@ -80,9 +80,6 @@ namespace ImageProcessing
             FastBitmap fastbackground = new FastBitmap(background);
             FastBitmap fastforeground = new FastBitmap(foreground);
 
-            byte r = tc.R;
-            byte g = tc.G;
-            byte b = tc.B;
             for (int y = System.Math.Max(pt.Y, 0); y < resultImage.Height && (y - pt.Y) < foreground.Height; y++)
             {
                 for (int x = System.Math.Max(pt.X, 0); x < resultImage.Width && (x - pt.X) < foreground.Width; x++)
@@ -114,14 +111,14 @@ namespace ImageProcessing
         public static unsafe void WeightOpacity(Bitmap background, Bitmap opacObj, Point location, bool isDrawOnBackGround)
         {
             FastBitmap fastbackground = new FastBitmap(background);
-            FastBitmap fastOpaco = new FastBitmap(opacObj);
+            FastBitmap fastOverlay = new FastBitmap(opacObj);
             int pixelsize = FastBitmap.getPixelSize(fastbackground.PixelFormat);
             // Each bitmap is addressed with its own pixel size.
-            int opacsize = FastBitmap.getPixelSize(fastOpaco.PixelFormat);
+            int opacsize = FastBitmap.getPixelSize(fastOverlay.PixelFormat);
             if (pixelsize == 0 || opacsize == 0)
             {
                 fastbackground.Dispose();
-                fastOpaco.Dispose();
+                fastOverlay.Dispose();
                 return;
             }
 
@@ -129,7 +126,6 @@ namespace ImageProcessing
             // width; when location.X is at or past that edge, width is zero or negative and the
             // division below has no meaningful result.
             int width = background.Width - location.X;
-            int height = background.Height - location.Y;
 
             for (int y = location.Y; y < background.Height && (y - location.Y) < opacObj.Height; y++)
             {
@@ -141,7 +137,7 @@ namespace ImageProcessing
                     if (x >= 0 && y >= 0 && xx >= 0 && yy >= 0)
                     {
                         byte* backData = fastbackground.Pixel(x, y, pixelsize);
-                        byte* opacData = fastOpaco.Pixel(xx, yy, opacsize);
+                        byte* opacData = fastOverlay.Pixel(xx, yy, opacsize);
 
                         byte[] value = new byte[isDrawOnBackGround ? pixelsize : opacsize];
                         for (int i = 0; i < value.Length; i++)
@@ -154,12 +150,12 @@ namespace ImageProcessing
                         if (isDrawOnBackGround)
                             fastbackground.Pixel(x, y, pixelsize, value);
                         else
-                            fastOpaco.Pixel(x-location.X, y-location.Y, opacsize, value);
+                            fastOverlay.Pixel(x-location.X, y-location.Y, opacsize, value);
                     }
                 }
             }
             fastbackground.Dispose();
-            fastOpaco.Dispose();
+            fastOverlay.Dispose();
         }
     }
 }

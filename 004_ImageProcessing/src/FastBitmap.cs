@@ -27,18 +27,18 @@ namespace ImageProcessing
 
         public unsafe byte* Pixel(int x, int y, int pixelSize, byte[] value)
         {
-            byte* Pixel = this.Pixel(x, y, pixelSize);
+            byte* pixel = this.Pixel(x, y, pixelSize);
             for (int i = 0; i < pixelSize; i++)
-                Pixel[i] = value[i];
-            return Pixel;
+                pixel[i] = value[i];
+            return pixel;
         }
 
         public unsafe byte* Pixel(int x, int y, int pixelSize, byte* value)
         {
-            byte* Pixel = this.Pixel(x, y, pixelSize);
+            byte* pixel = this.Pixel(x, y, pixelSize);
             for (int i = 0; i < pixelSize; i++)
-                Pixel[i] = value[i];
-            return Pixel;
+                pixel[i] = value[i];
+            return pixel;
         }
 
         /// <summary>
@@ -47,26 +47,26 @@ namespace ImageProcessing
         /// </summary>
         public unsafe byte* Pixel(int x, int y, int pixelSize)
         {
-            byte* Pixel = ((byte*)bitmapData.Scan0)
+            byte* pixel = ((byte*)bitmapData.Scan0)
                 + (y * bitmapData.Stride) + (x * pixelSize);
-            return Pixel;
+            return pixel;
         }
 
         public unsafe Color Get(int x, int y)
         {
             Color c = Color.Black;
-            byte* Pixel = default(byte*);
+            byte* pixel = default(byte*);
             // Indexed formats fall through and return black; Set leaves such pixels untouched.
             switch (PixelFormat)
             {
                 case PixelFormat.Format24bppRgb:
-                    Pixel = ((byte*)bitmapData.Scan0) + (y * bitmapData.Stride) + (x * 3);
-                    c = Color.FromArgb(Pixel[2], Pixel[1], Pixel[0]);
+                    pixel = ((byte*)bitmapData.Scan0) + (y * bitmapData.Stride) + (x * 3);
+                    c = Color.FromArgb(pixel[2], pixel[1], pixel[0]);
                     break;
                 case PixelFormat.Format32bppArgb:
-                    Pixel = ((byte*)bitmapData.Scan0) + (y * bitmapData.Stride) + (x * 4);
+                    pixel = ((byte*)bitmapData.Scan0) + (y * bitmapData.Stride) + (x * 4);
                     // Memory order is B, G, R, A, so the bytes are read in reverse to build ARGB.
-                    c = Color.FromArgb(Pixel[3], Pixel[2], Pixel[1], Pixel[0]);
+                    c = Color.FromArgb(pixel[3], pixel[2], pixel[1], pixel[0]);
                     break;
                 case PixelFormat.Format8bppIndexed:
                     break;
@@ -79,25 +79,25 @@ namespace ImageProcessing
 
         public unsafe void Set(int x, int y, Color c)
         {
-            byte* Pixel = default(byte*);
+            byte* pixel = default(byte*);
             // Switches on the bitmap's own format, while Get uses the locked data's format; the
             // two are the same because the constructor locks with bitmap.PixelFormat.
             switch (bitmap.PixelFormat)
             {
                 case PixelFormat.Format24bppRgb:
-                    Pixel = ((byte*)bitmapData.Scan0)
+                    pixel = ((byte*)bitmapData.Scan0)
                         + (y * bitmapData.Stride) + (x * 3);
-                    Pixel[2] = c.R;
-                    Pixel[1] = c.G;
-                    Pixel[0] = c.B;
+                    pixel[2] = c.R;
+                    pixel[1] = c.G;
+                    pixel[0] = c.B;
                     break;
                 case PixelFormat.Format32bppArgb:
-                    Pixel = ((byte*)bitmapData.Scan0)
+                    pixel = ((byte*)bitmapData.Scan0)
                         + (y * bitmapData.Stride) + (x * 4);
-                    Pixel[3] = c.A;
-                    Pixel[2] = c.R;
-                    Pixel[1] = c.G;
-                    Pixel[0] = c.B;
+                    pixel[3] = c.A;
+                    pixel[2] = c.R;
+                    pixel[1] = c.G;
+                    pixel[0] = c.B;
                     break;
                 case PixelFormat.Format8bppIndexed:
                     break;
@@ -159,19 +159,16 @@ namespace ImageProcessing
         public static unsafe void DrawOpacity(Bitmap background, Bitmap opacObj, Point location, bool isDrawOnBackGround)
         {
             FastBitmap fastbackground = new FastBitmap(background);
-            FastBitmap fastOpaco = new FastBitmap(opacObj);
+            FastBitmap fastOverlay = new FastBitmap(opacObj);
             int pixelsize = getPixelSize(fastbackground.PixelFormat);
             // Each bitmap is addressed with its own pixel size.
-            int opacsize = getPixelSize(fastOpaco.PixelFormat);
+            int opacsize = getPixelSize(fastOverlay.PixelFormat);
             if (pixelsize == 0 || opacsize == 0)
             {
                 fastbackground.Dispose();
-                fastOpaco.Dispose();
+                fastOverlay.Dispose();
                 return;
             }
-            
-            int width = background.Width - location.X;
-            int height = background.Height - location.Y;
 
             for (int y=location.Y; y<background.Height && (y-location.Y) < opacObj.Height; y++)
             {
@@ -180,7 +177,7 @@ namespace ImageProcessing
                     if (x >= 0 && y >= 0 && (x-location.X) >= 0 && (y-location.Y) >= 0)
                     {
                         byte* backData = fastbackground.Pixel(x, y, pixelsize);
-                        byte* opacData = fastOpaco.Pixel(x-location.X ,y-location.Y, opacsize);
+                        byte* opacData = fastOverlay.Pixel(x-location.X ,y-location.Y, opacsize);
 
                         byte[] value = new byte[isDrawOnBackGround ? pixelsize : opacsize];
                         for (int i = 0; i < value.Length; i++)
@@ -192,12 +189,12 @@ namespace ImageProcessing
                         if (isDrawOnBackGround)
                             fastbackground.Pixel(x, y, pixelsize, value);
                         else
-                            fastOpaco.Pixel(x-location.X, y-location.Y, opacsize, value);
+                            fastOverlay.Pixel(x-location.X, y-location.Y, opacsize, value);
                     }
                 }
             }
             fastbackground.Dispose();
-            fastOpaco.Dispose();
+            fastOverlay.Dispose();
         }
     }
 }

@@ -18,28 +18,28 @@ namespace ImageProcessing
         {
             // Start at 1000, above the largest possible mean difference of 255, so the first
             // scored position always replaces it; an error result of -1 would win.
-            double less = 1000;
-            Point lessDiff = location;
+            double least = 1000;
+            Point bestLocation = location;
             for (int y = location.Y; y < endlocation.Y; y++)
             {
                 for (int x = location.X; x < endlocation.X; x++)
                 {
                     // On cancel, returns the best position found so far.
-                    if (bw != null && bw.CancellationPending) return lessDiff;
+                    if (bw != null && bw.CancellationPending) return bestLocation;
                     double diff = Different(background, opacObj, new Point(x, y));
 
                     if (bw != null)
                         bw.ReportProgress((int)((double)((x-location.X) + (y-location.Y) * (endlocation.X-location.X)) / (double)((endlocation.X-location.X) * (endlocation.Y-location.Y)) * 100),
                             new object[] { diff, new Point(x, y) });
 
-                    if (diff < less)
+                    if (diff < least)
                     {
-                        less = diff;
-                        lessDiff = new Point(x, y);
+                        least = diff;
+                        bestLocation = new Point(x, y);
                     }
                 }
              }
-            return lessDiff;
+            return bestLocation;
         }
         /// <summary>
         /// Mean absolute byte difference over the overlapping area, alpha included when both have
@@ -48,22 +48,20 @@ namespace ImageProcessing
         public static unsafe double Different(Bitmap background, Bitmap opacObj, Point location)
         {
             FastBitmap fastbackground = new FastBitmap(background);
-            FastBitmap fastOpaco = new FastBitmap(opacObj);
+            FastBitmap fastOverlay = new FastBitmap(opacObj);
             int pixelsize = fastbackground.PixelSize;
             // Each bitmap is addressed with its own pixel size, and the channels both have are
             // compared.
-            int opacsize = fastOpaco.PixelSize;
+            int opacsize = fastOverlay.PixelSize;
             if (pixelsize == 0 || opacsize == 0)
             {
                 fastbackground.Dispose();
-                fastOpaco.Dispose();
+                fastOverlay.Dispose();
                 return -1;
             }
 
-            int width = background.Width - location.X;
-            int height = background.Height - location.Y;
-            int ret = 0;
-            int retCount = 0;
+            int sum = 0;
+            int count = 0;
 
             for (int y = location.Y; y < background.Height && (y - location.Y) < opacObj.Height; y++)
             {
@@ -72,20 +70,20 @@ namespace ImageProcessing
                     if (x >= 0 && y >= 0 && (x - location.X) >= 0 && (y - location.Y) >= 0)
                     {
                         byte* backData = fastbackground.Pixel(x, y, pixelsize);
-                        byte* opacData = fastOpaco.Pixel(x - location.X, y - location.Y, opacsize);
+                        byte* opacData = fastOverlay.Pixel(x - location.X, y - location.Y, opacsize);
 
                         for (int i = 0; i < Math.Min(pixelsize, opacsize); i++)
                         {
-                            ret += Math.Abs(backData[i] - opacData[i]);
-                            retCount ++;
+                            sum += Math.Abs(backData[i] - opacData[i]);
+                            count ++;
                         }
                     }
                 }
             }
             fastbackground.Dispose();
-            fastOpaco.Dispose();
-            // With no overlap, ret is 0, so the result is 0, a perfect score.
-            return retCount == 0 ? ret : (double)ret/retCount;
+            fastOverlay.Dispose();
+            // With no overlap, sum is 0, so the result is 0, a perfect score.
+            return count == 0 ? sum : (double)sum/count;
         }
     }
 }
