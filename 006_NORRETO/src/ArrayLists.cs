@@ -12,7 +12,6 @@ namespace NORRETO
         public static ArrayList Concatenate(ArrayList a1, ArrayList a2)
         {
             ArrayList buffer = new ArrayList();
-            buffer.Clear();
             for (int c = 0; c < a1.Count; c++) buffer.Add(a1[c]);
             for (int c = 0; c < a2.Count; c++) buffer.Add(a2[c]);
             return buffer;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Linq.Expressions;
 
 namespace NORRETO
 {
@@ -75,7 +74,7 @@ namespace NORRETO
         }
         public static string ToDateString(System.DateTime dt)
         {
-            return dt.Year.ToString("0000") + "-" + dt.Month.ToString("00") + "-" + dt.Day.ToString("00"); ;
+            return dt.Year.ToString("0000") + "-" + dt.Month.ToString("00") + "-" + dt.Day.ToString("00");
         }
         public static string ToTimeString(System.DateTime dt)
         {
@@ -87,7 +86,7 @@ namespace NORRETO
         }
         public static string ToString(System.DateTime dt)
         {
-            return ToDateString(dt) + " " + ToTimeString(dt); ;
+            return ToDateString(dt) + " " + ToTimeString(dt);
         }
         /// <summary>
         /// Reads space-separated date and time fields. A field that does not parse is skipped, so

@@ -47,7 +47,7 @@ namespace NORRETO
         /// </summary>
         public static System.Drawing.Font Size(System.Drawing.Font font,float size)
         {
-            return new System.Drawing.Font(font.FontFamily, (float)size, font.Style);
+            return new System.Drawing.Font(font.FontFamily, size, font.Style);
         }
     }
 }

@@ -12,14 +12,14 @@ namespace NORRETO
         /// <summary>
         /// Regular Expression string matching a lower case letter
         /// </summary>
-        private const string ALL_CAP_PATTERN = "[a-z]";
+        private const string LOWER_CASE_PATTERN = "[a-z]";
         private const string NUM_PATTERN = "[0-9]+";
         /// <summary>
-        /// Regular Expression for checking a string is all capital case
+        /// Regular Expression for checking a string holds a lower case letter
         /// </summary>
-        private static readonly Regex All_Cap_Regex = new Regex(ALL_CAP_PATTERN);
+        private static readonly Regex Lower_Case_Regex = new Regex(LOWER_CASE_PATTERN);
         #endregion
-        #region Insert space in stirng
+        #region Insert space in string
 
         /// <summary>
         /// Insert spaces into a string before all capital letters
@@ -31,11 +31,11 @@ namespace NORRETO
             // The pattern matches a lower-case letter, so this runs only when the text holds one.
             // A space is then put before every character that is not lower case, for example
             // "MyName" becomes "My Name".
-            if (All_Cap_Regex.IsMatch(text))
+            if (Lower_Case_Regex.IsMatch(text))
             {
                 for (int i = 1; i < text.Length; i++)
                 {
-                    if (!All_Cap_Regex.IsMatch(text[i].ToString()))
+                    if (!Lower_Case_Regex.IsMatch(text[i].ToString()))
                     {
                         text = text.Insert(i, " ");
                         // Skips over the inserted space so the same letter is not visited again.
@@ -46,7 +46,7 @@ namespace NORRETO
             return text;
         }
         #endregion
-        #region Convert string ot capital first letter
+        #region Convert string to capital first letter
         /// <summary>
         /// Each word gets an upper-case first letter and a lower-case rest. Empty tokens from
         /// repeated spaces are dropped, and the result ends with a space.
@@ -185,7 +185,7 @@ namespace NORRETO
             return answer2;
         }
 
-        private static readonly Regex AllNumRegx = new Regex("[0-9]+");
+        private static readonly Regex AllNumRegx = new Regex(NUM_PATTERN);
 
         /// <summary>
         /// Removes the digits 0 to 9 in turn, stopping early once no digit remains.
