@@ -14,25 +14,25 @@ namespace Callback
         /// </summary>
         public class Textbox
         {
-            delegate void TextDelegate(ToolStrip toolStrip, ToolStripTextBox button, string value);
+            delegate void TextDelegate(ToolStrip toolStrip, ToolStripTextBox textBox, string value);
             /// <summary>
             /// ToolStrip items have no Invoke of their own, so the owning ToolStrip is passed to
             /// marshal through. It must be the strip that actually hosts the item.
             /// </summary>
-            public static void Text(ToolStrip toolStrip, ToolStripTextBox button, string value)
+            public static void Text(ToolStrip toolStrip, ToolStripTextBox textBox, string value)
             {
                 if (toolStrip.InvokeRequired == true) 
-                    toolStrip.Invoke(new TextDelegate(Text), new object[] { toolStrip, button, value });
+                    toolStrip.Invoke(new TextDelegate(Text), new object[] { toolStrip, textBox, value });
                 else
-                    button.Text = value;
+                    textBox.Text = value;
             }
-            delegate void BackColorDelegate(ToolStrip toolStrip, ToolStripTextBox button, Color value);
-            public static void BackColor(ToolStrip toolStrip, ToolStripTextBox button, Color value)
+            delegate void BackColorDelegate(ToolStrip toolStrip, ToolStripTextBox textBox, Color value);
+            public static void BackColor(ToolStrip toolStrip, ToolStripTextBox textBox, Color value)
             {
                 if (toolStrip.InvokeRequired == true)
-                    toolStrip.Invoke(new BackColorDelegate(BackColor), new object[] { toolStrip, button, value });
+                    toolStrip.Invoke(new BackColorDelegate(BackColor), new object[] { toolStrip, textBox, value });
                 else
-                    button.BackColor = value;
+                    textBox.BackColor = value;
             }
         }
         public class Button
@@ -84,9 +84,9 @@ namespace Callback
             /// </summary>
             public static void ProgressBarImage(ToolStrip toolStrip, ToolStripButton button, double freespace)
             {
-                double maximumwidth = Convert.ToDouble(button.Width-2);
-                int buttonwidth = Convert.ToInt32(button.Width-2);
-                int buttonheight = Convert.ToInt32(button.Height-4);
+                double maximumwidth = button.Width-2;
+                int buttonwidth = button.Width-2;
+                int buttonheight = button.Height-4;
                 // freewidth is the part of the bar that is not free: with a width of 100 and
                 // freespace 0.25, maximumwidth is 98 and freewidth is 98 - 25 = 73. A freespace
                 // above 1 makes it negative.
@@ -162,11 +162,11 @@ namespace Callback
             else
                 label.Text = text;
         }
-        delegate void DelegateCenter(Form form, System.Windows.Forms.Label label, string text);
+        delegate void TextCenterDelegate(Form form, System.Windows.Forms.Label label, string text);
         public static void TextCenter(Form form, System.Windows.Forms.Label label, string text)
         {
             if (label.InvokeRequired == true)
-                label.Invoke(new DelegateCenter(TextCenter), new object[] { form, label, text });
+                label.Invoke(new TextCenterDelegate(TextCenter), new object[] { form, label, text });
             else
             {
                 label.Text = text;
@@ -176,13 +176,13 @@ namespace Callback
                 label.Left = form.Width / 2 - label.Width / 2;
             }
         }
-        delegate void VisibleDelegate(System.Windows.Forms.Label label, bool text);
-        public static void Visible(System.Windows.Forms.Label label, bool text)
+        delegate void VisibleDelegate(System.Windows.Forms.Label label, bool value);
+        public static void Visible(System.Windows.Forms.Label label, bool value)
         {
             if (label.InvokeRequired == true)
-                label.Invoke(new VisibleDelegate(Visible), new object[] { label, text });
+                label.Invoke(new VisibleDelegate(Visible), new object[] { label, value });
             else
-                label.Visible = text;
+                label.Visible = value;
         }
         
     }
@@ -260,10 +260,10 @@ namespace Callback
     }
     public class Picturebox
     {
-        delegate void Delegate(PictureBox picture, Bitmap bitmap);
+        delegate void ImageDelegate(PictureBox picture, Bitmap bitmap);
         public static void Image(PictureBox picture, Bitmap bitmap)
         {
-            if (picture.InvokeRequired == true) picture.Invoke(new Delegate(Image), new object[] { picture, bitmap });
+            if (picture.InvokeRequired == true) picture.Invoke(new ImageDelegate(Image), new object[] { picture, bitmap });
             else
             {
                 picture.Image = bitmap;
@@ -309,10 +309,10 @@ namespace Callback
     }
     public class Progressbar
     {
-        delegate void Delegate(ProgressBar progressBar, int value);
+        delegate void ValueDelegate(ProgressBar progressBar, int value);
         public static void Value(ProgressBar progressBar, int value)
         {
-            if (progressBar.InvokeRequired == true) progressBar.Invoke(new Delegate(Value), new object[] { progressBar, value });
+            if (progressBar.InvokeRequired == true) progressBar.Invoke(new ValueDelegate(Value), new object[] { progressBar, value });
             else
             {
                 // The value is clamped to Minimum and Maximum, because setting ProgressBar.Value
@@ -341,11 +341,11 @@ namespace Callback
     {
         public class Progressbar
         {
-            delegate void Delegate(System.Windows.Forms.StatusStrip statusStrip, ToolStripProgressBar progressBar, int value);
+            delegate void ValueDelegate(System.Windows.Forms.StatusStrip statusStrip, ToolStripProgressBar progressBar, int value);
             public static void Value(System.Windows.Forms.StatusStrip statusStrip, ToolStripProgressBar progressBar, int value)
             {
                 if (statusStrip.InvokeRequired == true) 
-                    statusStrip.Invoke(new Delegate(Value), new object[] { statusStrip, progressBar, value });
+                    statusStrip.Invoke(new ValueDelegate(Value), new object[] { statusStrip, progressBar, value });
                 else
                 {
                     // Clamped for the same reason: out-of-range values throw rather than saturate.
@@ -354,11 +354,11 @@ namespace Callback
                     progressBar.Value = value;
                 }
             }
-            delegate void DelegateVisible(System.Windows.Forms.StatusStrip statusStrip, ToolStripProgressBar progressBar, bool value);
+            delegate void VisibleDelegate(System.Windows.Forms.StatusStrip statusStrip, ToolStripProgressBar progressBar, bool value);
             public static void Visible(System.Windows.Forms.StatusStrip statusStrip, ToolStripProgressBar progressBar, bool value)
             {
                 if (statusStrip.InvokeRequired == true)
-                    statusStrip.Invoke(new DelegateVisible(Visible), new object[] { statusStrip, progressBar, value });
+                    statusStrip.Invoke(new VisibleDelegate(Visible), new object[] { statusStrip, progressBar, value });
                 else
                     progressBar.Visible = value;
             }
@@ -370,21 +370,21 @@ namespace Callback
     {
         public class Label
         {
-            delegate void TextDelegate(ToolStrip toolStrip, ToolStripLabel button, string value);
-            public static void Text(ToolStrip toolStrip, ToolStripLabel button, string value)
+            delegate void TextDelegate(ToolStrip toolStrip, ToolStripLabel label, string value);
+            public static void Text(ToolStrip toolStrip, ToolStripLabel label, string value)
             {
                 if (toolStrip.InvokeRequired == true)
-                    toolStrip.Invoke(new TextDelegate(Text), new object[] { toolStrip, button, value });
+                    toolStrip.Invoke(new TextDelegate(Text), new object[] { toolStrip, label, value });
                 else
-                    button.Text = value;
+                    label.Text = value;
             }
-            delegate void AppendDelegate(ToolStrip toolStrip, ToolStripLabel button, string value);
-            public static void Append(ToolStrip toolStrip, ToolStripLabel button, string value)
+            delegate void AppendDelegate(ToolStrip toolStrip, ToolStripLabel label, string value);
+            public static void Append(ToolStrip toolStrip, ToolStripLabel label, string value)
             {
                 if (toolStrip.InvokeRequired == true)
-                    toolStrip.Invoke(new AppendDelegate(Append), new object[] { toolStrip, button, value });
+                    toolStrip.Invoke(new AppendDelegate(Append), new object[] { toolStrip, label, value });
                 else
-                    button.Text = value + "\r\n" + button.Text;
+                    label.Text = value + "\r\n" + label.Text;
             }
 
         }
@@ -404,12 +404,12 @@ namespace Callback
 
     public class Trackbar
     {
-        delegate void Delegate(TrackBar label, int text);
-        public static void Update(TrackBar label, int text)
+        delegate void UpdateDelegate(TrackBar trackbar, int value);
+        public static void Update(TrackBar trackbar, int value)
         {
-            if (label.InvokeRequired == true) label.Invoke(new Delegate(Update), new object[] { label, text });
+            if (trackbar.InvokeRequired == true) trackbar.Invoke(new UpdateDelegate(Update), new object[] { trackbar, value });
             else
-                label.Value = text;
+                trackbar.Value = value;
         }
     }
 
