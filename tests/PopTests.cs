@@ -215,7 +215,7 @@ namespace Tests
         {
             using (POP.Main main = new POP.Main())
             {
-                Ui.Answering(() => Ui.Click(main, "ShowConflguration_Click"), (Action<Form>)(form =>
+                Ui.Answering(() => Ui.Click(main, "ShowConfiguration_Click"), (Action<Form>)(form =>
                 {
                     DataGridView grid = (DataGridView)form.Controls[0];
                     grid.CurrentCell = grid[1, grid.Rows.Cast<DataGridViewRow>().First(row => Equals(row.Cells[0].Value, "MajorDrive")).Index];
@@ -284,7 +284,7 @@ namespace Tests
             File.Delete(Path.Combine(Path.GetDirectoryName(project), "OdometerInfo.odo"));
             using (POP.Main main = Open(project))
             {
-                Ui.Click(main, "deviceToolStripButton_Click2", Button(main, "deviceToolStrip", "Longitudinal"));
+                Ui.Click(main, "deviceToolStripButton_Click", Button(main, "deviceToolStrip", "Longitudinal"));
                 Ui.Until(() => main.MdiChildren.OfType<Drawing.GraphView>().Any());
                 main.Goto(Survey.Start + 2 * Survey.Second);
             }
@@ -389,7 +389,7 @@ namespace Tests
             {
                 Ui.Click(main, "videoFormToolStripButton_Click");
                 Ui.Until(() => main.MdiChildren.OfType<Core.Devices.Camera.View>().Any());
-                Ui.Click(main, "deviceToolStripButton_Click2", Button(main, "deviceToolStrip", "Event"));
+                Ui.Click(main, "deviceToolStripButton_Click", Button(main, "deviceToolStrip", "Event"));
                 Ui.Until(() => main.MdiChildren.OfType<Core.Event.Event>().Any());
                 Ui.Click(main, "tiledView_Click");
                 Rectangle area = main.Controls.OfType<MdiClient>().Single().ClientRectangle;
@@ -447,7 +447,7 @@ namespace Tests
 
             using (POP.Main main = Open(Survey.Project()))
             {
-                Ui.Answering(() => Ui.Click(main, "pluginnToolsToolStripButton_Click", new ToolStripButton("Sample Plugin")), "OK");
+                Ui.Answering(() => Ui.Click(main, "pluginToolsToolStripButton_Click", new ToolStripButton("Sample Plugin")), "OK");
                 Assert.Single(main.MdiChildren.OfType<Core.Security.KeyForm>());
                 Assert.DoesNotContain(main.MdiChildren, form => form.Text == "Sample Plugin");
 

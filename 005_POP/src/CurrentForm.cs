@@ -42,14 +42,14 @@ namespace POP
             // extra margin.
             Height = sumRowHeight + offsetHeight + offsetWidth;
             dataGridView1.ClearSelection();
-            // rowi stays 0 unless the current layout set it, so the first row is selected in the
+            // separatorRow stays 0 unless the current layout set it, so the first row is selected in the
             // general case.
-            dataGridView1.Rows[rowi].Selected = true;
+            dataGridView1.Rows[separatorRow].Selected = true;
             
           
         }
         #region Current
-        int rowi = 0;
+        int separatorRow = 0;
         private void InitCurrent()
         {
             dataGridView1.Rows.Add(new object[] { "Section"});
@@ -58,21 +58,21 @@ namespace POP
             dataGridView1.Rows.Add(new object[] { "SectionDistance" });
             // An empty, shorter row separates the section fields from the position fields and
             // stays selected as a visual divider.
-            rowi = dataGridView1.Rows.Add();
-            dataGridView1.Rows[rowi].Height = dataGridView1.Rows[rowi].Height / 3;
+            separatorRow = dataGridView1.Rows.Add();
+            dataGridView1.Rows[separatorRow].Height = dataGridView1.Rows[separatorRow].Height / 3;
             dataGridView1.Rows.Add(new object[] { "STA" });
             dataGridView1.Rows.Add(new object[] { "Distance" });
             dataGridView1.Rows.Add(new object[] { "Latitude"  });
             dataGridView1.Rows.Add(new object[] { "Longitude"  });
             ShowData(0,"Name",0,0,"0+000",0,0,0);
-            dataGridView1.Rows[rowi].Selected = true;
+            dataGridView1.Rows[separatorRow].Selected = true;
         }
-        private void InitGeneral(string[] heaader)
+        private void InitGeneral(string[] header)
         {
             dataGridView1.Rows.Clear();
-            for (int i = 0; i < heaader.Length; i++)
+            for (int i = 0; i < header.Length; i++)
             {
-                dataGridView1.Rows.Add(new object[]{heaader[i]});
+                dataGridView1.Rows.Add(new object[]{header[i]});
             }
 
             dataGridView1.ClearSelection();
@@ -97,7 +97,7 @@ namespace POP
                 dataGridView1[1, i].Value = lon.ToString("0.000000"); i++;
 
                 dataGridView1.ClearSelection();
-                dataGridView1.Rows[rowi].Selected = true;
+                dataGridView1.Rows[separatorRow].Selected = true;
             }
             catch { }
         }

@@ -547,7 +547,7 @@ namespace POP
             this.toolStripButton1.Name = "toolStripButton1";
             this.toolStripButton1.Size = new System.Drawing.Size(90, 20);
             this.toolStripButton1.Text = "Configuration";
-            this.toolStripButton1.Click += new System.EventHandler(this.ShowConflguration_Click);
+            this.toolStripButton1.Click += new System.EventHandler(this.ShowConfiguration_Click);
             // 
             // registerToolStripButton2
             // 

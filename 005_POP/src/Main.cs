@@ -46,7 +46,7 @@ namespace POP
 			InitializeComponent();
 		}
 
-        private void Load2()
+        private void ShowWelcome()
         {
             welcomeForm = new WelcomeForm(false, false);
             welcomeForm.MdiParent = this;
@@ -93,7 +93,7 @@ namespace POP
         private void WelcomeThread_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // This runs back on the UI thread. It sizes the menu for the Project tab and
-            // re-enables the form that Load2 disabled. If the user cancels the name prompt, the
+            // re-enables the form that ShowWelcome disabled. If the user cancels the name prompt, the
             // application closes.
             menuTab_SelectedIndexChanged(projectTab, null);
             Enabled = true;
@@ -101,7 +101,7 @@ namespace POP
             GetUser(true);
         }
 
-        WelcomeForm w = null;
+        WelcomeForm aboutForm = null;
         private void SetToolStripButton()
         {
             // dbList is rebuilt from the current track on every call. This is called again after a
@@ -117,7 +117,7 @@ namespace POP
                 // Each button's Name holds its index into dbList. The click handlers parse it
                 // back, so the buttons must be rebuilt whenever dbList is replaced, or the indices
                 // point at the wrong device.
-                if (dbList[i].Value.CanPlayback) deviceToolStrip.Items.Add(NewToolStripButton(i, new EventHandler(deviceToolStripButton_Click2), dbList[i].Value.Name));
+                if (dbList[i].Value.CanPlayback) deviceToolStrip.Items.Add(NewToolStripButton(i, new EventHandler(deviceToolStripButton_Click), dbList[i].Value.Name));
                 if (dbList[i].Value.CanCalibrate) calibrateToolStrip.Items.Add(NewToolStripButton(i, new EventHandler(calibrate_Click), dbList[i].Value.Name));
                 if (dbList[i].Value.CanExport) exportToolStrip.Items.Add(NewToolStripButton(i, new EventHandler(exportToolStripButton_Click), dbList[i].Value.ExportName));
             }
@@ -149,7 +149,7 @@ namespace POP
             dbList[index].Value.NewCalibrateView(this, track, NewBackgroundWorker());
         }
 
-        private void deviceToolStripButton_Click2(object sender, EventArgs e)
+        private void deviceToolStripButton_Click(object sender, EventArgs e)
         {
             ToolStripButton t = sender as ToolStripButton;
             dbList[NORRETO.String.ToInt(t.Name)].Value.NewPlaybackView(this, track, NewBackgroundWorker());
@@ -193,7 +193,6 @@ namespace POP
 
         private void Main_KeyUp(object sender, KeyEventArgs e)
         {
-            string pressed = e.KeyCode.ToString();
             // KeyPreview is on, so Ctrl+S saves even while a child window has focus.
             if (e.Modifiers == Keys.Control && e.KeyCode == Keys.S)
             {
@@ -203,9 +202,6 @@ namespace POP
             && e.KeyCode == Keys.P)
             {
                 Core.Security.EasterEggs.ShowEasterEggs();
-            }
-            else
-            {
             }
         }
 
@@ -224,7 +220,7 @@ namespace POP
         public void SetOdoSelectedDistance(double k)
         {
             // Nothing happens if there is no odometer or route database.
-            Core.Devices.Odometer.Database odoDB = (Core.Devices.Odometer.Database)(object)track.SurveyDatabase.Get(DatabaseType.Odometer);
+            Core.Devices.Odometer.Database odoDB = (Core.Devices.Odometer.Database)track.SurveyDatabase.Get(DatabaseType.Odometer);
 
             if (odoDB != null && track.SurveyDatabase.RouteDB != null)
             {
@@ -275,7 +271,7 @@ namespace POP
 
         private void Main_Load(object sender, EventArgs e)
         {
-            Load2();
+            ShowWelcome();
         }
 
         private void GetUserToolStripButton1_Click(object sender, EventArgs e)
@@ -315,7 +311,7 @@ namespace POP
                 newButton.Size = new System.Drawing.Size(110, 20); 
                 newButton.Text = thisPlugin.Instance.Name;
                 newButton.Visible = true;
-                newButton.Click += new EventHandler(pluginnToolsToolStripButton_Click);
+                newButton.Click += new EventHandler(pluginToolsToolStripButton_Click);
 
                 Invoke(new MethodInvoker(delegate { pluginToolStrip.Items.Add(newButton); }));
 
@@ -329,7 +325,7 @@ namespace POP
             if (count == 0) welcomeForm.AppendText(" No Plugin Found.");
         }
 
-        private void pluginnToolsToolStripButton_Click(object sender, EventArgs e)
+        private void pluginToolsToolStripButton_Click(object sender, EventArgs e)
         {
             if (track.Exist == false)
             {
@@ -457,7 +453,7 @@ namespace POP
         private void allFormsToolStripButton1_Click(object sender, EventArgs e)
         {
             closeAllToolStripButton1_Click(sender, e);
-            for (int i = 0; i < deviceToolStrip.Items.Count;i++ ) deviceToolStripButton_Click2(deviceToolStrip.Items[i], e);
+            for (int i = 0; i < deviceToolStrip.Items.Count;i++ ) deviceToolStripButton_Click(deviceToolStrip.Items[i], e);
             currentForm = new CurrentForm("current");
             currentForm.MdiParent = this;
             currentForm.Show();
@@ -514,7 +510,7 @@ namespace POP
             {
                 // Opens only the device views whose caption contains "camera", with any letter
                 // case.
-                if (deviceToolStrip.Items[i].Text.ToLower().Contains("camera")) deviceToolStripButton_Click2(deviceToolStrip.Items[i], e);
+                if (deviceToolStrip.Items[i].Text.ToLower().Contains("camera")) deviceToolStripButton_Click(deviceToolStrip.Items[i], e);
             }
         }
 
@@ -523,7 +519,7 @@ namespace POP
             closeAllToolStripButton1_Click(sender, e);
             for (int i = 0; i < deviceToolStrip.Items.Count; i++)
             {
-                deviceToolStripButton_Click2(deviceToolStrip.Items[i], e);
+                deviceToolStripButton_Click(deviceToolStrip.Items[i], e);
             }
         }
         #endregion
@@ -583,10 +579,10 @@ namespace POP
         {
             SetToolStripButton();
 
-            // Tab pages are compared by hash code. Selecting the "<<" tab collapses the menu to 30
+            // Selecting the "<<" tab collapses the menu to 30
             // px. Selecting it again while already collapsed reselects the last real tab, stored
             // in SelectedTab.
-            if (menuTab.SelectedTab.GetHashCode() == hideMenu.GetHashCode())
+            if (menuTab.SelectedTab == hideMenu)
             {
                 if (menuTab.Width > 30) menuTab.Width = 30;
                 else menuTab.SelectedTab = SelectedTab;
@@ -595,12 +591,12 @@ namespace POP
             {
                 // The width is 30 px for the tab headers plus the width of that tab's strip. For
                 // example, the Project strip is 93 px wide, giving a menu width of 123.
-                if (menuTab.SelectedTab.GetHashCode() == projectTab.GetHashCode()) menuTab.Width = 30 + toolStrip5.Width;
-                else if (menuTab.SelectedTab.GetHashCode() == toolsTab.GetHashCode()) menuTab.Width = 30 + pluginToolStrip.Width;
-                else if (menuTab.SelectedTab.GetHashCode() == windowsTab.GetHashCode()) menuTab.Width = 30 + toolStrip9.Width;
-                else if (menuTab.SelectedTab.GetHashCode() == ViewTab.GetHashCode()) menuTab.Width = 30 + deviceToolStrip.Width;
-                else if (menuTab.SelectedTab.GetHashCode() == exportTab.GetHashCode()) menuTab.Width = 30 + exportToolStrip.Width;
-                else if (menuTab.SelectedTab.GetHashCode() == calibrationTab.GetHashCode()) menuTab.Width = 30 + calibrateToolStrip.Width;
+                if (menuTab.SelectedTab == projectTab) menuTab.Width = 30 + toolStrip5.Width;
+                else if (menuTab.SelectedTab == toolsTab) menuTab.Width = 30 + pluginToolStrip.Width;
+                else if (menuTab.SelectedTab == windowsTab) menuTab.Width = 30 + toolStrip9.Width;
+                else if (menuTab.SelectedTab == ViewTab) menuTab.Width = 30 + deviceToolStrip.Width;
+                else if (menuTab.SelectedTab == exportTab) menuTab.Width = 30 + exportToolStrip.Width;
+                else if (menuTab.SelectedTab == calibrationTab) menuTab.Width = 30 + calibrateToolStrip.Width;
                 else menuTab.Width = 30;
 
                 SelectedTab = menuTab.SelectedTab;
@@ -609,19 +605,19 @@ namespace POP
 
         #endregion
         
-        private void ShowConflguration_Click(object sender, EventArgs e)
+        private void ShowConfiguration_Click(object sender, EventArgs e)
         {
             Core.Configuration.ShowConfigForm();
         }
 
-        KeyForm key = null;
+        KeyForm keyForm = null;
         private void registerToolStripButton2_Click(object sender, EventArgs e)
         {
             // A single registration form is reused until it is disposed.
-            if (key == null || key.IsDisposed ) key = new KeyForm(pluginList);
-            key.MdiParent = this;
-            key.Show();
-            key.Activate();
+            if (keyForm == null || keyForm.IsDisposed ) keyForm = new KeyForm(pluginList);
+            keyForm.MdiParent = this;
+            keyForm.Show();
+            keyForm.Activate();
         }
 
         private void CheckKey()
@@ -741,20 +737,20 @@ namespace POP
 
         private void aboutToolStripButton2_Click(object sender, EventArgs e)
         {
-            if ( w == null || w.IsDisposed)
+            if ( aboutForm == null || aboutForm.IsDisposed)
             {
-                w = new WelcomeForm(true, true);
-                w.MdiParent = this;
-                w.AppendText("About POP");
-                w.AppendText(" " + Core.Version.POP);
-                w.AppendText(" " + Core.Version.Core);
+                aboutForm = new WelcomeForm(true, true);
+                aboutForm.MdiParent = this;
+                aboutForm.AppendText("About POP");
+                aboutForm.AppendText(" " + Core.Version.POP);
+                aboutForm.AppendText(" " + Core.Version.Core);
                 foreach (string item in pluginList)
-                    if (Core.Version.Contain(item)) w.AppendText(" " + Core.Version.Get(item));
-                    else w.AppendText(" " + item + " 1.0");
-                w.AppendText("For more Information, visit http://docs.example/\r\nEmail: support@mail.example");
+                    if (Core.Version.Contain(item)) aboutForm.AppendText(" " + Core.Version.Get(item));
+                    else aboutForm.AppendText(" " + item + " 1.0");
+                aboutForm.AppendText("For more Information, visit http://docs.example/\r\nEmail: support@mail.example");
             }
-            w.Show();
-            w.Activate();
+            aboutForm.Show();
+            aboutForm.Activate();
         }   
 	}
 }

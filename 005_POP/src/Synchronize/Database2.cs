@@ -115,8 +115,8 @@ namespace POP.Synchronize
         {
             if (distanceMeter == 0)
             {
-                Forms.InputBoxResult ibr = Forms.InputBox.Show("Enter Synchronize Interval (Meter)","Interval","100");
-                distanceMeter = Convert.ToDouble(ibr.Text);
+                Forms.InputBoxResult input = Forms.InputBox.Show("Enter Synchronize Interval (Meter)","Interval","100");
+                distanceMeter = Convert.ToDouble(input.Text);
 
             }
             // Points are laid one interval apart, so only a positive interval reaches the end.
@@ -171,11 +171,11 @@ namespace POP.Synchronize
                 Element2 element = (Element2)Get(i);
                 for (int mj = 0; mj < surveyDB.Count; mj++)
                 {
-                    AbDatabase hm = surveyDB.Get(mj);
+                    AbDatabase device = surveyDB.Get(mj);
                     // The search for each instrument starts one before the index found for the
                     // previous point, because that record can lie after the next point; points
                     // must be in increasing distance order for the scan to move forward.
-                    int k = hm.FindIndex(element.Key, distanceArrayIndex[mj]);
+                    int k = device.FindIndex(element.Key, distanceArrayIndex[mj]);
                     // A negative result (not found) is stored as the element index but resets that
                     // instrument's search start to zero.
                     distanceArrayIndex[mj] = k < 1 ? 0 : k - 1;
@@ -226,7 +226,7 @@ namespace POP.Synchronize
             }
 
         }
-        public double FineAveSyncInterval()
+        public double FindAveSyncInterval()
         {
             double sumdistance = 0;
             for (int i = 0; i < Count - 1; i++)
@@ -265,7 +265,7 @@ namespace POP.Synchronize
 
             txt += "Last Synchronize:\t" + NORRETO.DateTime.ToString(FileInfo.LastWriteTime);
             txt += "\r\n";
-            txt += "Interval:\t\t"+FineAveSyncInterval().ToString("0.000")+" km.";
+            txt += "Interval:\t\t"+FindAveSyncInterval().ToString("0.000")+" km.";
             txt += "\r\n";
             txt += "Number of Frames:\t" + Count + " Frames";
 

@@ -20,7 +20,7 @@ namespace POP.Devices.IRI
         Core.Devices.IRI.Database iriDB = null;
         Core.Devices.Odometer.Database odoDB = null;
         Core.Project.Info projectInfo = null;
-        Core.Route.Database RouteDB = null;
+        Core.Route.Database routeDB = null;
 
         ArrayList distance = new ArrayList();
         ArrayList bump = new ArrayList();
@@ -43,7 +43,7 @@ namespace POP.Devices.IRI
             this.iriDB = iriDB;
             this.odoDB = odoDB;
             this.projectInfo = projectInfo;
-            this.RouteDB = refDB;
+            this.routeDB = refDB;
         }
 
         private void DrawGraph()
@@ -57,13 +57,7 @@ namespace POP.Devices.IRI
                 Synchronize.Element2 syncData = (Synchronize.Element2)syncDB.Get(index);
                 distance.Add(syncData.Distance);
                 double distressvalue = syncData.GetValue(Core.Configuration.UniqueName(Core.Enum.DatabaseType.IRI, null));
-                Core.Devices.IRI.TableElement table = iriDB.LookupTable.Get(syncData.Speed);
-                if (table != null)
-                {
-                    bump.Add(distressvalue);
-                }
-                else
-                    bump.Add(distressvalue);
+                bump.Add(distressvalue);
             }
             // The call fills graphArea through ref and returns the full background. Click mapping
             // assumes the area sits at the right edge of the background.
@@ -160,7 +154,7 @@ namespace POP.Devices.IRI
             // One export window is reused. Its MDI parent is set only when it is created.
             if (export == null || export.IsDisposed)
             {
-                export = new ExportCalibration(odoDB, iriDB, projectInfo, RouteDB);
+                export = new ExportCalibration(odoDB, iriDB, projectInfo, routeDB);
                 export.MdiParent = MdiParent;
             }
             export.Show();
