@@ -231,7 +231,7 @@ namespace POP
             }
         }
 
-        public void EvenClick(Core.Event.Event form , int index)
+        public void EventClick(Core.Event.Event form , int index)
         {
             Goto(track.SurveyDatabase.EventDB.Get(index).Key);
         }

@@ -3,7 +3,7 @@ using System.Drawing;
 
 namespace Core {
     public interface InterfacePopMain {
-        void EvenClick(Core.Event.Event form, int index);
+        void EventClick(Core.Event.Event form, int index);
         void SetOdoSelectedDistance(double distance);
         void Goto(double distance);
         void Goto(PointF gpsCoordinate);

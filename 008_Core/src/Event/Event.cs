@@ -5,7 +5,7 @@ namespace Core.Event
 {
     /// <summary>
     /// The event list: one row per event with its time, text, distance, STA and route. Clicking a
-    /// row hands its index to the MDI parent (InterfacePopMain.EvenClick).
+    /// row hands its index to the MDI parent (InterfacePopMain.EventClick).
     /// </summary>
     public partial class Event : Form
     {
@@ -33,7 +33,7 @@ namespace Core.Event
         private void dataGridView1_CellClick(object sender, DataGridViewCellEventArgs e)
         {
             if (e.RowIndex >= 0 && this.MdiParent is InterfacePopMain)
-                ((InterfacePopMain)this.MdiParent).EvenClick(this, e.RowIndex);
+                ((InterfacePopMain)this.MdiParent).EventClick(this, e.RowIndex);
         }
     }
 }
