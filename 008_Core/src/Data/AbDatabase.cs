@@ -1,6 +1,4 @@
 using System;
-using RW = NORRETO;
-using FIO = System.IO;
 using Generic = System.Collections.Generic;
 using Configuration = Core.Configuration;
 
@@ -12,7 +10,7 @@ namespace Core.Data
 		protected double fileVersion = 4.0;
 		protected System.Collections.ArrayList datalist = new System.Collections.ArrayList();
 		protected Generic.Dictionary<string, string> properties = new System.Collections.Generic.Dictionary<string, string>();
-		protected FIO.FileInfo fileInfo;
+		protected System.IO.FileInfo fileInfo;
 		protected System.Collections.ArrayList fileInfoList = new System.Collections.ArrayList();
 		protected bool exist = false;
 		protected bool isEdited = false;
@@ -20,7 +18,7 @@ namespace Core.Data
 		protected int current = 0;
 		protected AbElement initValue = null;
 		private DateTime newTime = DateTime.Now;
-		protected string newTimeString = RW.DateTime.ToString();
+		protected string newTimeString = NORRETO.DateTime.ToString();
 		protected Core.Enum.Error openError = Core.Enum.Error.NULL;
 		private Core.Enum.DataType datatype = Core.Enum.DataType.NULL;
 		private bool isOpenHeader = false;
@@ -37,7 +35,7 @@ namespace Core.Data
 		#region //GENERAL//
 		public override string ToString()
 		{
-			return RW.String.InsertSpace(this.Name);
+			return NORRETO.String.InsertSpace(this.Name);
 		}
 		public virtual System.Drawing.Bitmap Icon
 		{
@@ -52,7 +50,7 @@ namespace Core.Data
 		public abstract AbElement ElementExample { get; }
 
 		//DEFAULT
-		public virtual bool IsDatabase(FIO.FileInfo file) { return false; }
+		public virtual bool IsDatabase(System.IO.FileInfo file) { return false; }
 		public double FileVersion { get { return this.fileVersion; } }
 		public System.Collections.ArrayList Datalist { get { return this.datalist; } }
 
@@ -111,7 +109,7 @@ namespace Core.Data
 			set
 			{
 				this.newTime = value;
-				this.newTimeString = RW.DateTime.ToString(newTime);
+				this.newTimeString = NORRETO.DateTime.ToString(newTime);
 			}
 		}
 		public void New()
@@ -194,7 +192,7 @@ namespace Core.Data
 			this.openError = Core.Enum.Error.OpenHeader;
 			if (fileInfo.Exists)
 			{
-				string[] lines = FIO.File.ReadAllLines(fileInfo.FullName);
+				string[] lines = System.IO.File.ReadAllLines(fileInfo.FullName);
 				for (int i = 0; i < lines.Length; i++)
 				{
 					//ReportProgress
@@ -249,7 +247,7 @@ namespace Core.Data
 			this.openError = Core.Enum.Error.NULL;
 			if (fileInfo.Exists)
 			{
-				using (FIO.StreamReader tr = new FIO.StreamReader(filename))
+				using (System.IO.StreamReader tr = new System.IO.StreamReader(filename))
 				{
 					string str = tr.ReadLine();
 					// The format is chosen from the first line alone: a line holding "Count" or
@@ -280,11 +278,11 @@ namespace Core.Data
 		}
 		private bool OpenROSY()
 		{
-			int totalLines = FIO.File.ReadAllLines(this.fileInfo.FullName).Length;
+			int totalLines = System.IO.File.ReadAllLines(this.fileInfo.FullName).Length;
 			double currentLine = 0.0d;
 
 			bool success = true;
-			using (FIO.StreamReader file = new FIO.StreamReader(fileInfo.FullName))
+			using (System.IO.StreamReader file = new System.IO.StreamReader(fileInfo.FullName))
 			{
 				string str;
 				while ((str = file.ReadLine()) != null)
@@ -376,7 +374,7 @@ namespace Core.Data
 				this.isReadOnly = true;
 			}
 
-			string[] lines = FIO.File.ReadAllLines(fileInfo.FullName);
+			string[] lines = System.IO.File.ReadAllLines(fileInfo.FullName);
 			for (int i = 0; i < lines.Length; i++)
 			{
 				//ReportProgress
@@ -411,7 +409,7 @@ namespace Core.Data
 				this.fileInfo = new System.IO.FileInfo(filename);
 				try
 				{
-					using (FIO.StreamWriter file = new FIO.StreamWriter(filename))
+					using (System.IO.StreamWriter file = new System.IO.StreamWriter(filename))
 					{
 						file.WriteLine("#Road Survey System (ROSY). Draletro Co.,Ltd.");
 						file.WriteLine("#Description=" + this.description);
@@ -736,7 +734,7 @@ namespace Core.Data
 				if (uniqueName != Configuration.UnknowUniqueName)
 					name = uniqueName;
 				else if (DatabaseType != Core.Enum.DatabaseType.NULL)
-					name = RW.String.InsertSpace(DatabaseType.ToString());
+					name = NORRETO.String.InsertSpace(DatabaseType.ToString());
 				else if (fileInfo == null)
 					name = Configuration.UnknowUniqueName;
 				else
@@ -772,7 +770,7 @@ namespace Core.Data
 		{
 			string filename = project.MainProjectDirectory + "\\" + project.Fullname + " " + this.UniqueName;
 			System.Collections.ArrayList lib = new System.Collections.ArrayList();
-			lib.AddRange(FIO.Directory.GetFiles(project.MainProjectDirectory));
+			lib.AddRange(System.IO.Directory.GetFiles(project.MainProjectDirectory));
 			// Digits are appended cumulatively, so clashes produce "X GPS", then "X GPS0", then "X
 			// GPS01".
 			for (int i = 0; lib.Contains(filename + this.Extension); i++)
@@ -787,12 +785,12 @@ namespace Core.Data
 			textWidth = (int)textSize.Width;
 			return this.DrawLine(startKey, stopKey, ImageWidth, color, textWidth);
 		}
-		public virtual System.Drawing.Bitmap DrawLine(long startKey, long stopKey, int ImageWidth, System.Drawing.Color color, int textWidht)
+		public virtual System.Drawing.Bitmap DrawLine(long startKey, long stopKey, int ImageWidth, System.Drawing.Color color, int textWidth)
 		{
 			System.Drawing.Bitmap image = Drawing.Rectangles.Fill(new System.Drawing.Size(ImageWidth, 17), Drawing.Default.ControlColor);
-			// The caption takes the right-hand textWidht pixels, and keys are drawn in the
+			// The caption takes the right-hand textWidth pixels, and keys are drawn in the
 			// remaining width.
-			ImageWidth -= textWidht;
+			ImageWidth -= textWidth;
 
 			// This is the number of pixels per key unit. With 500 px and keys 0 to 1000, it is
 			// 0.5, and key 400 lands at x = 203 after the 3 px margin. Equal start and stop keys
@@ -847,7 +845,7 @@ namespace Core.Data
 				if (mdiParent != null)
 					this.playbackView.MdiParent = mdiParent;
 				this.playbackView.Name = this.Name;
-				this.playbackView.Text = RW.String.InsertSpace(this.Name);
+				this.playbackView.Text = NORRETO.String.InsertSpace(this.Name);
 				this.playbackView.FormBorderStyle = System.Windows.Forms.FormBorderStyle.SizableToolWindow;
 				this.playbackView.Show();
 				this.playbackView.Activate();
@@ -908,7 +906,7 @@ namespace Core.Data
 			if (this.calibrateView != null && !this.calibrateView.IsDisposed)
 			{
 				this.calibrateView.MdiParent = mdiParent;
-				Callback.Forms.Text(this.calibrateView, RW.String.InsertSpace(this.Name));
+				Callback.Forms.Text(this.calibrateView, NORRETO.String.InsertSpace(this.Name));
 				Callback.Forms.FormBorderStyle(this.calibrateView, System.Windows.Forms.FormBorderStyle.SizableToolWindow);
 				this.calibrateView.Show();
 				this.calibrateView.Activate();

@@ -16,7 +16,7 @@ namespace Core.LongitudinalProfile
         /// </summary>
         public static bool IsFlip { get { return NORRETO.String.Bool(config.Get("IsFlip")); } set { config.Set("IsFlip", value.ToString()); } }
         /// <summary>
-        /// Unset keys are read through RW.String.Numeric and Bool, so these values depend on how
+        /// Unset keys are read through NORRETO.String.Numeric and Bool, so these values depend on how
         /// those helpers treat missing text.
         /// </summary>
         public static double DisplayRange { get { return NORRETO.String.Numeric(config.Get("DisplayRange")); } set { config.Set("DisplayRange", value.ToString()); } }

@@ -36,7 +36,7 @@ namespace Core.LongitudinalProfile
         }
         public Element(string key, string text)
         {
-            // The key arrives as text and is converted through RW.String.Numeric, so the
+            // The key arrives as text and is converted through NORRETO.String.Numeric, so the
             // fractional part is truncated by the cast to long.
             this.key = (long)NORRETO.String.Numeric(key);
             this.message = text;

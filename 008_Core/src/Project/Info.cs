@@ -719,7 +719,7 @@ namespace Core.Project
             string line = "";
             line += "Project Name:" + seperator + ShortName; line += "\r\n";
             // The ROSY time comes from the log, so this depends on the "Start Survey" entry and on
-            // the date format RW.DateTime reads.
+            // the date format NORRETO.DateTime reads.
             line += "Survey Date:" + seperator + "\"" + NORRETO.DateTime.FromString(StartSurveyTime()).ToLongDateString() + "\""; line += "\r\n";
             line += "Vehicle:" + seperator + GetProperties("vehicle"); line += "\r\n";
             line += "Surveyor:" + seperator + GetProperties("surveyor"); line += "\r\n";

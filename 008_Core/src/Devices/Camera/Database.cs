@@ -17,7 +17,6 @@ using Core.Devices.GPS;
 using Core.Devices.Odometer;
 using Core.Route;
 
-using SN = FENNEVAN;
 
 namespace Core.Devices.Camera
 {
@@ -231,13 +230,13 @@ namespace Core.Devices.Camera
                 if (c == null) continue;
 
                 // get gps
-                double latitude = -1, lontitude = -1, altitude = -1;
+                double latitude = -1, longitude = -1, altitude = -1;
                 // The -1 defaults stay in place if the GPS lookup leaves them unchanged, and they
                 // then appear in the file name and CSV.
-                gpsdb.GetGPSPositiion(key, out latitude, out lontitude, out altitude);
+                gpsdb.GetGPSPositiion(key, out latitude, out longitude, out altitude);
 
                 // get image
-                Bitmap img = c.Get24BitExifBitmap(latitude, lontitude, altitude, width, height);
+                Bitmap img = c.Get24BitExifBitmap(latitude, longitude, altitude, width, height);
                 // Rotate180FlipX on its own amounts to a vertical flip. When both options are set,
                 // the combined result is a 180-degree rotation.
                 if (flipVertical) img.RotateFlip(RotateFlipType.Rotate180FlipX);
@@ -247,7 +246,7 @@ namespace Core.Devices.Camera
                 string addition = "\\";
                 addition += "" + (startindex + 1);
                 addition += "_" + latitude.ToString("0.00000");
-                addition += "_" + lontitude.ToString("0.00000");
+                addition += "_" + longitude.ToString("0.00000");
                 addition += ".jpg";
                 FileInfo newfile = new FileInfo(fileinfo.Directory + addition);
                 int plus = 0;
@@ -258,7 +257,7 @@ namespace Core.Devices.Camera
                     addition = "\\";
                     addition += "" + (startindex + 1);
                     addition += "_" + latitude.ToString("0.00000");
-                    addition += "_" + lontitude.ToString("0.00000");
+                    addition += "_" + longitude.ToString("0.00000");
                     addition += "_" + plus;
                     addition += ".jpg";
                     plus++;
@@ -273,7 +272,7 @@ namespace Core.Devices.Camera
                 // The CSV stores the relative name with its leading backslash, not the full path.
                 sw.Write(addition + ",");
                 sw.Write(latitude.ToString("0.000000") + ",");
-                sw.Write(lontitude.ToString("0.000000") + ",");
+                sw.Write(longitude.ToString("0.000000") + ",");
                 sw.Write("\r\n");
                 sw.Flush();
 
@@ -320,7 +319,7 @@ namespace Core.Devices.Camera
         }
 
         bool isShow = false;
-        SN.Configurations pavementconfig = null;
+        FENNEVAN.Configurations pavementconfig = null;
         BackgroundWorker backgroundWorker = null;
         /// <summary>
         /// Export variant used by ProcessedExportList. Frames are taken at every distance step with
@@ -347,11 +346,11 @@ namespace Core.Devices.Camera
                 if (c == null) continue;
 
                 // get gps
-                double latitude = -1, lontitude = -1, altitude = -1;
-                gpsdb.GetGPSPositiion(key, out latitude, out lontitude, out altitude);
+                double latitude = -1, longitude = -1, altitude = -1;
+                gpsdb.GetGPSPositiion(key, out latitude, out longitude, out altitude);
 
                 // get image
-                Bitmap img = c.Get24BitExifBitmap(latitude, lontitude, altitude, width, height);
+                Bitmap img = c.Get24BitExifBitmap(latitude, longitude, altitude, width, height);
                 if (flipVertical) img.RotateFlip(RotateFlipType.Rotate180FlipX);
                 if (flipHorizontal) img.RotateFlip(RotateFlipType.RotateNoneFlipX);
 
@@ -360,7 +359,7 @@ namespace Core.Devices.Camera
                 // Zero-padded to five digits, e.g. startindex 41 gives "00042".
                 addition += (startindex +1).ToString("00000");
                 addition += "_" + latitude.ToString("0.00000");
-                addition += "_" + lontitude.ToString("0.00000");
+                addition += "_" + longitude.ToString("0.00000");
                 addition += ".jpg";
                 FileInfo newfile = new FileInfo(directory + addition);
                 int plus = 0;
@@ -369,7 +368,7 @@ namespace Core.Devices.Camera
                     addition = "\\";
                     addition += (startindex + 1).ToString("00000");
                     addition += "_" + latitude.ToString("0.00000");
-                    addition += "_" + lontitude.ToString("0.00000");
+                    addition += "_" + longitude.ToString("0.00000");
                     addition += "_" + plus;
                     addition += ".jpg";
                     plus++;
@@ -412,20 +411,20 @@ namespace Core.Devices.Camera
         /// <returns>Export parameters.</returns>
         public override object[] ExportParameter(out string text)
         {
-            double distancd = 0;
+            double exportDistance = 0;
             bool flipVertical = false, flipHorizontal = false;
             // Default export size shown in the dialog; distance starts at 0 until the user sets
             // it.
             int width = 400, height = 600;
             Open();
-            if (GetExportImagesParameter(ref distancd, ref flipVertical, ref flipHorizontal, ref width, ref height))
+            if (GetExportImagesParameter(ref exportDistance, ref flipVertical, ref flipHorizontal, ref width, ref height))
             {
                 text = "Parameter" + "\r\n" +
-                       "  Interval " + distancd + " km." + "\r\n" +
+                       "  Interval " + exportDistance + " km." + "\r\n" +
                        "  Image size " + width + "x" + height + " pixel" +
                        (flipVertical ? "\r\n  Flip Vertical" : "") +
                        (flipHorizontal ? "\r\n  Flip Horizonal" : "");
-                return new object[5] { distancd, flipVertical, flipHorizontal, width, height };
+                return new object[5] { exportDistance, flipVertical, flipHorizontal, width, height };
             }
             else
                 return base.ExportParameter(out text);
@@ -714,7 +713,7 @@ namespace Core.Devices.Camera
             }
 
             if (pavementconfig == null)
-                pavementconfig = new SN.Configurations(
+                pavementconfig = new FENNEVAN.Configurations(
                     fileInfo.Directory.FullName + "\\AutoSetting " + Core.Project.StaticInfo.PavmentCalibrationFilename);
 
 

@@ -31,7 +31,7 @@ namespace Core.Devices.GPS.NMEA
 		public Unknown(string UTCTime, string Latitude, string Longitude, string Altitude,
 		                 string FixType, string SatsUsedInFix, string HDOP,string GPSSpeed, string GPSDistance)
 		{
-			// Every field is parsed from text through RW.String.Numeric, and satellites are
+			// Every field is parsed from text through NORRETO.String.Numeric, and satellites are
 			// truncated to an int.
 			latitude = NORRETO.String.Numeric(Latitude);
 			longitude = NORRETO.String.Numeric(Longitude);
