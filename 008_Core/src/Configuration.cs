@@ -47,9 +47,9 @@ namespace Core
             test2 = PavementList;
             test = MajorDrive;
             test = MinorDrive;
-            Milestone();
-            DistressEvent1();
-            UnrouteKeyWords1(); 
+            LoadMilestoneKeywords();
+            LoadDistressEvent();
+            LoadUnrouteKeyWords(); 
             config.ShowForm();
         }
         static ArrayList unrouteKeywords;
@@ -57,7 +57,7 @@ namespace Core
         {
             get
             {
-                if (unrouteKeywords == null) UnrouteKeyWords1(); 
+                if (unrouteKeywords == null) LoadUnrouteKeyWords(); 
                 return unrouteKeywords;
             }
         }
@@ -65,10 +65,9 @@ namespace Core
         /// <summary>
         /// Blank entries, e.g. of an empty setting, are skipped.
         /// </summary>
-        private static void UnrouteKeyWords1()
+        private static void LoadUnrouteKeyWords()
         {
             unrouteKeywords = new ArrayList();
-            unrouteKeywords.Clear();
             string a = config.Get("UnrouteKeywords");
 
             string[] list =a.Split(',');
@@ -80,7 +79,7 @@ namespace Core
         {
             get
             {
-                if (distressEvent == null) DistressEvent1();
+                if (distressEvent == null) LoadDistressEvent();
                 return distressEvent;
             }
         }
@@ -89,12 +88,11 @@ namespace Core
         /// Any failure while building an EventDistressType leaves the whole list empty rather than
         /// partly filled. Empty entries, e.g. from a trailing comma, are skipped.
         /// </summary>
-        private static void DistressEvent1()
+        private static void LoadDistressEvent()
         {
             try
             {
                 distressEvent = new ArrayList();
-                distressEvent.Clear();
                 string a = config.Get("DistressEvent");
                 string[] sp=a.Split(',');
                 foreach (string s in sp)
@@ -111,15 +109,14 @@ namespace Core
         {
             get
             {
-                if (milestoneKeywords == null) Milestone();
+                if (milestoneKeywords == null) LoadMilestoneKeywords();
                 return milestoneKeywords;
             }
         }
  
-        private static void Milestone()
+        private static void LoadMilestoneKeywords()
         {
             milestoneKeywords = new ArrayList();
-            milestoneKeywords.Clear();
             string b = config.Get("MilestoneKeywords");
 
             string[] list = b.Split(',');

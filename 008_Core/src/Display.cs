@@ -39,7 +39,7 @@ namespace Core
 
             // Returns true when the row-wise (width-split) layout covers more area, and this flag
             // becomes the flow direction below.
-            bool status = SetCameraVertiacalViewLocation(space, location, countasset, countpavement, assetconfigsize, pavementconfigsize, ref assetsize,ref pavementsize);
+            bool status = SetCameraVerticalViewLocation(space, location, countasset, countpavement, assetconfigsize, pavementconfigsize, ref assetsize,ref pavementsize);
             ResizeCameraForms(forms,assetsize, pavementsize); 
             Size size=FlowLayoutForm(forms, space, location, list,status);
             return size;
@@ -53,7 +53,7 @@ namespace Core
             form.Size = new Size(newsize.Width + form.Width - form.ClientSize.Width, newsize.Height + form.Height - form.ClientSize.Height);
             return new Size(form.Width - (form.Width - form.ClientSize.Width), form.Height - (form.Height - form.ClientSize.Height));
         }
-         static bool SetCameraVertiacalViewLocation(Size space, Point location, int countasset, int countpavement, Size assetCaptureSize, Size pavementCaptureSize, ref Size assetsize, ref Size pavementsize)
+         static bool SetCameraVerticalViewLocation(Size space, Point location, int countasset, int countpavement, Size assetCaptureSize, Size pavementCaptureSize, ref Size assetsize, ref Size pavementsize)
          {
             // A throwaway tool-window form used only to measure the frame thickness of a
             // SizableToolWindow border; its own size is what SetWindowSize changes.
@@ -68,16 +68,16 @@ namespace Core
 
             Size assetsize1 = SetWindowSize(form1, tempasset1);
             Size pavementsize1 = SetWindowSize(form1, temppavement1);
-            int totalheight, heig1, heig2;
+            int totalheight, assetShare, pavementShare;
             // If the two stacked rows are taller than the space, heights are scaled by their
             // share. For example asset 300 and pavement 500 in a 600 space give 225 and 375.
             if (assetsize1.Height + pavementsize1.Height > space.Height)
             {
                 totalheight = assetsize1.Height + pavementsize1.Height;
-                heig1 = (int)(((double)assetsize1.Height / (double)totalheight) * space.Height);
-                heig2 = (int)(((double)pavementsize1.Height / (double)totalheight) * space.Height);
-                tempasset1 = Drawing.Sizes.ResizeFixHeigh(assetCaptureSize, heig1 - (form1.Height - form1.ClientSize.Height));
-                temppavement1 = Drawing.Sizes.ResizeFixHeigh(pavementCaptureSize, heig2 - (form1.Height - form1.ClientSize.Height));
+                assetShare = (int)(((double)assetsize1.Height / (double)totalheight) * space.Height);
+                pavementShare = (int)(((double)pavementsize1.Height / (double)totalheight) * space.Height);
+                tempasset1 = Drawing.Sizes.ResizeFixHeigh(assetCaptureSize, assetShare - (form1.Height - form1.ClientSize.Height));
+                temppavement1 = Drawing.Sizes.ResizeFixHeigh(pavementCaptureSize, pavementShare - (form1.Height - form1.ClientSize.Height));
                 assetsize1 = SetWindowSize(form1, tempasset1);
                 pavementsize1 = SetWindowSize(form1, temppavement1);
             }
@@ -98,10 +98,10 @@ namespace Core
             if (assetsize1.Width + pavementsize1.Width > space.Width)
             {
                 totalwidth = assetsize1.Width + pavementsize1.Width;
-                heig1 = (int)(((double)assetsize1.Width / (double)totalwidth) * space.Width);
-                heig2 = (int)(((double)pavementsize1.Width / (double)totalwidth) * space.Width);
-                tempasset2 = Drawing.Sizes.ResizeFixWidth(assetCaptureSize, heig1 - (form1.Width - form1.ClientSize.Width));
-                temppavement2 = Drawing.Sizes.ResizeFixWidth(pavementCaptureSize, heig2 - (form1.Width - form1.ClientSize.Width));
+                assetShare = (int)(((double)assetsize1.Width / (double)totalwidth) * space.Width);
+                pavementShare = (int)(((double)pavementsize1.Width / (double)totalwidth) * space.Width);
+                tempasset2 = Drawing.Sizes.ResizeFixWidth(assetCaptureSize, assetShare - (form1.Width - form1.ClientSize.Width));
+                temppavement2 = Drawing.Sizes.ResizeFixWidth(pavementCaptureSize, pavementShare - (form1.Width - form1.ClientSize.Width));
                 assetsize1 = SetWindowSize(form1, tempasset2);
                 pavementsize1 = SetWindowSize(form1, temppavement2);
             }

@@ -84,7 +84,7 @@ namespace Core.Devices.Camera
                 original[i] = new Bitmap(original[i], pictureBox[i].Size);
             }
 
-            UpdatePamentImages();
+            UpdatePavementImages();
 
             //Update picturebox location
             PictureBoxLocation();
@@ -174,7 +174,7 @@ namespace Core.Devices.Camera
             }
         }
 
-        public void UpdatePamentImages()
+        public void UpdatePavementImages()
         {
             if (!(Database.PavementDatabases.Length > 0))
                 return;
@@ -195,7 +195,7 @@ namespace Core.Devices.Camera
             UpdateOriginal(b);
         }
 
-        public void UpdatePamentImages(int index)
+        public void UpdatePavementImages(int index)
         {
             this.pavementIndex = index;
         }
@@ -234,7 +234,7 @@ namespace Core.Devices.Camera
         private void UpdateCurrentSetting()
         {
             // Reuses the closing handler to restore the snapshot before redrawing each crop.
-            CalibrateHWKForm2_FormClosing(null, null);
+            PavementCalibrateForm_FormClosing(null, null);
             for (int i = 0; i < calibrate.Length; i++)
             {
                 pictureBoxSender = pictureBox[i];
@@ -245,7 +245,7 @@ namespace Core.Devices.Camera
         private void UpdateDisplay(int index)
         {
             // A 1 px border, drawn on display itself, marks the image edge where images overlap.
-            Drawing.Rectangles.InnerBoder(display[index], 1, Color.Black);;
+            Drawing.Rectangles.InnerBoder(display[index], 1, Color.Black);
 
             Bitmap b = (Bitmap)display[index].Clone();
             // A width that no longer matches means the image was turned a quarter turn, so the
@@ -267,14 +267,13 @@ namespace Core.Devices.Camera
             PictureBox p = (PictureBox)sender;
 
             // Measuring input is accepted only from the box the measurement was started on.
-            if (isDrawMeasure && sender.GetHashCode() == pictureBoxSender.GetHashCode())
+            if (isDrawMeasure && sender == pictureBoxSender)
             {
                 // A double click ends the measurement. A single click moves the last point into
                 // previousMouseDown, so the two most recent clicks define the line.
                 if (e.Clicks >= 2)
                 {
                     isDrawMeasure = false;
-                    Bitmap b = (Bitmap)display[mesureIndex].Clone();
                     DrawMeasureline(previousMouseDown, e.Location);
 
                     ptMouseDown = e.Location;
@@ -327,7 +326,7 @@ namespace Core.Devices.Camera
             PictureBox p = (PictureBox)sender;
 
 
-            if (isDrawMeasure && sender.GetHashCode() == pictureBoxSender.GetHashCode())
+            if (isDrawMeasure && sender == pictureBoxSender)
             {
                 DrawMeasureline(ptMouseDown, e.Location);
             }
@@ -429,10 +428,10 @@ namespace Core.Devices.Camera
             CropSize();
             // Button1 is "Set Calibration", so the preview is labelled "Set" when it comes from
             // saving.
-            if (sender.GetHashCode() == button1.GetHashCode())
-                ShowConcatnateImages("Set");
+            if (sender == button1)
+                ShowConcatenatedImages("Set");
             else
-                ShowConcatnateImages("Preview");
+                ShowConcatenatedImages("Preview");
         }
 
         private void set_Click(object sender, EventArgs e)
@@ -459,7 +458,7 @@ namespace Core.Devices.Camera
             }
         }
 
-        private void CalibrateHWKForm2_FormClosing(object sender, FormClosingEventArgs e)
+        private void PavementCalibrateForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             for (int i = 0; i < calibrate.Length; i++)
             {
@@ -473,7 +472,7 @@ namespace Core.Devices.Camera
         {
             UpdateCurrentSetting();
             PictureBoxLocation();
-            ShowConcatnateImages("Current");
+            ShowConcatenatedImages("Current");
         }
 
         private void PictureBoxLocation()
@@ -485,8 +484,8 @@ namespace Core.Devices.Camera
                     pictureBox[i].Location = new Point(0, 0);
                 else
                 {
-                    Rectangle crop1 = (Rectangle)calibrate[i - 1].GetCrop(pictureBox[i-1].Size);
-                    Rectangle crop2 = (Rectangle)calibrate[i].GetCrop(pictureBox[i].Size);
+                    Rectangle crop1 = calibrate[i - 1].GetCrop(pictureBox[i-1].Size);
+                    Rectangle crop2 = calibrate[i].GetCrop(pictureBox[i].Size);
 
                     Point par = new Point();
                     // Places box i so that the right edge of the previous crop meets the left edge
@@ -514,7 +513,7 @@ namespace Core.Devices.Camera
             p_LocationChanged(null, null);
         }
 
-        private void ShowConcatnateImages(String text)
+        private void ShowConcatenatedImages(String text)
         {
             if (pictureBox.Length < 0)
                 return;
@@ -567,7 +566,7 @@ namespace Core.Devices.Camera
             // Boxes are matched by hash code. Returns -1 when the sender is not one of the camera
             // boxes, for example the preview box.
             for (int index = 0; index < pictureBox.Length; index++)
-                if (sender.GetHashCode() == pictureBox[index].GetHashCode())
+                if (sender == pictureBox[index])
                     return index;
             return -1;
         }
@@ -694,7 +693,7 @@ namespace Core.Devices.Camera
             }
 
             if (previousLocation.Length > 0)
-                offset[0] = new Point(0, 0); ;
+                offset[0] = new Point(0, 0);
 
             for (int i = 1; i < pictureBox.Length; i++)
             {
@@ -780,7 +779,7 @@ namespace Core.Devices.Camera
         #region Measurment
         private void Measure_Click(object sender, EventArgs e)
         {
-            mesureIndex = GetIndex(pictureBoxSender);
+            measureIndex = GetIndex(pictureBoxSender);
             measureSender = sender;
             isDrawMeasure = true;
 
@@ -789,11 +788,11 @@ namespace Core.Devices.Camera
 
         private void MeasureStart()
         {
-            Bitmap b = (Bitmap)original[mesureIndex].Clone();
+            Bitmap b = (Bitmap)original[measureIndex].Clone();
             Drawing.String.DrawLeftTop(b, "Click to select the starting point.\r\nDouble Click to finish the measuring.");
-            Callback.Picturebox.Image(pictureBox[mesureIndex], b);
-            display[mesureIndex] = b;
-            pictureBox[mesureIndex].BringToFront();
+            Callback.Picturebox.Image(pictureBox[measureIndex], b);
+            display[measureIndex] = b;
+            pictureBox[measureIndex].BringToFront();
         }
 
         private void MeasureFinish()
@@ -801,10 +800,10 @@ namespace Core.Devices.Camera
             double value = 0;
             
             // The prompt starts with the real length currently stored for the axis being measured.
-            if (measureSender.GetHashCode() == WidthMeasure.GetHashCode())
-                value = calibrate[mesureIndex].ImageWidth;
-            else if (measureSender.GetHashCode() == HeightMeasure.GetHashCode())
-                value = calibrate[mesureIndex].ImageHeight;
+            if (measureSender == WidthMeasure)
+                value = calibrate[measureIndex].ImageWidth;
+            else if (measureSender == HeightMeasure)
+                value = calibrate[measureIndex].ImageHeight;
 
             String m = Forms.InputBox.GetString("Enter Length (m.)", "Measure", value.ToString(), -2, -2);
             // Empty or non-numeric input leaves the size unchanged.
@@ -813,17 +812,17 @@ namespace Core.Devices.Camera
                 float n = 0;
                 if (float.TryParse(m, out n))
                 {
-                    if (measureSender.GetHashCode() == WidthMeasure.GetHashCode())
+                    if (measureSender == WidthMeasure)
                     {
                         // Scales the measured length up to the whole box. For example, 0.5 m over
                         // a 100 px line on a 300 px-wide box gives 1.5 m.
-                        n = n / Math.Abs(ptMouseDown.X - previousMouseDown.X) * pictureBox[mesureIndex].Width;
-                        calibrate[mesureIndex].ImageWidth = n;
+                        n = n / Math.Abs(ptMouseDown.X - previousMouseDown.X) * pictureBox[measureIndex].Width;
+                        calibrate[measureIndex].ImageWidth = n;
                     }
-                    else if (measureSender.GetHashCode() == HeightMeasure.GetHashCode())
+                    else if (measureSender == HeightMeasure)
                     {
-                        n = n / Math.Abs(ptMouseDown.Y - previousMouseDown.Y) * pictureBox[mesureIndex].Height;
-                        calibrate[mesureIndex].ImageHeight = n;
+                        n = n / Math.Abs(ptMouseDown.Y - previousMouseDown.Y) * pictureBox[measureIndex].Height;
+                        calibrate[measureIndex].ImageHeight = n;
                     }
                 }
             }
@@ -839,18 +838,18 @@ namespace Core.Devices.Camera
 
         private void DrawMeasureline(Point start, Point stop)
         {
-            Bitmap b = (Bitmap)display[mesureIndex].Clone();
+            Bitmap b = (Bitmap)display[measureIndex].Clone();
 
             // Height measurements are kept vertical and width measurements horizontal.
-            if (measureSender.GetHashCode() == HeightMeasure.GetHashCode())
+            if (measureSender == HeightMeasure)
                 stop.X = start.X;
-            if (measureSender.GetHashCode() == WidthMeasure.GetHashCode())
+            if (measureSender == WidthMeasure)
                 stop.Y = start.Y;
             
 
             Drawing.Lines.DrawWithArrow(b, start, stop, Color.Red);
 
-            Callback.Picturebox.Image(pictureBox[mesureIndex], b);
+            Callback.Picturebox.Image(pictureBox[measureIndex], b);
         }
 
         private void InputImageSize_TextChanged(object sender, EventArgs e)
@@ -862,9 +861,9 @@ namespace Core.Devices.Camera
                 double m = Convert.ToDouble(((ToolStripTextBox)sender).Text);
                 int i = GetIndex(pictureBoxSender);
 
-                if (sender.GetHashCode() == imageWidthToolStripTextBox.GetHashCode())
+                if (sender == imageWidthToolStripTextBox)
                     calibrate[i].ImageWidth = (float)m;
-                else if (sender.GetHashCode() == imageHeightToolStripTextBox.GetHashCode())
+                else if (sender == imageHeightToolStripTextBox)
                     calibrate[i].ImageHeight = (float)m;
             }
             catch { }
@@ -1223,7 +1222,7 @@ namespace Core.Devices.Camera
             Name = "PavementCalibrateForm";
             Text = "Pavement Calibration";
             WindowState = System.Windows.Forms.FormWindowState.Maximized;
-            FormClosing += new System.Windows.Forms.FormClosingEventHandler(CalibrateHWKForm2_FormClosing);
+            FormClosing += new System.Windows.Forms.FormClosingEventHandler(PavementCalibrateForm_FormClosing);
             KeyDown += new System.Windows.Forms.KeyEventHandler(PavementCalibrateForm_KeyDown);
             KeyUp += new System.Windows.Forms.KeyEventHandler(PavementCalibrateForm_KeyUp);
             tableLayoutPanel1.ResumeLayout(false);
@@ -1278,7 +1277,7 @@ namespace Core.Devices.Camera
         object pictureBoxSender;
 
         bool isDrawMeasure = false;
-        int mesureIndex =0;
+        int measureIndex =0;
         bool isEdit = false;
 
         Label label3;
@@ -1294,7 +1293,7 @@ namespace Core.Devices.Camera
         private void numericUpDown1_ValueChanged(object sender, EventArgs e)
         {
             pavementIndex = (int)numericUpDown1.Value;
-            UpdatePamentImages();
+            UpdatePavementImages();
         }
 
         #region Edit Line
@@ -1345,13 +1344,13 @@ namespace Core.Devices.Camera
             // The point as a fraction of the box size, matching how Crop is stored.
             PointF pf = Drawing.Points.Ratio(p, pictureBox[index].Width, pictureBox[index].Height);
 
-            if (measureSender.GetHashCode() == editBottomLineToolStripMenuItem1.GetHashCode())
+            if (measureSender == editBottomLineToolStripMenuItem1)
             {
                 // Bottom edit: the top stays, and the height runs down to the click. For example,
                 // a top of 0.1 and a click at 0.8 give a height of 0.7.
                 result.Crop = new RectangleF(result.Crop.Location, new SizeF(result.Crop.Width, pf.Y - result.Crop.Top)); 
             }
-            else if (measureSender.GetHashCode() == editTopLineToolStripMenuItem.GetHashCode())
+            else if (measureSender == editTopLineToolStripMenuItem)
             {
                 // Top edit: the bottom stays, and the top moves to the click. For example, a
                 // bottom of 0.9 and a click at 0.2 give top 0.2 and height 0.7.
