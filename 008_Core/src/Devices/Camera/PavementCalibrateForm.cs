@@ -563,7 +563,7 @@ namespace Core.Devices.Camera
 
         private int GetIndex(object sender)
         {
-            // Boxes are matched by hash code. Returns -1 when the sender is not one of the camera
+            // Returns -1 when the sender is not one of the camera
             // boxes, for example the preview box.
             for (int index = 0; index < pictureBox.Length; index++)
                 if (sender == pictureBox[index])

@@ -101,17 +101,17 @@ namespace Core.Devices.GPS {
         /// </summary>
         private double Azimuth(double hlat, double hlong, double dlat, double dlong) {
 
-            double t1 = 720 - (1.0 * dlong);
-            double t2 = 720 - (1.0 * hlong);
+            double t1 = 720 - dlong;
+            double t2 = 720 - hlong;
             double distance = t1 - t2;
 
             // For example hlong 179 and dlong -179 differ by 358; adding 360 to dlong makes it
             // 181, a 2 degree step.
             if (System.Math.Abs(distance) > 180) {
-                if (dlong < 0 && hlong > 0) dlong = (1.0 * dlong) + 360;
-                if (hlong < 0 && dlong > 0) dlong = (1.0 * dlong) - 360;
-                t1 = 720 - (1.0 * dlong);
-                t2 = 720 - (1.0 * hlong);
+                if (dlong < 0 && hlong > 0) dlong = dlong + 360;
+                if (hlong < 0 && dlong > 0) dlong = dlong - 360;
+                t1 = 720 - dlong;
+                t2 = 720 - hlong;
                 distance = t1 - t2;
             }
 
@@ -120,12 +120,11 @@ namespace Core.Devices.GPS {
 
             double cosaz2 = System.Math.Sin(dlat / 57.29577951308) - System.Math.Cos(dist) * System.Math.Sin(hlat / 57.29577951308);
             double den = System.Math.Sin(dist) * System.Math.Cos(hlat / 57.29577951308);
-            double tmp = cosaz2 / den;
+            double cosAzimuth = cosaz2 / den;
             // Rounding can push the cosine just outside [-1, 1], which would make Acos return NaN.
-            if (tmp > 1) tmp = 1;
-            if (tmp < -1) tmp = -1;
-            double tmp2 = System.Math.Acos(tmp);
-            double azimuth2 = tmp2 * 57.29577951308;
+            if (cosAzimuth > 1) cosAzimuth = 1;
+            if (cosAzimuth < -1) cosAzimuth = -1;
+            double azimuth2 = System.Math.Acos(cosAzimuth) * 57.29577951308;
 
             //right, left == reverse
             double azimuth;
