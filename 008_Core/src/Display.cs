@@ -310,30 +310,20 @@ namespace Core
                 }
             }
 
-            if (xfill != null && xfill.Count > 0)
+            for (int i = 0; i < rest.Count; i++)
             {
-                for (int i = 0; i < rest.Count; i++)
+                int index=Convert.ToInt32(rest[i]);
+                if (xfill != null && xfill.Contains(forms[index].Name))
                 {
-                    int index=Convert.ToInt32(rest[i]);
-                    if (xfill.Contains(forms[index].Name))
-                    {
-                        if (!isverticalleft)
-                            forms[index].Height = assumedheight;
-                        forms[index].Width = assumedwidth;
-                    }
-                }
-            }
-            if (yfill != null && yfill.Count > 0)
-            {
-                for (int i = 0; i < rest.Count; i++)
-                {
-                    int index=Convert.ToInt32(rest[i]);
-                    if (yfill.Contains(forms[index].Name))
-                    {
-                        if (isverticalleft)
-                            forms[index].Width = assumedwidth;
+                    if (!isverticalleft)
                         forms[index].Height = assumedheight;
-                    }
+                    forms[index].Width = assumedwidth;
+                }
+                if (yfill != null && yfill.Contains(forms[index].Name))
+                {
+                    if (isverticalleft)
+                        forms[index].Width = assumedwidth;
+                    forms[index].Height = assumedheight;
                 }
             }
 
