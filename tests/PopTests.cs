@@ -418,6 +418,11 @@ namespace Tests
                 Assert.Equal("0+010", second.STA);
                 // 30 mm over 10 m is 3 m/km, doubled by the lookup table.
                 Assert.Equal(6.0, ((POP.Synchronize.Element2)sync.Get(0)).GetValue("BumpIntegrator"), 6);
+                // The IRI column shares the BumpIntegrator device's name: the device column keeps
+                // its record index, and the last point, with no interval after it, has no IRI.
+                POP.Synchronize.Element2 last = (POP.Synchronize.Element2)sync.Get(10);
+                Assert.Equal(10, last.GetIndex("BumpIntegrator"));
+                Assert.Equal(0.0, last.GetValue("BumpIntegrator"));
                 // The point at 6 s takes the nearest event, the one at 7 s.
                 Assert.Equal(1, ((POP.Synchronize.Element2)sync.Get(6)).GetIndex("Event"));
                 // Devices the project opened header-only are searched too.

@@ -152,7 +152,8 @@ namespace POP.Synchronize
 
         /// <summary>
         /// Returns -1 when the device is not in the header or has no stored value. GetValue returns
-        /// 0 in the same case.
+        /// 0 in the same case. Indexes take the first column of the name, values the last, because
+        /// the IRI column is appended under the BumpIntegrator device's name.
         /// </summary>
         public int GetIndex(string device)
         {
@@ -181,7 +182,7 @@ namespace POP.Synchronize
 
         public void SetValue(string device, double index)
         {
-            int headerIndex = valueIndex(device);
+            int headerIndex = header.LastIndexOf(device);
             if (headerIndex == -1) return;
             if (headerIndex >= value.Count)
             {
@@ -195,7 +196,7 @@ namespace POP.Synchronize
 
         public double GetValue(string device)
         {
-            int index = valueIndex(device);
+            int index = header.LastIndexOf(device);
             if (0 <= index && index < value.Count)
                 return Convert.ToDouble(value[index]);
             else
